@@ -1,0 +1,9 @@
+namespace AdColony
+{
+    public enum AdMetadataGenderType
+    {
+        Unknown = 0,
+        Male = 1,
+        Female = 2
+    };
+}

@@ -1,0 +1,9 @@
+namespace AdColony
+{
+    public enum AdZoneType
+    {
+        AdColonyZoneTypeInterstitial,
+        AdColonyZoneTypeBanner,
+        AdColonyZoneTypeNative
+    }
+}

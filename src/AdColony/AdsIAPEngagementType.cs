@@ -1,0 +1,8 @@
+namespace AdColony
+{
+    public enum AdsIAPEngagementType
+    {
+        AdColonyIAPEngagementEndCard = 0,
+        AdColonyIAPEngagementOverlay = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Ads.Models
+{
+    public class AdUnitSetup
+    {
+        public string AdUnitId;
+    }
+} 

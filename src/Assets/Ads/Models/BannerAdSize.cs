@@ -1,0 +1,8 @@
+namespace Assets.Ads.Models
+{
+    public enum BannerAdSize
+    {
+        CalsicBanner,
+        SmartBanner,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Ads.Models.Enums
+{
+    public enum AdType
+    {
+        Banner,
+        Interest,
+        RewardedVideo
+    }
+}

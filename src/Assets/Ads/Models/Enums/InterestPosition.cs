@@ -1,0 +1,10 @@
+namespace Assets.Ads.Models.Enums
+{
+    public enum InterestPosition
+    {
+        Basic,
+        ExitGame,
+        InGame,
+        Test
+    }
+}

@@ -1,0 +1,6 @@
+namespace Assets.Ads.Models
+{
+    public class InterestialAdUnitSetup : AdUnitSetup
+    {
+    }
+} 

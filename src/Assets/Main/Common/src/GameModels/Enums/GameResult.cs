@@ -1,0 +1,10 @@
+namespace Assets.Main.Common.src.GameModels.Enums
+{
+    public enum GameResult
+    {
+        Win = 0,
+        Lose = 1,
+        Draw = 2,
+        NotSpecified = 3
+    }
+}

@@ -1,0 +1,10 @@
+/*
+ * Static holder for a shared screen item, kept in _LoadScreen.
+ */
+namespace Assets.Main.Common.src.GameModels
+{
+    public static class LoadState
+    {
+        public static Assets.Main.Common.src.Screen.engine.ScreenItem _LoadScreen; 
+    }
+}

@@ -1,0 +1,15 @@
+using Assets.Main.TicTacToeGlow.src.app.model;
+using UnityEngine;
+
+
+namespace Assets.Main.Common.src.GameModels
+{
+    public class WinStreakGoalCondition : GoalCondition
+    {
+        public override int GetGoalConditionValue()
+        {
+            GameModel gameModel = GameModel.Instance;
+            return gameModel._GameState._Statistics._PlayerWinStreak;
+        }
+    }
+}

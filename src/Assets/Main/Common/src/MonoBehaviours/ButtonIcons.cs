@@ -1,0 +1,11 @@
+/*
+ * Icons a menu button can show: Play or Replay.
+ */
+namespace Assets.Main.Common.src.MonoBehaviours
+{
+    public enum ButtonIcons
+    {
+        Play,
+        Replay,
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using Assets.External_Assets.Utils;
+using UnityEngine;
+
+namespace Assets.Main.Common.src.UI
+{
+	public class CirclingComponent : UpdateInEditor
+	{
+		public float _Radius;
+		public Transform _TargetToCircleAround;
+		public bool _ScaleRadius;
+        public bool _Baskwards;
+
+		[Range(0.0f, 10)]
+		public float _rotationSpeed;
+
+		private float m_angle;
+
+		public void SetAngleOffset(float angle)
+		{
+			m_angle = angle;
+		}
+
+		public void SetTargert(Transform target)
+		{
+            var moveVector = ((float)(_Baskwards ? -1 : 1) * new Vector3(Mathf.Sin(m_angle), Mathf.Cos(m_angle))) * GetRadius();
+			transform.position = new Vector3(target.position.x, target.position.y, transform.position.z) + moveVector;
+			_TargetToCircleAround = target;
+		}
+
+		public void Move(Vector3 position)
+		{
+			transform.localPosition = position;
+		}
+
+		protected override void Update2()
+		{
+			if (_TargetToCircleAround != null)
+			{
+                m_angle += ((_Baskwards ? -1 : 1) * (GetDeltaTime() * _rotationSpeed));
+				if (float.IsPositiveInfinity(m_angle) || float.IsNegativeInfinity(m_angle))
+				{
+					m_angle = 0;
+				}
+				Vector3 moveVector = new Vector3(Mathf.Sin(m_angle), Mathf.Cos(m_angle)) * GetRadius();
+				transform.position = new Vector3(_TargetToCircleAround.position.x, _TargetToCircleAround.position.y, transform.position.z) + moveVector;
+			}
+		}
+
+		private float GetRadius()
+		{
+			return _ScaleRadius ? _Radius * ScreenSizeHelper.GetCanvasScale().y : _Radius;
+		}
+	}
+}

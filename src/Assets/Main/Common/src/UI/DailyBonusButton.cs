@@ -1,0 +1,48 @@
+using Assets.Main.TicTacToeGlow.src.app;
+using Assets.Main.TicTacToeGlow.src.app.model;
+using Assets.NordeDor.Unity.Framework.Screen.engine;
+using DG.Tweening;
+using Nordedor.Framework.Utils.Audio;
+using Nordedor.Framework.UnityComponents.Goals;
+using Nordedor.Framework.UnityComponents.Utils;
+using UnityEngine;
+using SfxEnum = Assets.Main.TicTacToeGlow.src.game.def.SfxEnum;
+
+namespace Assets.Main.Common.src.UI
+{
+    public class DailyBonusButton : MonoBehaviour
+    {
+        void Start()
+        {
+            Sequence sequence = DOTween.Sequence();
+            sequence.AppendInterval(1f);
+            sequence.Append(transform.DOShakePosition(1, new Vector3(8,8), 10, 90, false, true));
+            sequence.AppendInterval(2f);
+            sequence.Append(transform.DOShakeScale(1, 0.2f, 10, 90f, true));
+            sequence.AppendInterval(2f);
+            sequence.SetLoops(-1);
+        }
+
+        public void ButtonClick()
+        {
+            AnalyticsHelper.LogEvent("99_DailyBonus", "Daily Bonus Navigation Click");
+
+            if (ScreenHolder.Instance._CurrentScreenItem._ScreenId != ScreenIds.ShopScreen._ScreenId)
+            {
+                ScreenHolder.Instance.FadeScreen(ScreenIds.ShopScreen, ScreenHolder.Instance._CurrentScreenItem);
+                ScreenHolder.Instance.CloseLastPopup();
+                IndependentPopupHandler._Instance._DailyBonusButtonVisible = false;
+                Destroy(gameObject);
+            }
+        }
+
+        void Update()
+        {
+            if (GameModel.Instance._GameState._CurrentGameId != 0)
+            {
+                Destroy(gameObject);
+            }
+        }
+
+    }
+}

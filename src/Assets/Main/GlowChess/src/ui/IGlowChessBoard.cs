@@ -1,0 +1,38 @@
+using Assets.Main.GlowChess.src.game.Models;
+using UnityEngine;
+
+namespace Assets.Main.GlowChess.src.ui
+{
+    public interface IGlowChessBoard
+    {
+        
+        int _SelectionX { get; }
+        
+        int _SelectionY { get; }
+
+        void Init(int x,int y);
+
+        void DisplayPiece(ChessPiece piece,float x, float y);
+
+        void MovePiece(ChessPiece piece, float x, float y);
+
+        void DisplayPossibleMove(ChessPiece piece, float x, float y);
+
+        void MarkPieceForDeath(ChessPiece piece);
+
+        void UnMarkPieceForDeath(ChessPiece piece);
+
+        void SelectPiece(ChessPiece piece);
+
+        void CapturePiece(ChessPiece piece, int playerPieces,int oponentPieces);
+        
+        void CapturePiece(ChessPiece piece, GameScoreBoard scoreBoard);
+        
+        void Clear();
+
+        void UncoverPiece(ChessPiece piece);
+
+        void HarvestSelection(Vector3 position);
+
+    }
+}

@@ -1,0 +1,357 @@
+using System;
+using Assets.Main.GlowChess.src.game.Models;
+using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.Achievments;
+using Assets.Main.TicTacToeGlow.src.app.ui.Boosts;
+using Assets.Main.TicTacToeGlow.src.game.ai;
+using Assets.Main.TicTacToeGlow.src.game.def;
+using I2.Loc;
+using Nordedor.Framework.UnityComponents.Goals;
+using Nordedor.Framework.UnityComponents.Utils;
+using Nordedor.Framework.Utils.EditorAtributes;
+using Nordedor.Framework.Utils.TimeManazment;
+using UnityEngine;
+using System.Collections.Generic;
+using Assets.Main.Common.src;
+using Assets.Main.Common.src.GameModels;
+using Assets.NordeDor.Unity.Framework.Utils;
+using Assets.Main.TicTacToeGlow.src.game.leaderboard;
+using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen;
+using System.Linq;
+
+
+
+
+namespace Assets.Main.TicTacToeGlow.src.app.model
+{
+    public class GameModel : UnityEngine.MonoBehaviour
+    , IInspectable
+    {
+        //🗿Fields ==============
+
+        //▶public ==============
+        public static GameModel Instance;
+
+        //▶protected ==============
+        //▶private ==============
+        //▶▶ Serializable Difinition ==============
+        //▶▶ Status ==============
+        public GameStateVO _GameState = new GameStateVO();
+        public TimeManagerVO _TimeManagerState = new TimeManagerVO();
+        public CheckUpdateVO _CheckUpdateState = new CheckUpdateVO();
+        public CrossPromoVO _CrossPromoState = new CrossPromoVO();
+
+        // fields:SessionLog
+        public SessionLog _SessionLog = new SessionLog();
+        private LeaderboardVO m_Leaderboard;
+
+        //🗿Properties ==============
+
+        //▶public ==============
+        //▶protected ==============
+        //▶private ==============
+
+        public LeaderboardVO _LeaderboardState
+        {
+            get { return m_Leaderboard ?? (m_Leaderboard = NewLeaderboard()); }
+            set { m_Leaderboard = value; }
+        }
+
+        //🗿Methods ==============
+
+        //▶public ==============
+        //▶protected ==============
+        //▶private ==============
+
+        private void Awake()
+        {
+            GameModel.Instance = this;
+            this.Init();
+        }
+
+        //▶public ==============
+
+        public void Init()
+        {
+            LoadData();
+
+            if (string.IsNullOrEmpty(_GameState._PlayerName))
+            {
+                _GameState._PlayerName = ScriptLocalization.Get("PLAYER");
+            }
+
+            _GameState._SuperLinesGameState._ShowPromo = false;
+
+            if (_GameState._PlayerIcon > _GameState._PlayerIconsUnlocked)
+            {
+                _GameState._PlayerIcon = 0;
+            }
+
+            this.CheckStatistics();
+
+            bool changesOnLevels = this.LoadLevels();
+            this.LoadAchievements();
+            this.LoadBoosts();
+            if (changesOnLevels)
+            {
+                this.Save();
+            }
+        }
+
+        private void LoadData()
+        {
+            try
+            {
+                _GameState = SimpleJsonLocalStorage.Get<GameStateVO>("GameState") ?? new GameStateVO();
+                _GameState.Experience = SimpleJsonLocalStorage.GetOrNull<int>("GameState_Score") != 0 ? SimpleJsonLocalStorage.Get<int>("GameState_Score") : _GameState.Experience;
+                _GameState._GlowChessState = SimpleJsonLocalStorage.GetOrNull<GlowChessGameStateVO>("GameState_GlowChessState") ?? _GameState._GlowChessState;
+                _GameState._TicTacToeGameState = SimpleJsonLocalStorage.GetOrNull<TicTacToeGameStateVO>("GameState_TicTacToeState") ?? _GameState._TicTacToeGameState;
+                _GameState._BubbleShooterGameState = SimpleJsonLocalStorage.GetOrNull<BubbleShhoterGameStateVO>("GameState_BubbleShoterState") ?? _GameState._BubbleShooterGameState;
+                _GameState.LevelStats = SimpleJsonLocalStorage.GetOrNull<List<LevelStatsVO>>("GameState_LevelStats") ?? _GameState.LevelStats;
+                _GameState.ProductOwnedIdList = SimpleJsonLocalStorage.GetOrNull<List<string>>("GameState_ProductOwnedIdList") ?? _GameState.ProductOwnedIdList;
+                _GameState._Statistics = SimpleJsonLocalStorage.GetOrNull<StatisticsVO>("GameState_Statistics") ?? _GameState._Statistics;
+                _GameState._UniqueEvents = SimpleJsonLocalStorage.GetOrNull<List<string>>("GameState_UniqueEvents") ?? _GameState._UniqueEvents;
+                _GameState._TicTacToeGameState._Boosts = SimpleJsonLocalStorage.GetOrNull<Dictionary<BoostType, int>>("GameState_BoostsOwnedList") ?? _GameState._TicTacToeGameState._Boosts;
+                _GameState.Configuration = SimpleJsonLocalStorage.GetOrNull<ConfigurationStateVO>("GameState_Configuration") ?? _GameState.Configuration;
+            }
+            catch (Exception e)
+            {
+                Log.Debug("" + e.StackTrace);
+                _GameState = new GameStateVO();
+                _GameState.Experience = SimpleJsonLocalStorage.GetOrNull<int>("GameState_Score");
+                _GameState._GlowChessState = SimpleJsonLocalStorage.GetOrNull<GlowChessGameStateVO>("GameState_GlowChessState") ?? new GlowChessGameStateVO();
+                _GameState._TicTacToeGameState = SimpleJsonLocalStorage.GetOrNull<TicTacToeGameStateVO>("GameState_TicTacToeState") ?? new TicTacToeGameStateVO();
+                _GameState._SuperLinesGameState = SimpleJsonLocalStorage.GetOrNull<SuperLinesGameStateVO>("GameState_SuperLinesState") ?? new SuperLinesGameStateVO();
+                _GameState._BubbleShooterGameState = SimpleJsonLocalStorage.GetOrNull<BubbleShhoterGameStateVO>("GameState_BubbleShoterState") ?? new BubbleShhoterGameStateVO();
+                _GameState.LevelStats = SimpleJsonLocalStorage.GetOrNull<List<LevelStatsVO>>("GameState_LevelStats") ?? new List<LevelStatsVO>();
+                _GameState.ProductOwnedIdList = SimpleJsonLocalStorage.GetOrNull<List<string>>("GameState_ProductOwnedIdList") ?? new List<string>();
+                _GameState._Statistics = SimpleJsonLocalStorage.GetOrNull<StatisticsVO>("GameState_Statistics") ?? new StatisticsVO();
+                _GameState._UniqueEvents = SimpleJsonLocalStorage.GetOrNull<List<string>>("GameState_UniqueEvents") ?? new List<string>();
+                _GameState._TicTacToeGameState._Boosts = SimpleJsonLocalStorage.GetOrNull<Dictionary<BoostType, int>>("GameState_BoostsOwnedList") ?? new Dictionary<BoostType, int>();
+                _GameState.Configuration = SimpleJsonLocalStorage.GetOrNull<ConfigurationStateVO>("GameState_Configuration") ?? new ConfigurationStateVO();
+            }
+            try
+            {
+                m_Leaderboard = SimpleJsonLocalStorage.GetOrNull<LeaderboardVO>("LeaderboardStore");
+                if (m_Leaderboard != null && _GameState.Experience == 0)
+                {
+                    _GameState.Experience = m_Leaderboard._Player._Score;
+                }
+            }
+            catch (Exception)
+            {
+                if (_GameState._LeaderboardActive)
+                {
+                    m_Leaderboard = NewLeaderboard();
+                }
+            }
+
+            try
+            {
+                _TimeManagerState = SimpleJsonLocalStorage.Get<TimeManagerVO>("TimeManagerId") ?? new TimeManagerVO();
+            }
+            catch (Exception)
+            {
+                _TimeManagerState = new TimeManagerVO();
+                // TimeManagerVO Not Exists
+            }
+
+            try
+            {
+                _CrossPromoState = SimpleJsonLocalStorage.Get<CrossPromoVO>("CrossPromoId") ?? new CrossPromoVO();
+            }
+            catch (Exception)
+            {
+                _CrossPromoState = new CrossPromoVO();
+            }
+        }
+
+        public void CheckStatistics()
+        {
+            if (_GameState._Statistics == null)
+            {
+                _GameState._Statistics = new StatisticsVO();
+            }
+            else
+            {
+                if (_GameState._Statistics._Achievments == null)
+                    _GameState._Statistics._Achievments = new List<Achievement>();
+                if (_GameState._Statistics._SingleplayerDifficultyRecord == null)
+                    _GameState._Statistics._SingleplayerDifficultyRecord = new Dictionary<Difficulty, WinRecordCollection>();
+                _GameState._Statistics._MultiplayerDifficultyRecord = new Dictionary<Difficulty, WinRecordCollection>();
+            }
+        }
+
+        private void LoadAchievements()
+        {
+            foreach (var ach in GameSettings._AchievmentDefs)
+            {
+				if (!_GameState._Statistics._Achievments.Any( x => x.Id == ach.Id))
+					_GameState._Statistics._Achievments.Add(ach);
+            }
+        }
+
+        private void LoadBoosts()
+        {
+            foreach (object value in Enum.GetValues(typeof(BoostType)))
+            {
+                if (!_GameState._TicTacToeGameState._Boosts.ContainsKey((BoostType)value))
+                {
+                    _GameState._TicTacToeGameState._Boosts.Add((BoostType)value, 0);
+                }
+            }
+
+            foreach (object value in Enum.GetValues(typeof (BoostType)))
+            {
+                if (_GameState._Statistics._BoostUses.ContainsKey((BoostType) value))
+                {
+                    continue;
+                }
+                _GameState._Statistics._BoostUses.Add((BoostType) value, 0);
+            }
+
+            _GameState._TicTacToeGameState._BoostVideosRemaining = 5;
+        }
+
+        private bool LoadLevels()
+        {
+            var changes = false;
+            List<LevelDefVO> levels = new List<LevelDefVO>();
+
+            foreach (var levelDef in levels)
+            {
+                var levelStatsVO = _GameState.LevelStats.Find(x => x._LevelId == levelDef._LevelId);
+                if (levelStatsVO == null)
+                {
+                    levelStatsVO = new LevelStatsVO(levelDef._LevelId);
+                    _GameState.LevelStats.Add(levelStatsVO);
+                    changes = true;
+
+                    if (levelDef._LevelId == levels[0]._LevelId)
+                    {
+                        levelStatsVO._Completed = false;
+                        levelStatsVO._Locked = false;
+                    }
+                }
+            }
+
+            _GameState.LevelStats.RemoveAll((x) => levels.All((y) => y._LevelId != x._LevelId));
+            
+            //Load Mission Stats
+            _GameState._TicTacToeGameState._MissionStats = LoadLevelsStats(GameSettings._TicTacToeMissionLevels, _GameState._TicTacToeGameState._MissionStats);
+            //Set playlevel to null
+            _GameState._TicTacToeGameState._PlayLevel = null;
+
+            //Load chess mission stats
+
+            _GameState._GlowChessState._MissionStats = LoadLevelsStats(GameSettings._ChessLevelMissionDefinitions, _GameState._GlowChessState._MissionStats);
+
+
+            return changes;
+        }
+
+        private List<Mission> LoadLevelsStats<T>(Dictionary<Mission, List<T>> levelDefinitions, List<Mission> missionStats) where T : LevelDefBaseVo
+        {
+            foreach (var missionDef in levelDefinitions.Keys)
+            {
+                var mission = missionStats.Any(x=> x._ID == missionDef._ID) 
+                    ? missionStats.First(x => x._ID == missionDef._ID) 
+                    : new Mission() {_ID = missionDef._ID, _IsLocked = missionDef._IsLocked,_Levels = new List<Level>(), _MissionTitle = missionDef._MissionTitle};
+
+                if(!missionStats.Contains(mission))
+                    missionStats.Add(mission);
+
+                foreach (var level in levelDefinitions[missionDef])
+                {
+                    if (mission._Levels.Any(x => x.ID == level._LevelId))
+                        continue;
+
+                    var newLevel = new Level {ID = level._LevelId, _IsLocked = !(!missionDef._IsLocked && level._LevelId == 1)};
+                    mission._Levels.Add(newLevel);
+                }
+            }
+
+            return missionStats;
+        }
+
+        public int GetLevelsCountBeforeMission(int missionId)
+        {
+            return _GameState._TicTacToeGameState._MissionStats
+                    .Where(x => x._ID < missionId)
+                    .Sum(x => x._Levels.Count);
+        }
+
+        private LeaderboardVO NewLeaderboard()
+        {
+            PlayerScoreVO player = new PlayerScoreVO
+            {
+                _Id = _GameState.UserId,
+                _Username = _GameState._PlayerName,
+                _Score = _GameState.Experience,
+                _Rank = _GameState.Experience <= 0 ? 50 : 51
+            };
+            return new LeaderboardVO(player, 50);
+        }
+
+        public void ClearProgress()
+        {
+            _GameState._TicTacToeGameState._MissionStats  = new List<Mission>();
+            _GameState._TicTacToeGameState._MissionStats  = LoadLevelsStats(GameSettings._TicTacToeMissionLevels, _GameState._TicTacToeGameState._MissionStats);
+            _GameState._TicTacToeGameState._PlayLevel = null;
+        }
+
+        //▶public ==============
+
+        public void SaveTimeManazer()
+        {
+            SimpleJsonLocalStorage.Set("TimeManagerId", this._TimeManagerState);
+        }
+
+        public void Save()
+        {
+            SimpleJsonLocalStorage.Set("GameState", _GameState);
+            SimpleJsonLocalStorage.Set("GameState_Score", _GameState.Experience);
+            SimpleJsonLocalStorage.Set("GameState_GlowChessState", _GameState._GlowChessState);
+            SimpleJsonLocalStorage.Set("GameState_TicTacToeState", _GameState._TicTacToeGameState);
+            SimpleJsonLocalStorage.Set("GameState_SuperLinesState", _GameState._SuperLinesGameState);
+            SimpleJsonLocalStorage.Set("GameState_LevelStats", _GameState.LevelStats);
+            SimpleJsonLocalStorage.Set("GameState_ProductOwnedIdList", _GameState.ProductOwnedIdList);
+            SimpleJsonLocalStorage.Set("GameState_Statistics", _GameState._Statistics);
+            SimpleJsonLocalStorage.Set("GameState_UniqueEvents", _GameState._UniqueEvents);
+            SimpleJsonLocalStorage.Set("GameState_BoostsOwnedList", _GameState._TicTacToeGameState._Boosts);
+            SimpleJsonLocalStorage.Set("GameState_Configuration", _GameState.Configuration);
+            SimpleJsonLocalStorage.Set("GameState_BubbleShoterState", _GameState._BubbleShooterGameState);
+        }
+
+        public void SaveCheckUpdate()
+        {
+            SimpleJsonLocalStorage.Set("CheckUpdateId", _CheckUpdateState);
+        }
+
+        public void SaveCrossPromo()
+        {
+            SimpleJsonLocalStorage.Set("CrossPromoId", _CrossPromoState);
+        }
+
+        public void SaveLeaderboard()
+        {
+            if (m_Leaderboard != null)
+            {
+                SimpleJsonLocalStorage.Set("LeaderboardStore", _LeaderboardState);
+            }
+            else
+            {
+                SimpleJsonLocalStorage.Set("LeaderboardStore", String.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Clear all data on playerprefs device
+        /// </summary>
+        [ShowAsButton("Clear Profile")]
+        public void ClearProfile()
+        {
+            PlayerPrefs.DeleteAll();
+            PlayerPrefs.Save();
+        }
+    }
+}

@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Assets.Main.TicTacToeGlow.src.app.model
+{
+	public class WinRecordCollection : List<Assets.Main.TicTacToeGlow.src.app.model.WinRecord>
+	{
+		public int _Wins
+		{
+			get
+			{
+				return this.Sum(x => x._Win);
+			}
+		}
+
+		public int _Loses
+		{
+			get
+			{
+				return this.Sum(x => x._Lose);
+			}
+		}
+
+		public int _Draws
+		{
+			get
+			{
+				return this.Sum(x => x._Draw);
+			}
+		}
+
+		public int _PlayerScore
+		{
+			get
+			{
+				return (int)(_Wins * 2 - _Loses * 4 - _Draws * 2);
+			}
+		}
+
+		public int _DifficultyShift
+		{
+			get
+			{
+				int num = 0;
+				if (_PlayerScore >= -10 && _PlayerScore < 10)
+					num = 0;
+				if (_PlayerScore >= -30 && _PlayerScore <= -10)
+				{
+					num = Nordedor.Framework.Utils.Helpers.ProbabilityItemSelector.Select(new[]
+					{
+						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						{
+							Value = 0,
+							Probability = 0.25
+						},
+						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						{
+							Value = -1,
+							Probability = 0.75
+						},
+					}).Value;
+				}
+				if (_PlayerScore < -30)
+				{
+					num = Nordedor.Framework.Utils.Helpers.ProbabilityItemSelector.Select(new[]
+					{
+						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						{
+							Value = 0,
+							Probability = 0.20f
+						},
+						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						{
+							Value = -1,
+							Probability = 0.30f
+						},
+						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						{
+							Value = -2,
+							Probability = 0.50
+						}
+					}).Value;
+				}
+				if (_PlayerScore >= 20 && _PlayerScore <= 80)
+				{
+					num = Nordedor.Framework.Utils.Helpers.ProbabilityItemSelector.Select(new[]
+					{
+						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						{
+							Value = 0,
+							Probability = 0.25
+						},
+						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						{
+							Value = 1,
+							Probability = 0.75
+						},
+					}).Value;
+				}
+				if (_PlayerScore > 80)
+				{
+					num = Nordedor.Framework.Utils.Helpers.ProbabilityItemSelector.Select(new[]
+					{
+						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						{
+							Value = 0,
+							Probability = 0.10f
+						},
+						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						{
+							Value = 1,
+							Probability = 0.30f
+						},
+						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						{
+							Value = 2,
+							Probability = 0.60f
+						},
+					}).Value;
+				}
+				return num;
+			}
+		}
+	}
+}

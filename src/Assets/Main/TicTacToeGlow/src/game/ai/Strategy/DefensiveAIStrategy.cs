@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using Nordedor.Framework.UnityComponents.Utils;
+using Nordedor.Framework.Utils.Helpers;
+using UnityEngine;
+
+namespace Assets.Main.TicTacToeGlow.src.game.ai.Strategy
+{
+    public class DefensiveAIStrategy:AIStrategyBase, IAIStrategy
+    {
+        public DefensiveAIStrategy()
+        {
+            
+        }
+
+        public Position GetMove()
+        {
+            
+
+            var critialOppoenntDiag = m_OponentBoard.GetCriticalDiagPosition(m_CriticalBlockedDiagonalRate, m_CriticalOpenDiagonalRate);
+            var critialOppoenntVH = m_OponentBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate, m_CriticalOpenPerpendicularRate);
+
+
+            if (critialOppoenntDiag.Count > 0)
+            {
+                Log.Debug("ciritcalOponentDiag DIAG");
+                return Nordedor.Framework.Utils.Helpers.Randomizer.RandomFromList(critialOppoenntDiag);
+            }
+
+            if (critialOppoenntVH.Count > 0)
+            {
+                Log.Debug("ciritcalOponentVH DIAG");
+                return Nordedor.Framework.Utils.Helpers.Randomizer.RandomFromList(critialOppoenntVH);
+            }
+
+
+            return null;
+        }
+
+        public List<Position> GetMoves()
+        {
+
+            var moves = new List<Position>();
+            var critialOppoenntDiag = m_OponentBoard.GetCriticalDiagPosition(m_CriticalBlockedDiagonalRate, m_CriticalOpenDiagonalRate);
+            var critialOppoenntVH = m_OponentBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate, m_CriticalOpenPerpendicularRate);
+
+            if (critialOppoenntDiag.Count > 0)
+            {
+                Log.Debug("ciritcalOponentDiag DIAG");
+                moves.AddRange(critialOppoenntDiag);
+            }
+
+            if (critialOppoenntVH.Count > 0)
+            {
+                Log.Debug("ciritcalOponentVH DIAG");
+                moves.AddRange(critialOppoenntVH);
+            }
+
+
+            return moves;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
+{
+	class TimeObject
+	{
+		public TimeObject()
+		{
+		}
+	}
+}

@@ -1,0 +1,72 @@
+using strange.extensions.mediation.impl;
+using strange.extensions.signal.impl;
+using Nordedor.Framework.Utils.Helpers;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+namespace Assets.NordeDor.Unity.Framework.Screen.engine
+{
+    public class ScreenView : View, IScreenView
+    {
+        public Signal SignalInitComplete { get; private set; }
+        public Signal SignalFadeInComplete { get; private set; }
+        public Signal SignalFadeOutComplete { get; private set; }
+
+        public Image _BackgroundImage;
+        private Material m_ShaderedMaterial;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            SignalInitComplete = new Signal();
+            SignalFadeInComplete = new Signal();
+            SignalFadeOutComplete = new Signal();
+
+            _BackgroundImage = GetComponent<Image>();
+        }
+
+        public void InjectionInit()
+        {
+            bubbleToContext(this, BubbleType.Add, false);
+        }
+
+        public virtual void Back()
+        {
+
+        }
+
+        public virtual void RenderBackground()
+        {
+            if (_BackgroundImage != null)
+            {
+                _BackgroundImage.sprite = ScreenshotHelper.TakeScreenshot(kImageQuality: 75, kDownsample: 2, kBlur: 2);
+                if (m_ShaderedMaterial == null)
+                {
+                    m_ShaderedMaterial = new Material(Shader.Find("ts/fast/PopUpBg"));
+                }
+                _BackgroundImage.material = m_ShaderedMaterial;
+            }
+        }
+
+        public virtual void Init(params object[] initParams)
+        {
+            SignalInitComplete.Dispatch();
+        }
+
+        public virtual void FadeIn()
+        {
+            SignalFadeInComplete.Dispatch();
+        }
+
+        public virtual void FadeOut()
+        {
+            if (_BackgroundImage != null)
+            {
+                Destroy(_BackgroundImage.sprite.texture);
+                Destroy(_BackgroundImage.sprite);
+            }
+            SignalFadeOutComplete.Dispatch();
+        }
+    }
+}

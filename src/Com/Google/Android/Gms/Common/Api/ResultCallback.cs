@@ -1,0 +1,8 @@
+/*
+ * Callback invoked with a result whose type is constrained to Result.
+ */
+namespace Com.Google.Android.Gms.Common.Api {
+    public interface ResultCallback<R> where R : Result {
+        void onResult(R arg_Result_1);
+    }
+}

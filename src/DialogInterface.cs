@@ -1,0 +1,6 @@
+public enum DialogInterface
+{
+    Positive = -1,
+    Negative = -2,
+    Neutral = -3
+}

@@ -1,0 +1,12 @@
+/*
+ * Popup placement values with explicit numbers, so reordering members keeps them.
+ */
+namespace GooglePlayGames.BasicApi {
+    public enum Gravity {
+        TOP = 48,
+        BOTTOM = 80,
+        LEFT = 3,
+        RIGHT = 5,
+        CENTER_HORIZONTAL = 1
+    }
+}

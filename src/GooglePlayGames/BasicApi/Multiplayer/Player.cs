@@ -1,0 +1,12 @@
+/*
+ * Player profile built from a display name, player id and avatar URL.
+ */
+namespace GooglePlayGames.BasicApi.Multiplayer
+{
+    public class Player : PlayGamesUserProfile
+    {
+        internal Player(string displayName, string playerId, string avatarUrl) : base(displayName, playerId, avatarUrl)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+public class GooglePlayServicesPluginVersion
+{
+	public static string GetServicesPluginVersion()
+	{
+		return "11.8.0";
+	}
+}

@@ -1,0 +1,14 @@
+using System.Linq;
+using Assets.Main.TicTacToeGlow.src.app.model;
+using Assets.Main.TicTacToeGlow.src.app.ui.Boosts;
+using UnityEngine;
+
+namespace Nordedor.Framework.UnityComponents.Goals {
+	public class BoosterUseGoalCondition : GoalCondition {
+
+		public override int GetGoalConditionValue() {
+			return GameModel.Instance._GameState._Statistics._BoostUses
+				.Sum(x => x.Value);
+		}
+	}
+}

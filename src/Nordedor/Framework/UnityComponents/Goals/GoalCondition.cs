@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Nordedor.Framework.UnityComponents.Goals
+{
+    public abstract class GoalCondition : ScriptableObject
+    {
+        public abstract int GetGoalConditionValue();
+    }
+}

@@ -1,0 +1,5 @@
+public enum SoundPocketType
+{
+    Additive = 0,
+    Subtractive = 1
+}

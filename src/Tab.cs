@@ -1,0 +1,5 @@
+public enum Tab
+{
+    Options = 0,
+    Player = 1
+}

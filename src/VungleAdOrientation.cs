@@ -1,0 +1,5 @@
+public enum VungleAdOrientation
+{
+    AutoRotate = 0,
+    MatchVideo = 1
+}

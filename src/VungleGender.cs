@@ -1,0 +1,6 @@
+public enum VungleGender
+{
+    None = -1,
+    Male = 0,
+    Female = 1
+}
