@@ -1,7 +1,7 @@
 using Assets.External_Assets.DORDELIX.core;
-using Assets.External_Assets.Utils.extensions;
 using Assets.Main.EditorAtributes;
 using UnityEngine;
+using Nordedor.Framework.Utils.Helpers;
 
 public class CanvasScalerCustom : UpdateInEditor, IInspectable {
     public static Vector3? _CanvasScale = null;

@@ -5,7 +5,7 @@
  */
 using UnityEngine;
 using Assets.Main.src.app.utils;
-using Assets.Main.src.app.utils.timeManager;
+using Nordedor.Framework.Utils.TimeManazment;
 using System;
 
 public class DateTimeHelper

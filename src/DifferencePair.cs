@@ -1,5 +1,5 @@
 using System;
-using Nordedor.Framework.Utils.EditorAtributes;
+using Assets.Main.EditorAtributes;
 using UnityEngine;
 using UnityEngine.UI;
 

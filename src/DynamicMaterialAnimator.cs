@@ -16,7 +16,7 @@ using Assets.External_Assets.DORDELIX;
 using Assets.External_Assets.DORDELIX.core;
 using Assets.External_Assets.Utils.time;
 using Nordedor.Framework.Utils.Helpers;
-using Nordedor.Framework.Utils.EditorAtributes;
+using Assets.Main.EditorAtributes;
 
 [RequireComponent(typeof(DynamicMaterial))]
 public partial class DynamicMaterialAnimator : UpdateInEditor, IInspectable

@@ -6,11 +6,11 @@
  * -1, so the first draw has no difference to animate.
  */
 using Nordedor.Framework.UnityComponents.EnergySystems;
-using Nordedor.Framework.UnityComponents.Components;
 using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using Assets.Main.Common.src.MonoBehaviours;
 
 public class EnergySystemBar : FillBar {
     /// <summary>

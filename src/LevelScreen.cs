@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using Game.SpotIt;
 using Nordedor.Framework;
-using Nordedor.Framework.Gui;
 using Nordedor.Framework.Utils.CanvasScaler;
 using UnityEngine;
 using UnityEngine.EventSystems;

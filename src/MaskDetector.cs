@@ -17,7 +17,7 @@ public class MaskDetector : MonoBehaviour
         var hierarchyMasks = GetComponentsInParent<RectMask2D>(false);
         var ownMask = GetComponent<RectMask2D>();
 
-        Nordedor.Framework.UnityComponents.Utils.Log.Debug(hierarchyMasks.Length, hierarchyMasks.Count(), ownMask);
+        Log.Debug(hierarchyMasks.Length, hierarchyMasks.Count(), ownMask);
 
     }
 }

@@ -16,7 +16,7 @@ using Nordedor.Framework.Utils.Helpers;
 using Nordedor.Framework.Utils.TimeManazment;
 using System;
 using Nordedor.Framework.Utils.Extensions;
-using Assets.NordeDor.Unity.Framework.Utils;
+using Assets.Main.src.app.storage;
 
 public class MonoEnegrySystem : RenbeVik.Samples.SingletonMono<MonoEnegrySystem> {
     /// <summary>
@@ -174,12 +174,12 @@ public class MonoEnegrySystem : RenbeVik.Samples.SingletonMono<MonoEnegrySystem>
     }
 
     protected static void Save() {
-        SimpleJsonLocalStorage.Set(ENERGY_STORAGE, Instance._ActiveSystems);
+        SimpleLocalStorage.Set(ENERGY_STORAGE, Instance._ActiveSystems);
     }
     static void Load() {
         // Fallback order: saved array, then clones of the inspector templates, then the hard-coded
         // configuration below.
-        Instance._ActiveSystems = SimpleJsonLocalStorage.GetOrNull<EnergySystem[]>(ENERGY_STORAGE)
+        Instance._ActiveSystems = SimpleLocalStorage.GetOrNull<EnergySystem[]>(ENERGY_STORAGE)
             ?? Instance._Systems.Select(x => x.Clone()).ToArray();
 
         // An empty array, whether saved or built from empty templates, also falls back to the

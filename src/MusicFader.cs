@@ -3,9 +3,9 @@ using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Group.ZKW;
 using System.Collections;
 using System.Collections.Generic;
-using NordeDor.Framework.Callbacks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Assets.Main.Common.src.MonoBehaviours;
 
 public class MusicFader : MonoBehaviour, ICallbackReciever {
 

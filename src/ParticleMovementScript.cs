@@ -1,5 +1,6 @@
 using Assets.Main.Common.src;
 using UnityEngine;
+using Nordedor.Framework.Utils.Helpers;
 
 public class ParticleMovementScript : UpdateInEditor
     

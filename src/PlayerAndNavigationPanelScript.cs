@@ -21,7 +21,6 @@ using Nordedor.Framework.Utils.TimeManazment;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Log = Nordedor.Framework.UnityComponents.Utils.Log;
 
 public class PlayerAndNavigationPanelScript : MonoBehaviour
 {

@@ -9,7 +9,6 @@ using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Log = Nordedor.Framework.UnityComponents.Utils.Log;
 
 public class PromoButtonScript : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Assets.Main.Common.src.Prefabs;
 using DG.Tweening;
 using Nordedor.Framework.UnityComponents.Goals;
-using Nordedor.Framework.UnityComponents.Progress;
 using Nordedor.Framework.UnityComponents.Utils;
 using UnityEngine;
 using UnityEngine.UI;

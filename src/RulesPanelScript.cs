@@ -3,7 +3,6 @@ using Assets.Main.TicTacToeGlow.src.app.ui.Rules;
 using Assets.Main.TicTacToeGlow.src.game;
 using Assets.Main.TicTacToeGlow.src.game.def;
 using Assets.Main.TicTacToeGlow.src.game.mechanics.mods;
-using Assets.Main.TicTacToeGlow.src.game.mechanics.mods.library;
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,12 +3,10 @@
  * height, stays for four seconds, then shrinks away. Start collapses it first, so the first show
  * grows from nothing.
  */
-using Tetris.core.model;
 using UnityEngine;
 using DG.Tweening;
 using Tetris;
 using Assets.Main.TicTacToeGlow.src.app.model;
-using Assets.External_Assets.Main.Scripts.Tetris_Gateway.Core.Util;
 using I2.Loc;
 using Assets.External_Assets.Utils;
 using UnityEngine.UI;

@@ -3,11 +3,8 @@
  * when no value is saved.
  */
 using Assets.Main.TicTacToeGlow.src.app.model;
-using Assets.External_Assets.Main.Scripts.Tetris_Gateway.Core.Util;
 using I2.Loc;
 using Assets.External_Assets.Utils;
-using Assets.Main.Scripts;
-using Tetris.core.model;
 using Tetris;
 using UnityEngine;
 using NotifyStud.MBridge;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine.UI;
 using System.Linq;
-using Assets.Main.TicTacToeGlow.src.helpers;
 using Assets.Main.TicTacToeGlow.src.app.ui;
 
 public partial class SymbolsToWinPanelScript : MonoBehaviour, ISymbolsToWinPanel

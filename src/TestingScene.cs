@@ -17,10 +17,8 @@ using Assets.Ads.Models.Enums;
 using Assets.Ads.Models.Newtworks;
 using Assets.Ads.Scriptableobjects;
 using Assets.Main.src.app.components;
-using Assets.Main.src.services.applocation;
 using Assets.NordeDor.Unity.Framework.Ads.Interfaces;
 using GoogleMobileAds.Api;
-using NordeDor.Framework.Callbacks;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -469,15 +467,15 @@ public class TestingScene : MonoBehaviour
         // logged.
         if (UnityEngine.Advertisements.Advertisement.isSupported)
         {            
-            Nordedor.Framework.UnityComponents.Utils.Log.Debug("Initialised id:" + UnityEngine.Advertisements.Advertisement.gameId);
+            Log.Debug("Initialised id:" + UnityEngine.Advertisements.Advertisement.gameId);
 
             // Logged before Initialize, so the output shows the key together with the state before
             // initialisation.
-            Nordedor.Framework.UnityComponents.Utils.Log.Debug("Initialised:"+ _IdSettings.GetUnityAdsSettings(_Bundle).UnityKey,UnityEngine.Advertisements.Advertisement.isInitialized);
+            Log.Debug("Initialised:"+ _IdSettings.GetUnityAdsSettings(_Bundle).UnityKey,UnityEngine.Advertisements.Advertisement.isInitialized);
 
             UnityEngine.Advertisements.Advertisement.Initialize(_IdSettings.GetUnityAdsSettings(_Bundle).UnityKey);
 
-            Nordedor.Framework.UnityComponents.Utils.Log.Debug("Initialised id:" + UnityEngine.Advertisements.Advertisement.gameId);
+            Log.Debug("Initialised id:" + UnityEngine.Advertisements.Advertisement.gameId);
         }
 
     }

@@ -1,6 +1,6 @@
 using System;
 using Nordedor.Framework.Utils;
-using Nordedor.Framework.Utils.EditorAtributes;
+using Assets.Main.EditorAtributes;
 using Nordedor.Framework.Utils.Extensions;
 using Nordedor.Framework.Utils.Helpers;
 using Nordedor.Framework.UnityComponents.Utils;

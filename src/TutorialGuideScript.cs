@@ -4,6 +4,7 @@ using UnityEngine;
 using Assets.Main.TicTacToeGlow.src.app.model;
 using Assets.NordeDor.Unity.Framework.MonoBehaviours;
 using UnityEngine.UI;
+using Assets.Main.Common.src.MonoBehaviours;
 
 public class TutorialGuideScript : MonoBehaviour
 {

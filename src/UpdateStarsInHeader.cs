@@ -3,7 +3,6 @@
  * into the header label.
  */
 using Assets.Main.TicTacToeGlow.src.app.model;
-using Assets.External_Assets.Main.Scripts.Tetris_Gateway.Core.Util;
 using UnityEngine;
 using UnityEngine.UI;
 using GameAnalyticsSDK;

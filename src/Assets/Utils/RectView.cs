@@ -1,6 +1,6 @@
 using System;
 using strange.extensions.signal.impl;
-using Nordedor.Framework.Utils.EditorAtributes;
+using Assets.Main.EditorAtributes;
 using Nordedor.Framework.Utils.Extensions;
 using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
@@ -87,7 +87,7 @@ namespace Assets.Utils {
 			    Bottom.IsNullOrDestroyed() ||
 			    Right.IsNullOrDestroyed() ||
 			    Left.IsNullOrDestroyed()) {
-				Nordedor.Framework.UnityComponents.Utils.Log.Debug("Pozor treba nasetovat TOP< RIGHT< BOTTOM< LEFT itemy");
+				Log.Debug("Pozor treba nasetovat TOP< RIGHT< BOTTOM< LEFT itemy");
 				return;
 			}
 

@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using Nordedor.Framework.Network;
-using Nordedor.Framework.Platform;
-using Nordedor.Framework.Core;
 
 namespace Game.SpotIt
 {

@@ -5,6 +5,7 @@ namespace Assets.Ads.Models.Enums
         Basic,
         ExitGame,
         InGame,
-        Test
+        Test,
+        MenuShow
     }
 }

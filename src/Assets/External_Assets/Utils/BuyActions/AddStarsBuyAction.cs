@@ -1,4 +1,3 @@
-using Assets.Nordedor.Framework.UnityComponents.Purchaser;
 using Assets.Nordedor.Framework.UnityComponents.Shop;
 using Tetris;
 using UnityEngine;

@@ -2,6 +2,7 @@ using Assets.Main.TicTacToeGlow.src.app.model;
 using Assets.Main.TicTacToeGlow.src.app.ui.Boosts;
 using Assets.Main.TicTacToeGlow.src.game.mechanics.mods;
 using UnityEngine;
+using Assets.Main.Common.src.MonoBehaviours;
 
 namespace Nordedor.Framework.UnityComponents.Goals {
 	public class DynamicSpritesHolder : MonoBehaviour {

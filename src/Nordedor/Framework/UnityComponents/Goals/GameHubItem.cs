@@ -8,9 +8,8 @@ using Assets.NordeDor.Unity.Framework.Screen.engine;
 using UnityEngine.SceneManagement;
 using Nordedor.Framework;
 using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
-using Nordedor.Framework.UnityComponents.Logic;
-using Nordedor.Framework.UnityComponents.Components;
 using Nordedor.Framework.Utils.Extensions;
+using Assets.Main.Common.src.MonoBehaviours;
 
 namespace Nordedor.Framework.UnityComponents.Goals
 {

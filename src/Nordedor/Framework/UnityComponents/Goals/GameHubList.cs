@@ -7,10 +7,8 @@
  * state or the SpotIt save data.
  */
 using Assets.Main.Common.src.GameModels;
-using Assets.Main.spotit_new.src.data;
 using Assets.Main.TicTacToeGlow.src.app.model;
 using Assets.Main.TicTacToeGlow.src.game.def;
-using Assets.Main.TicTacToeGlow.src.game.setup;
 using Game.SpotIt;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
-using Nordedor.Framework.UnityComponents.Components;
 using Nordedor.Framework.Utils.Extensions;
 using UnityEngine.UI;
+using Assets.Main.Common.src.MonoBehaviours;
 
 namespace Nordedor.Framework.UnityComponents.Goals
 {

@@ -11,5 +11,10 @@ namespace Nordedor.Framework.UnityComponents.Goals {
 
 		public string _LocalizedName;
 
+		public Language(string name, string code) {
+			_Name = name;
+			_Code = code;
+		}
+
 	}
 }

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Newtonsoft.Json.Utilities;
 using RenbeVik.Samples;
-using Assets.NordeDor.Unity.Framework.Utils;
+using Assets.Main.src.app.storage;
 using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;
 
@@ -127,8 +127,8 @@ namespace Nordedor.Framework.UnityComponents.Goals
 
         protected static void Save()
         {
-            SimpleJsonLocalStorage.Set(GOALS_STORAGE, Instance._ActiveGoals);
-            SimpleJsonLocalStorage.Set(ACTIVE_GOAL_STORAGE, Instance._ActiveGoal);
+            SimpleLocalStorage.Set(GOALS_STORAGE, Instance._ActiveGoals);
+            SimpleLocalStorage.Set(ACTIVE_GOAL_STORAGE, Instance._ActiveGoal);
         }
 
         static void Load()
@@ -136,7 +136,7 @@ namespace Nordedor.Framework.UnityComponents.Goals
             //set fresh memory object for active goals
             Instance._ActiveGoals = (Goal[])Instance._Goals.Clone();
 
-            var storedGoals = SimpleJsonLocalStorage.GetOrNull<Goal[]>(GOALS_STORAGE);
+            var storedGoals = SimpleLocalStorage.GetOrNull<Goal[]>(GOALS_STORAGE);
             //update values based on storage
             if (storedGoals != null)
             {
@@ -153,7 +153,7 @@ namespace Nordedor.Framework.UnityComponents.Goals
                 }
             }
 
-            Instance._ActiveGoal = SimpleJsonLocalStorage.GetOrNull<int?>(ACTIVE_GOAL_STORAGE) ?? 0;
+            Instance._ActiveGoal = SimpleLocalStorage.GetOrNull<int?>(ACTIVE_GOAL_STORAGE) ?? 0;
 
             //check if stored goal is unlocked or out of range
             if (Instance._ActiveGoals.All(x => x._Id != Instance._ActiveGoal))

@@ -4,13 +4,13 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
 using Assets.Main.TicTacToeGlow.src;
-using Assets.NordeDor.Unity.Framework.Utils;
+using Assets.Main.src.app.storage;
 using Newtonsoft.Json;
 using strange.extensions.signal.impl;
 using Nordedor.Framework.UnityComponents.Goals.Enums;
 using Nordedor.Framework.UnityComponents.Goals.server;
 using Nordedor.Framework.UnityComponents.Utils;
-using Nordedor.Framework.Utils.EditorAtributes;
+using Assets.Main.EditorAtributes;
 using Nordedor.Framework.Utils.Helpers;
 using Nordedor.Framework.Utils.TimeManazment;
 using UnityEngine;
@@ -48,7 +48,7 @@ namespace Nordedor.Framework.UnityComponents.Goals
 
             try
             {
-                CurrentServerConfig = SimpleJsonLocalStorage.Get<ServerConfingVO>(string.Format(CurrentServerConfigName, _CurrentCompany));
+                CurrentServerConfig = SimpleLocalStorage.Get<ServerConfingVO>(string.Format(CurrentServerConfigName, _CurrentCompany));
             }
             catch (Exception)
             {
@@ -70,7 +70,7 @@ namespace Nordedor.Framework.UnityComponents.Goals
             }
 
             // Check for config update
-            var serverCheckSerialize = SimpleJsonLocalStorage.Get<DateTimeSerializeVO>(LastCheckTime);
+            var serverCheckSerialize = SimpleLocalStorage.Get<DateTimeSerializeVO>(LastCheckTime);
             if (serverCheckSerialize == null)
             {
                 serverCheckSerialize = new DateTimeSerializeVO();
@@ -128,12 +128,12 @@ namespace Nordedor.Framework.UnityComponents.Goals
 
             DateTimeSerializeVO dateToSave = new DateTimeSerializeVO();
             dateToSave.DateTime = DateTime.UtcNow.Add(TimeSpan.FromSeconds(15));
-            SimpleJsonLocalStorage.Set(LastCheckTime, dateToSave);
+            SimpleLocalStorage.Set(LastCheckTime, dateToSave);
         }
 
         public void SaveToPlayerPrefs()
         {
-            SimpleJsonLocalStorage.Set(string.Format(CurrentServerConfigName, _CurrentCompany), CurrentServerConfig);
+            SimpleLocalStorage.Set(string.Format(CurrentServerConfigName, _CurrentCompany), CurrentServerConfig);
             Log.Debug(string.Format(CurrentServerConfigName, _CurrentCompany) + " saved \n" + CurrentServerConfig);
             CurrentServerConfigChanged.Dispatch();
         }

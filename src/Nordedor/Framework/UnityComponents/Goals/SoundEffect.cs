@@ -1,11 +1,9 @@
 using System.Collections.Generic;
-using Assets.Main.T9Pack1.src.Carousel.General.SubScripts.game.altar.view.part;
 using Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor;
-using Assets.NordeDor.Unity.Framework.Utils;
-using Nordedor.Framework.Utils.EditorAtributes;
-using NordeDor.Framework.Callbacks;
+using Assets.Main.EditorAtributes;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.Main.Common.src.MonoBehaviours;
 
 
 namespace Nordedor.Framework.UnityComponents.Goals

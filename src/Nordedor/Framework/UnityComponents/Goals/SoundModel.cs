@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
-using Assets.Main.T9Pack1.src.Carousel.General.SubScripts;
 using Assets.Main.TicTacToeGlow.src.app.model;
-using Assets.NordeDor.Unity.Framework.Utils;
 using UnityEngine;
 
 namespace Nordedor.Framework.UnityComponents.Goals

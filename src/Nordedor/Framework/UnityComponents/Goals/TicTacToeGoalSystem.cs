@@ -1,4 +1,3 @@
-using Assets.Main.T9Pack1.src.Carousel.General.PopupScreens.Rewards;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using DTValidator.Internal;
 using I2.Loc;

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using Assets.Main.TicTacToeGlow.src.game.ai;
-using Assets.Main.TicTacToeGlow.src.game.mechanics.model;
 
 namespace Assets.Main.Common.src.GameModels {
 	[Serializable]

@@ -5,6 +5,6 @@ namespace Assets.Main.Common.src.GameModels
 {
     public static class LoadState
     {
-        public static Assets.Main.Common.src.Screen.engine.ScreenItem _LoadScreen; 
+        public static Assets.NordeDor.Unity.Framework.Screen.engine.ScreenItem _LoadScreen; 
     }
 }

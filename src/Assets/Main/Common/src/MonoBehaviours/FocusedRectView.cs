@@ -1,10 +1,10 @@
 using Assets.Main.EditorAtributes;
 using Assets.Main.src.app.utils;
 using Assets.External_Assets.Utils;
-using Assets.External_Assets.Utils.extensions;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;
+using Nordedor.Framework.Utils.Helpers;
 
 namespace Assets.Main.Common.src.MonoBehaviours {
 	public class FocusedRectView : UpdateInEditor, IInspectable {

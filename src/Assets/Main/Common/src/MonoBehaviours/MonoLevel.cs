@@ -1,5 +1,4 @@
 using Assets.Main.Common.src.GameModels;
-using Nordedor.Framework.Core.Storage;
 using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Main.Common.src.GameModels;
 using Assets.Main.TicTacToeGlow.src.app.model;
-using Nordedor.Framework.Core.Storage;
 using UnityEngine;
 using UnityEngine.UI;
 using Debug = UnityEngine.Debug;

@@ -1,6 +1,5 @@
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
-using NordeDor.Framework.Callbacks;
 using UnityEngine;
 
 namespace Assets.Main.Common.src.Popup

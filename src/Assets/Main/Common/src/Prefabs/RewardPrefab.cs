@@ -4,11 +4,10 @@ using Assets.Main.TicTacToeGlow.src.app.ui.Boosts;
 using System.Linq;
 using Nordedor.Framework.UnityComponents.EnergySystems;
 using Nordedor.Framework.UnityComponents.Goals;
-using Nordedor.Framework.UnityComponents.Progress;
 using Nordedor.Framework.Utils.Extensions;
-using NordeDor.Framework.Callbacks;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.Main.Common.src.MonoBehaviours;
 using Random = UnityEngine.Random;
 
 namespace Assets.Main.Common.src.Prefabs

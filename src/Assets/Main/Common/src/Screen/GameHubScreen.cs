@@ -6,7 +6,6 @@ using Assets.Main.TicTacToeGlow.src.game.def;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
 using Nordedor.Framework.UnityComponents.Goals;
-using Nordedor.Framework.UnityComponents.Progress;
 using Nordedor.Framework.Utils.TimeManazment;
 
 namespace Assets.Main.Common.src.Screen

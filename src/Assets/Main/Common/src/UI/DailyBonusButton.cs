@@ -2,11 +2,9 @@ using Assets.Main.TicTacToeGlow.src.app;
 using Assets.Main.TicTacToeGlow.src.app.model;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using DG.Tweening;
-using Nordedor.Framework.Utils.Audio;
 using Nordedor.Framework.UnityComponents.Goals;
 using Nordedor.Framework.UnityComponents.Utils;
 using UnityEngine;
-using SfxEnum = Assets.Main.TicTacToeGlow.src.game.def.SfxEnum;
 
 namespace Assets.Main.Common.src.UI
 {

@@ -6,8 +6,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Assets.Main.Draw_Lines_Extra.Scripts.GameManagment;
-using Assets.Main.Draw_Lines_Extra.Scripts.UserDateManagment;
 using Assets.Main.Draw_Lines_Extra.Scripts.Utility;
 
 namespace Assets.Main.Draw_Lines_Extra.Scripts.Game

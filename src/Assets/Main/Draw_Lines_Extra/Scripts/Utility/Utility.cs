@@ -8,7 +8,6 @@
  * that name exists yet.
  */
 using Assets.Main.Draw_Lines_Extra.Scripts.Game;
-using Assets.Main.Draw_Lines_Extra.Scripts.Game.LevelGen;
 using UnityEngine;
 
 #region " Constants declaration "

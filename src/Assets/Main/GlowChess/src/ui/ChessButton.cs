@@ -1,4 +1,3 @@
-using Assets.Main.GlowChess.src.ui.view;
 using GameDataEditor;
 using UnityEngine;
 

@@ -1,3 +1,4 @@
+using System;
 using Assets.Main.GlowChess.src.game.Models;
 using UnityEngine;
 
@@ -10,7 +11,9 @@ namespace Assets.Main.GlowChess.src.ui
         
         int _SelectionY { get; }
 
-        void Init(int x,int y);
+        bool _Animating { get; }
+
+        void Init(int numberFoRows, int numberOfColumns);
 
         void DisplayPiece(ChessPiece piece,float x, float y);
 
@@ -24,13 +27,21 @@ namespace Assets.Main.GlowChess.src.ui
 
         void SelectPiece(ChessPiece piece);
 
+        void UnSelectPiece(ChessPiece piece, Action onCompleteAnimation);
+
         void CapturePiece(ChessPiece piece, int playerPieces,int oponentPieces);
         
         void CapturePiece(ChessPiece piece, GameScoreBoard scoreBoard);
+
+        void DisplayCapturedPiece(ChessPiece piece, int index);
         
         void Clear();
 
         void UncoverPiece(ChessPiece piece);
+
+        void Disable();
+
+        void Enable();
 
         void HarvestSelection(Vector3 position);
 

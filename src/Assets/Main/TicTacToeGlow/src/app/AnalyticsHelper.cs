@@ -2,7 +2,6 @@ using UnityEngine;
 using Assets.Main.TicTacToeGlow.src.app.model;
 using System.Collections.Generic;
 using Nordedor.Framework.Utils.Extensions;
-using MathHelper = Nordedor.Framework.Utils.Helpers.MathHelper;
 
 
 namespace Assets.Main.TicTacToeGlow.src.app

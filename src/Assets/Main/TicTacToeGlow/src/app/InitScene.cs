@@ -1,5 +1,6 @@
 using Nordedor.Framework.UnityComponents.Goals;
 using Nordedor.Framework.UnityComponents.Utils;
+using Assets.Main.Common.src.GameModels;
 using UnityEngine;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 

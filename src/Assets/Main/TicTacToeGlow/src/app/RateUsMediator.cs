@@ -4,9 +4,7 @@
  */
 using UnityEngine;
 using Assets.Main.TicTacToeGlow.src.app.model;
-using Assets.Main.Common.src.Screen.engine;
-using Assets.Main.TicTacToeGlow.src.lang.events;
-using Assets.Main.TicTacToeGlow.src.actors.UI.popup;
+using Assets.NordeDor.Unity.Framework.Screen.engine;
 
 namespace Assets.Main.TicTacToeGlow.src.app
 {

@@ -1,4 +1,4 @@
-using Nordedor.Framework.Utils.EditorAtributes;
+using Assets.Main.EditorAtributes;
 using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;
 

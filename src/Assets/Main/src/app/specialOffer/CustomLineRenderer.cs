@@ -7,7 +7,7 @@
  * must be assigned before Refresh runs, and _Width and _Rotation only mirror the result for the
  * inspector.
  */
-using Nordedor.Framework.Utils.EditorAtributes;
+using Assets.Main.EditorAtributes;
 using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
 using Object = System.Object;

@@ -4,6 +4,7 @@ using Nordedor.Framework.Utils.CanvasScaler;
 using Nordedor.Framework.Utils.ObjectPooling;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.Main.Common.src.MonoBehaviours;
 
 namespace Assets.NordeDor.Unity.Framework.UI
 {

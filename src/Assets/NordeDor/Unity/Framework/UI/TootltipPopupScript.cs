@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Nordedor.Framework.Utils.Extensions;
-using Nordedor.Framework.Utils.ObjectPoolingExtension;
 using UnityEngine;
 using UnityEngine.UI;
 

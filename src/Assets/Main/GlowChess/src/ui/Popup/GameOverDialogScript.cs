@@ -5,7 +5,6 @@ using Assets.Main.TicTacToeGlow.src.app;
 using Assets.Main.TicTacToeGlow.src.app.model;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
-using Assets.UI_Common.Org.VSDK.Widgets.Scripts;
 using Sfs2X.Entities.Data;
 using strange.extensions.signal.impl;
 using Strange.Examples.Signals.Game.View;

@@ -1,7 +1,6 @@
 using Assets.Main.GlowChess.src.game.Models;
 using Assets.Main.src.app.components;
 using Assets.Main.TicTacToeGlow.src.app.model;
-using Assets.Main.TicTacToeGlow.src.app.screens.widget.CampaignMap;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
 using UnityEngine;

@@ -9,7 +9,6 @@ using Assets.Main.TicTacToeGlow.src.app.model;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen;
 using Assets.Main.TicTacToeGlow.src.app.ui;
-using Assets.Main.TicTacToeGlow.src.app.ui.Toggles;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
 using DG.Tweening;

@@ -1,6 +1,5 @@
 using Assets.Main.GlowChess.src.game;
 using Assets.Main.GlowChess.src.game.Models;
-using Assets.Main.Guru.src.app.screens.engine;
 using Assets.Main.src.app.components;
 using Assets.Main.TicTacToeGlow.src.app;
 using Assets.Main.TicTacToeGlow.src.app.model;
@@ -9,8 +8,6 @@ using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Assets.Common.Ads.src.widget;
-using Assets.UI_Common.languages.src;
 using DG.Tweening;
 using Assets.Main.TicTacToeGlow.src.game.leaderboard;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen;

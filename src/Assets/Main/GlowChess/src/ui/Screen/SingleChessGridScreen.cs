@@ -3,7 +3,6 @@
  * every frame, and Back hides the board before leaving, so all three depend on the same singleton.
  */
 using Assets.Main.GlowChess.src.game;
-using Assets.NordeDor.Unity.Framework.Core;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
 using UnityEngine;

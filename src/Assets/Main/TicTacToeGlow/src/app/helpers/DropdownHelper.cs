@@ -9,7 +9,6 @@ using Assets.NotificationsAndroid;
 using Newtonsoft.Json.Utilities;
 using UnityEngine;
 using GameResult = Assets.Main.Common.src.GameModels.Enums.GameResult;
-using MathHelper = Nordedor.Framework.Utils.Helpers.MathHelper;
 
 namespace Assets.Main.TicTacToeGlow.src.app.helpers
 {

@@ -1,7 +1,4 @@
 using System;
-using Assets.Main.TicTacToeGlow.src.app.ui.Help;
-using Assets.Main.TicTacToeGlow.src.game.logic;
-using Nordedor.Framework.UnityComponents.UserEvents;
 using Nordedor.Framework.Utils.Helpers;
 
 namespace Assets.Main.TicTacToeGlow.src.app.model

@@ -1,3 +1,5 @@
+using CheckUpdateVO = Nordedor.Framework.UnityComponents.Goals.CheckUpdateVO;
+using CrossPromoVO = Nordedor.Framework.UnityComponents.Goals.CrossPromoVO;
 using System;
 using Assets.Main.GlowChess.src.game.Models;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.Achievments;
@@ -7,13 +9,13 @@ using Assets.Main.TicTacToeGlow.src.game.def;
 using I2.Loc;
 using Nordedor.Framework.UnityComponents.Goals;
 using Nordedor.Framework.UnityComponents.Utils;
-using Nordedor.Framework.Utils.EditorAtributes;
+using Assets.Main.EditorAtributes;
 using Nordedor.Framework.Utils.TimeManazment;
 using UnityEngine;
 using System.Collections.Generic;
 using Assets.Main.Common.src;
 using Assets.Main.Common.src.GameModels;
-using Assets.NordeDor.Unity.Framework.Utils;
+using Assets.Main.src.app.storage;
 using Assets.Main.TicTacToeGlow.src.game.leaderboard;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen;
 using System.Linq;
@@ -101,37 +103,37 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
         {
             try
             {
-                _GameState = SimpleJsonLocalStorage.Get<GameStateVO>("GameState") ?? new GameStateVO();
-                _GameState.Experience = SimpleJsonLocalStorage.GetOrNull<int>("GameState_Score") != 0 ? SimpleJsonLocalStorage.Get<int>("GameState_Score") : _GameState.Experience;
-                _GameState._GlowChessState = SimpleJsonLocalStorage.GetOrNull<GlowChessGameStateVO>("GameState_GlowChessState") ?? _GameState._GlowChessState;
-                _GameState._TicTacToeGameState = SimpleJsonLocalStorage.GetOrNull<TicTacToeGameStateVO>("GameState_TicTacToeState") ?? _GameState._TicTacToeGameState;
-                _GameState._BubbleShooterGameState = SimpleJsonLocalStorage.GetOrNull<BubbleShhoterGameStateVO>("GameState_BubbleShoterState") ?? _GameState._BubbleShooterGameState;
-                _GameState.LevelStats = SimpleJsonLocalStorage.GetOrNull<List<LevelStatsVO>>("GameState_LevelStats") ?? _GameState.LevelStats;
-                _GameState.ProductOwnedIdList = SimpleJsonLocalStorage.GetOrNull<List<string>>("GameState_ProductOwnedIdList") ?? _GameState.ProductOwnedIdList;
-                _GameState._Statistics = SimpleJsonLocalStorage.GetOrNull<StatisticsVO>("GameState_Statistics") ?? _GameState._Statistics;
-                _GameState._UniqueEvents = SimpleJsonLocalStorage.GetOrNull<List<string>>("GameState_UniqueEvents") ?? _GameState._UniqueEvents;
-                _GameState._TicTacToeGameState._Boosts = SimpleJsonLocalStorage.GetOrNull<Dictionary<BoostType, int>>("GameState_BoostsOwnedList") ?? _GameState._TicTacToeGameState._Boosts;
-                _GameState.Configuration = SimpleJsonLocalStorage.GetOrNull<ConfigurationStateVO>("GameState_Configuration") ?? _GameState.Configuration;
+                _GameState = SimpleLocalStorage.Get<GameStateVO>("GameState") ?? new GameStateVO();
+                _GameState.Experience = SimpleLocalStorage.GetOrNull<int>("GameState_Score") != 0 ? SimpleLocalStorage.Get<int>("GameState_Score") : _GameState.Experience;
+                _GameState._GlowChessState = SimpleLocalStorage.GetOrNull<GlowChessGameStateVO>("GameState_GlowChessState") ?? _GameState._GlowChessState;
+                _GameState._TicTacToeGameState = SimpleLocalStorage.GetOrNull<TicTacToeGameStateVO>("GameState_TicTacToeState") ?? _GameState._TicTacToeGameState;
+                _GameState._BubbleShooterGameState = SimpleLocalStorage.GetOrNull<BubbleShhoterGameStateVO>("GameState_BubbleShoterState") ?? _GameState._BubbleShooterGameState;
+                _GameState.LevelStats = SimpleLocalStorage.GetOrNull<List<LevelStatsVO>>("GameState_LevelStats") ?? _GameState.LevelStats;
+                _GameState.ProductOwnedIdList = SimpleLocalStorage.GetOrNull<List<string>>("GameState_ProductOwnedIdList") ?? _GameState.ProductOwnedIdList;
+                _GameState._Statistics = SimpleLocalStorage.GetOrNull<StatisticsVO>("GameState_Statistics") ?? _GameState._Statistics;
+                _GameState._UniqueEvents = SimpleLocalStorage.GetOrNull<List<string>>("GameState_UniqueEvents") ?? _GameState._UniqueEvents;
+                _GameState._TicTacToeGameState._Boosts = SimpleLocalStorage.GetOrNull<Dictionary<BoostType, int>>("GameState_BoostsOwnedList") ?? _GameState._TicTacToeGameState._Boosts;
+                _GameState.Configuration = SimpleLocalStorage.GetOrNull<ConfigurationStateVO>("GameState_Configuration") ?? _GameState.Configuration;
             }
             catch (Exception e)
             {
                 Log.Debug("" + e.StackTrace);
                 _GameState = new GameStateVO();
-                _GameState.Experience = SimpleJsonLocalStorage.GetOrNull<int>("GameState_Score");
-                _GameState._GlowChessState = SimpleJsonLocalStorage.GetOrNull<GlowChessGameStateVO>("GameState_GlowChessState") ?? new GlowChessGameStateVO();
-                _GameState._TicTacToeGameState = SimpleJsonLocalStorage.GetOrNull<TicTacToeGameStateVO>("GameState_TicTacToeState") ?? new TicTacToeGameStateVO();
-                _GameState._SuperLinesGameState = SimpleJsonLocalStorage.GetOrNull<SuperLinesGameStateVO>("GameState_SuperLinesState") ?? new SuperLinesGameStateVO();
-                _GameState._BubbleShooterGameState = SimpleJsonLocalStorage.GetOrNull<BubbleShhoterGameStateVO>("GameState_BubbleShoterState") ?? new BubbleShhoterGameStateVO();
-                _GameState.LevelStats = SimpleJsonLocalStorage.GetOrNull<List<LevelStatsVO>>("GameState_LevelStats") ?? new List<LevelStatsVO>();
-                _GameState.ProductOwnedIdList = SimpleJsonLocalStorage.GetOrNull<List<string>>("GameState_ProductOwnedIdList") ?? new List<string>();
-                _GameState._Statistics = SimpleJsonLocalStorage.GetOrNull<StatisticsVO>("GameState_Statistics") ?? new StatisticsVO();
-                _GameState._UniqueEvents = SimpleJsonLocalStorage.GetOrNull<List<string>>("GameState_UniqueEvents") ?? new List<string>();
-                _GameState._TicTacToeGameState._Boosts = SimpleJsonLocalStorage.GetOrNull<Dictionary<BoostType, int>>("GameState_BoostsOwnedList") ?? new Dictionary<BoostType, int>();
-                _GameState.Configuration = SimpleJsonLocalStorage.GetOrNull<ConfigurationStateVO>("GameState_Configuration") ?? new ConfigurationStateVO();
+                _GameState.Experience = SimpleLocalStorage.GetOrNull<int>("GameState_Score");
+                _GameState._GlowChessState = SimpleLocalStorage.GetOrNull<GlowChessGameStateVO>("GameState_GlowChessState") ?? new GlowChessGameStateVO();
+                _GameState._TicTacToeGameState = SimpleLocalStorage.GetOrNull<TicTacToeGameStateVO>("GameState_TicTacToeState") ?? new TicTacToeGameStateVO();
+                _GameState._SuperLinesGameState = SimpleLocalStorage.GetOrNull<SuperLinesGameStateVO>("GameState_SuperLinesState") ?? new SuperLinesGameStateVO();
+                _GameState._BubbleShooterGameState = SimpleLocalStorage.GetOrNull<BubbleShhoterGameStateVO>("GameState_BubbleShoterState") ?? new BubbleShhoterGameStateVO();
+                _GameState.LevelStats = SimpleLocalStorage.GetOrNull<List<LevelStatsVO>>("GameState_LevelStats") ?? new List<LevelStatsVO>();
+                _GameState.ProductOwnedIdList = SimpleLocalStorage.GetOrNull<List<string>>("GameState_ProductOwnedIdList") ?? new List<string>();
+                _GameState._Statistics = SimpleLocalStorage.GetOrNull<StatisticsVO>("GameState_Statistics") ?? new StatisticsVO();
+                _GameState._UniqueEvents = SimpleLocalStorage.GetOrNull<List<string>>("GameState_UniqueEvents") ?? new List<string>();
+                _GameState._TicTacToeGameState._Boosts = SimpleLocalStorage.GetOrNull<Dictionary<BoostType, int>>("GameState_BoostsOwnedList") ?? new Dictionary<BoostType, int>();
+                _GameState.Configuration = SimpleLocalStorage.GetOrNull<ConfigurationStateVO>("GameState_Configuration") ?? new ConfigurationStateVO();
             }
             try
             {
-                m_Leaderboard = SimpleJsonLocalStorage.GetOrNull<LeaderboardVO>("LeaderboardStore");
+                m_Leaderboard = SimpleLocalStorage.GetOrNull<LeaderboardVO>("LeaderboardStore");
                 if (m_Leaderboard != null && _GameState.Experience == 0)
                 {
                     _GameState.Experience = m_Leaderboard._Player._Score;
@@ -147,7 +149,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
 
             try
             {
-                _TimeManagerState = SimpleJsonLocalStorage.Get<TimeManagerVO>("TimeManagerId") ?? new TimeManagerVO();
+                _TimeManagerState = SimpleLocalStorage.Get<TimeManagerVO>("TimeManagerId") ?? new TimeManagerVO();
             }
             catch (Exception)
             {
@@ -157,7 +159,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
 
             try
             {
-                _CrossPromoState = SimpleJsonLocalStorage.Get<CrossPromoVO>("CrossPromoId") ?? new CrossPromoVO();
+                _CrossPromoState = SimpleLocalStorage.Get<CrossPromoVO>("CrossPromoId") ?? new CrossPromoVO();
             }
             catch (Exception)
             {
@@ -303,44 +305,44 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
 
         public void SaveTimeManazer()
         {
-            SimpleJsonLocalStorage.Set("TimeManagerId", this._TimeManagerState);
+            SimpleLocalStorage.Set("TimeManagerId", this._TimeManagerState);
         }
 
         public void Save()
         {
-            SimpleJsonLocalStorage.Set("GameState", _GameState);
-            SimpleJsonLocalStorage.Set("GameState_Score", _GameState.Experience);
-            SimpleJsonLocalStorage.Set("GameState_GlowChessState", _GameState._GlowChessState);
-            SimpleJsonLocalStorage.Set("GameState_TicTacToeState", _GameState._TicTacToeGameState);
-            SimpleJsonLocalStorage.Set("GameState_SuperLinesState", _GameState._SuperLinesGameState);
-            SimpleJsonLocalStorage.Set("GameState_LevelStats", _GameState.LevelStats);
-            SimpleJsonLocalStorage.Set("GameState_ProductOwnedIdList", _GameState.ProductOwnedIdList);
-            SimpleJsonLocalStorage.Set("GameState_Statistics", _GameState._Statistics);
-            SimpleJsonLocalStorage.Set("GameState_UniqueEvents", _GameState._UniqueEvents);
-            SimpleJsonLocalStorage.Set("GameState_BoostsOwnedList", _GameState._TicTacToeGameState._Boosts);
-            SimpleJsonLocalStorage.Set("GameState_Configuration", _GameState.Configuration);
-            SimpleJsonLocalStorage.Set("GameState_BubbleShoterState", _GameState._BubbleShooterGameState);
+            SimpleLocalStorage.Set("GameState", _GameState);
+            SimpleLocalStorage.Set("GameState_Score", _GameState.Experience);
+            SimpleLocalStorage.Set("GameState_GlowChessState", _GameState._GlowChessState);
+            SimpleLocalStorage.Set("GameState_TicTacToeState", _GameState._TicTacToeGameState);
+            SimpleLocalStorage.Set("GameState_SuperLinesState", _GameState._SuperLinesGameState);
+            SimpleLocalStorage.Set("GameState_LevelStats", _GameState.LevelStats);
+            SimpleLocalStorage.Set("GameState_ProductOwnedIdList", _GameState.ProductOwnedIdList);
+            SimpleLocalStorage.Set("GameState_Statistics", _GameState._Statistics);
+            SimpleLocalStorage.Set("GameState_UniqueEvents", _GameState._UniqueEvents);
+            SimpleLocalStorage.Set("GameState_BoostsOwnedList", _GameState._TicTacToeGameState._Boosts);
+            SimpleLocalStorage.Set("GameState_Configuration", _GameState.Configuration);
+            SimpleLocalStorage.Set("GameState_BubbleShoterState", _GameState._BubbleShooterGameState);
         }
 
         public void SaveCheckUpdate()
         {
-            SimpleJsonLocalStorage.Set("CheckUpdateId", _CheckUpdateState);
+            SimpleLocalStorage.Set("CheckUpdateId", _CheckUpdateState);
         }
 
         public void SaveCrossPromo()
         {
-            SimpleJsonLocalStorage.Set("CrossPromoId", _CrossPromoState);
+            SimpleLocalStorage.Set("CrossPromoId", _CrossPromoState);
         }
 
         public void SaveLeaderboard()
         {
             if (m_Leaderboard != null)
             {
-                SimpleJsonLocalStorage.Set("LeaderboardStore", _LeaderboardState);
+                SimpleLocalStorage.Set("LeaderboardStore", _LeaderboardState);
             }
             else
             {
-                SimpleJsonLocalStorage.Set("LeaderboardStore", String.Empty);
+                SimpleLocalStorage.Set("LeaderboardStore", String.Empty);
             }
         }
 

@@ -4,6 +4,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using Nordedor.Framework.UnityComponents.Goals;
 using UnityEngine.UI;
+using Assets.External_Assets.Utils;
+using Assets.Main.Common.src.GameModels;
 
 
 namespace Assets.Main.TicTacToeGlow.src.app.model
@@ -72,7 +74,21 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
         public List<LevelStatsVO> LevelStats = new List<LevelStatsVO>();
         public List<String> _UniqueEvents = new List<String>();
 
+        // Owned products are kept as MainContext.GetStringSha256Hash of the product id.
+        public bool ProductPurchased(string productId)
+        {
+            return ProductOwnedIdList.Contains(MainContext.GetStringSha256Hash(productId));
+        }
 
+        public bool RemoveAdsPurchased()
+        {
+            return ProductPurchased(Purchaser.kProductIDRemoveAds);
+        }
+
+        public bool UnlimmitedUndoPurchased()
+        {
+            return ProductPurchased(Purchaser.kProductIDUnlimitedUndo);
+        }
     }
 
     [Serializable]

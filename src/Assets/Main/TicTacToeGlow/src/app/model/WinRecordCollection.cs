@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Nordedor.Framework.Utils.Helpers;
 
 namespace Assets.Main.TicTacToeGlow.src.app.model
 {
@@ -46,14 +47,14 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
 					num = 0;
 				if (_PlayerScore >= -30 && _PlayerScore <= -10)
 				{
-					num = Nordedor.Framework.Utils.Helpers.ProbabilityItemSelector.Select(new[]
+					num = ProbabilityItemSelector.Select(new[]
 					{
-						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						new ProbabilityItem<int>()
 						{
 							Value = 0,
 							Probability = 0.25
 						},
-						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						new ProbabilityItem<int>()
 						{
 							Value = -1,
 							Probability = 0.75
@@ -62,19 +63,19 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
 				}
 				if (_PlayerScore < -30)
 				{
-					num = Nordedor.Framework.Utils.Helpers.ProbabilityItemSelector.Select(new[]
+					num = ProbabilityItemSelector.Select(new[]
 					{
-						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						new ProbabilityItem<int>()
 						{
 							Value = 0,
 							Probability = 0.20f
 						},
-						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						new ProbabilityItem<int>()
 						{
 							Value = -1,
 							Probability = 0.30f
 						},
-						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						new ProbabilityItem<int>()
 						{
 							Value = -2,
 							Probability = 0.50
@@ -83,14 +84,14 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
 				}
 				if (_PlayerScore >= 20 && _PlayerScore <= 80)
 				{
-					num = Nordedor.Framework.Utils.Helpers.ProbabilityItemSelector.Select(new[]
+					num = ProbabilityItemSelector.Select(new[]
 					{
-						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						new ProbabilityItem<int>()
 						{
 							Value = 0,
 							Probability = 0.25
 						},
-						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						new ProbabilityItem<int>()
 						{
 							Value = 1,
 							Probability = 0.75
@@ -99,19 +100,19 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
 				}
 				if (_PlayerScore > 80)
 				{
-					num = Nordedor.Framework.Utils.Helpers.ProbabilityItemSelector.Select(new[]
+					num = ProbabilityItemSelector.Select(new[]
 					{
-						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						new ProbabilityItem<int>()
 						{
 							Value = 0,
 							Probability = 0.10f
 						},
-						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						new ProbabilityItem<int>()
 						{
 							Value = 1,
 							Probability = 0.30f
 						},
-						new Nordedor.Framework.Utils.Helpers.ProbabilityItem<int>()
+						new ProbabilityItem<int>()
 						{
 							Value = 2,
 							Probability = 0.60f

@@ -1,13 +1,10 @@
 using Assets.Ads.Models.Enums;
 using Assets.Main.Common.src;
 using Assets.Main.src.app.components;
-using Assets.Main.TicTacToeGlow.Scripts.Helpers;
 using Assets.Main.TicTacToeGlow.src.app.model;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
-using Assets.NordeDor.Unity.Framework.Screen.engine.Models.Attributes;
-using Assets.NordeDor.Unity.Framework.Screen.engine.Models.Enums;
 using strange.extensions.signal.impl;
 using System;
 using Nordedor.Framework.Utils.Extensions;

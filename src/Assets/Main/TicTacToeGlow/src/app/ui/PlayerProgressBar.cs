@@ -1,4 +1,3 @@
-using Assets.Main.src.data;
 using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;
 using UnityEngine.UI;

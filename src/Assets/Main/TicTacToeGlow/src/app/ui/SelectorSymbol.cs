@@ -4,7 +4,6 @@ using Assets.External_Assets.DORDELIX;
 using Assets.Main.TicTacToeGlow;
 using Nordedor.Framework.Utils;
 using Nordedor.Framework.Utils.Extensions;
-using Nordedor.Framework.Utils.Extensions.UnityEventExtension;
 
 using Assets.Main.TicTacToeGlow.src.app.model;
 using Assets.Main.TicTacToeGlow.src.game.ai;

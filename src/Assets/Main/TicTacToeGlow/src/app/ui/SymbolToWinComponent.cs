@@ -3,7 +3,6 @@ using DG.Tweening;
 
 using Nordedor.Framework.Utils;
 using Nordedor.Framework.Utils.Extensions;
-using Nordedor.Framework.Utils.Extensions.UnityEventExtension;
 using UnityEngine.UI;
 using Assets.Main.TicTacToeGlow.src.game;
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Assets.Main.TicTacToeGlow.src.app.commands;
-using Assets.Main.TicTacToeGlow.src.app.controller;
 using Assets.Main.TicTacToeGlow.src.app.model;
 using Assets.Main.TicTacToeGlow.src.game.ai.Strategy;
 using Nordedor.Framework.UnityComponents.Utils;

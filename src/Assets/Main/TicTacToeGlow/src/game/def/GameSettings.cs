@@ -7,19 +7,16 @@ using Assets.Main.Common.src.GameModels;
 using Assets.Main.GlowChess.src.game.Models;
 using Assets.Main.TicTacToeGlow.src.app;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.Achievments;
-using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.Mission;
 using Assets.Main.TicTacToeGlow.src.app.ui.Boosts;
 using Assets.Main.TicTacToeGlow.src.game.ai;
 using Assets.Main.TicTacToeGlow.src.game.mechanics.mods;
-using Assets.Main.TicTacToeGlow.src.game.mechanics.wins;
-using Nordedor.Framework.Utils.AppUtils;
 using Nordedor.Framework.Utils.Extensions;
 using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
 
-using Assets.Main.TicTacToeGlow.src.game.Models;
 using prog.devtools.io;
 using Nordedor.Framework.UnityComponents.Goals;
+using Assets.NordeDor.Unity.Framework.Screen.engine;
 
 namespace Assets.Main.TicTacToeGlow.src.game.def
 {
@@ -80,7 +77,10 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
         public static int[] _WinRewardForGridDimensions = new int[] { 0, 0, 10, 10, 0, 15, 0, 25, 0, 35, 0, 50, 0, 70, 0, 100, 0, 140, 0, 0, 180, 0, 250, 0, 325, 0, 400, 0, 500, 0, 0, 650, 0, 815, 0, 1000, 0, 0, 1250, 0, 1540, 0, 1850, 0, 2200, 0, 2600, 0, 3050, 0, 3550, 0, 4100, 0, 4700, 0, 5350, 0, 6050, 0, 6800, 0, 7600, 0, 8450, 0, 9350, 0, 10310, 0, 11330, 0, 12410, 0, 13550, 0, 14750, 0, 16010, 16020, 0, 17360, 0, 18800, 0, 20340, 0, 21980, 0, 23720, 0, 25560, 0, 0, 27500, 0 };
         public static int[] _WinRewardForDificulty = new int[] { 0, 0, 10, 10, 0, 10, 0, 10, 0, 15, 0, 15, 0, 15, 0, 25, 0, 25, 0, 0, 25, 0, 25, 0, 25, 0, 35, 0, 35, 0, 0, 35, 0, 35, 0, 35, 0, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 115, 0, 115, 0, 115, 0, 115, 0, 115, 0, 115, 0, 115, 120, 0, 120, 0, 120, 0, 120, 0, 120, 0, 120, 0, 120, 0, 0, 120, 0 };
 
-        public static List<GameDefinition> _AvaliableGames;
+        public static List<GameDefinition> _AvaliableGames = new List<GameDefinition>()
+    {
+        new GameDefinition {_Id = 0, _Name = "Tic Tac Toe", _Scene = "MainScene", _BaseScreen = ScreenIds.MainMenuScreen, _UseScreenHolder = true}
+    };
 
         public static List<Language> _Languages = new List<Language>()
     {

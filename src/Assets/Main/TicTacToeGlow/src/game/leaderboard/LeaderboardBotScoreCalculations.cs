@@ -1,6 +1,6 @@
+using LeaderboardScreen = Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen;
 using System.Linq;
 using Assets.Main.TicTacToeGlow.src.app;
-using Assets.Main.TicTacToeGlow.src.app.screens.panel.league;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen;
 using Nordedor.Framework.Utils.Helpers;
 using Nordedor.Framework.Utils.TimeManazment;

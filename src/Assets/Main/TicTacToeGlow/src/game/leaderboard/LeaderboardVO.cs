@@ -1,3 +1,4 @@
+using LeaderboardScreen = Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen;
 using System;
 using System.Collections.Generic;
 using System.Linq;

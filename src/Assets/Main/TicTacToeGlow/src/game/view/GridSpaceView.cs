@@ -6,7 +6,6 @@ using System.Linq;
 using Nordedor.Framework.UnityComponents.Utils;
 using Line2D;
 using DG.Tweening;
-using Assets.Main.Scripts.Menu;
 using System;
 using Nordedor.Framework.UnityComponents.Goals;
 using Nordedor.Framework.Utils.TimeManazment;

@@ -1,7 +1,7 @@
 /*
  * Game modes an energy system can belong to: Campaing, Arena or Challenge.
  */
-namespace Assets.NordeDor.Unity.Framework.GameModels.Enums
+namespace Nordedor.Framework.UnityComponents.EnergySystems
 {
     public enum EnergySystemType
     {

@@ -1,12 +1,7 @@
 using System;
 using System.Linq;
-using Assets.Main.common.src.Ads;
-using Assets.Main.src.core.router.screens;
-using Assets.Main.TicTacToeGlow.src.app.constants;
 using Assets.Main.TicTacToeGlow.src.app.model;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen.Multiplayer;
-using Assets.Main.TicTacToeGlow.src.app.screens.screen.PlaySomeGamesScreen;
-using Assets.Main.TicTacToeGlow.src.app.screens.screen.SinglePlayerLobbyScreen;
 using Assets.Main.TicTacToeGlow.src.game;
 using Assets.Main.TicTacToeGlow.src.game.leaderboard;
 using Nordedor.Framework.Utils.Extensions;
@@ -160,7 +155,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
 				this._ScoreInfoButton.SetPlayerRankMove(newRank, GameModel.Instance._LeaderboardState._Player._Rank, GameModel.Instance._LeaderboardState._League);
 			}
 			var tick = UnityEngine.Random.value;
-			Nordedor.Framework.UnityComponents.Utils.Log.Debug(tick);
+			Log.Debug(tick);
 			this._ReMatchButton.gameObject.SetActive(tick <= 0.7f); 
 		}
 	}

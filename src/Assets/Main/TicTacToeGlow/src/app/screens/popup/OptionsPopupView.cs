@@ -1,8 +1,6 @@
 using System;
-using Assets.Main.TicTacToeGlow.src.app.components;
 using Assets.Main.TicTacToeGlow.src.app.model;
 using Assets.Main.TicTacToeGlow.src.app.screens.popup.Options;
-using Assets.Main.TicTacToeGlow.src.app.utils;
 using Assets.Scripts.UI;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Nordedor.Framework.UnityComponents;

@@ -1,9 +1,6 @@
-using Assets.Main.TicTacToeGlow.src.app.commands;
-using Assets.NordeDor.Unity.Framework.Edit;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
 using DG.Tweening;
-using Nordedor.Framework.Commands;
 using Nordedor.Framework.Utils;
 using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;

@@ -7,7 +7,6 @@ using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
 using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
-using Log = Nordedor.Framework.UnityComponents.Utils.Log;
 
 namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
 {

@@ -184,7 +184,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
 			gameOverParams._CanShowRateUs = RateUsMediator.Instance.CanRateUse();
 			gameOverParams._GameResult = ((win <= 0) ? Common.src.GameModels.Enums.GameResult.Lose : Common.src.GameModels.Enums.GameResult.Win);
 			gameOverParams._UseWinGraphic = (win > 0);
-			gameOverParams._WinGraphic = ((win <= 0) ? null : Nordedor.Framework.UnityComponents.Goals.DynamicSpritesHolder._Instance.GetPlaySymbol(win));
+			gameOverParams._WinGraphic = ((win <= 0) ? null : global::Nordedor.Framework.UnityComponents.Goals.DynamicSpritesHolder._Instance.GetPlaySymbol(win));
 			gameOverParams._ScoreWin = 0;
 			gameOverParams._NextLocked = true;
 			AdsHelper.Instance.Interstitial.Show(Ads.Models.Enums.InterestPosition.Basic);

@@ -47,7 +47,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.ui.Effects
 
             curvePoints[0] = lines[0] + new Vector3(offset, -10);
 
-            Array.Copy(Nordedor.Framework.Utils.Helpers.MathHelper.CurvePointsBetween(lines[0] + new Vector3(offset * 0.8f, -10), lines[0], new Vector2(5, 25), 3), 0, curvePoints, 1, 5);
+            Array.Copy(MathHelper.CurvePointsBetween(lines[0] + new Vector3(offset * 0.8f, -10), lines[0], new Vector2(5, 25), 3), 0, curvePoints, 1, 5);
 
             m_InspectorHighlightParticles.transform.DOPath(curvePoints, 2, PathType.CatmullRom, PathMode.Ignore, 5).SetEase(Ease.Linear).OnComplete(() =>
             {

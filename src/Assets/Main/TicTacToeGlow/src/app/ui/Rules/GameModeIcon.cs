@@ -1,6 +1,5 @@
 using Assets.Main.TicTacToeGlow.src.game.def;
 using Assets.Main.TicTacToeGlow.src.game.mechanics.mods;
-using Assets.Main.TicTacToeGlow.src.game.mechanics.mods.library;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Nordedor.Framework.UnityComponents.Goals;
 using Nordedor.Framework.Utils.Extensions;

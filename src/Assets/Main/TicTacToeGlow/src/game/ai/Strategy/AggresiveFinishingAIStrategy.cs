@@ -19,13 +19,13 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.Strategy
             if (ciritcalOponentDiag.Count > 0)
             {
                 Log.Debug("ciritcalOponentDiag DIAG");
-                return Nordedor.Framework.Utils.Helpers.Randomizer.RandomFromList(ciritcalOponentDiag);
+                return Randomizer.RandomFromList(ciritcalOponentDiag);
             }
 
             if (ciritcalOponentVH.Count > 0)
             {
                 Log.Debug("ciritcalOponentVH DIAG");
-                return Nordedor.Framework.Utils.Helpers.Randomizer.RandomFromList(ciritcalOponentVH);
+                return Randomizer.RandomFromList(ciritcalOponentVH);
             }
 
 

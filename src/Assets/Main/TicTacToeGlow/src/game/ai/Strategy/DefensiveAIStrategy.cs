@@ -23,13 +23,13 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.Strategy
             if (critialOppoenntDiag.Count > 0)
             {
                 Log.Debug("ciritcalOponentDiag DIAG");
-                return Nordedor.Framework.Utils.Helpers.Randomizer.RandomFromList(critialOppoenntDiag);
+                return Randomizer.RandomFromList(critialOppoenntDiag);
             }
 
             if (critialOppoenntVH.Count > 0)
             {
                 Log.Debug("ciritcalOponentVH DIAG");
-                return Nordedor.Framework.Utils.Helpers.Randomizer.RandomFromList(critialOppoenntVH);
+                return Randomizer.RandomFromList(critialOppoenntVH);
             }
 
 

@@ -1,6 +1,4 @@
-using Assets.Main.Common.src.model;
 using Assets.Main.TicTacToeGlow.src.app.model;
-using Assets.NordeDor.Unity.Framework.Edit;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;

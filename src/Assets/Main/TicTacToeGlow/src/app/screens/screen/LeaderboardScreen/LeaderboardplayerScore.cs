@@ -74,7 +74,7 @@ public class LeaderboardplayerScore : MonoBehaviour {
         }
 
         private void RefreshLeaderboard() {
-            Utils.Log.Debug("Refreshing board rendering ...");
+            Log.Debug("Refreshing board rendering ...");
             m_leaderboard = GetComponentInParent<LeaderboardScreenView>().GetLeaderboard();
             PlayerScoreRowScript focusPlayer = null;
 

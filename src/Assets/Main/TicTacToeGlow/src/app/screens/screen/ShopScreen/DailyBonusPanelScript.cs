@@ -15,6 +15,7 @@ using Nordedor.Framework.Utils.Helpers;
 using Nordedor.Framework.Utils.TimeManazment;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.Main.Common.src.UI;
 
 namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.ShopScreen
 {

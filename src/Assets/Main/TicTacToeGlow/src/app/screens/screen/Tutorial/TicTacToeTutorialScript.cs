@@ -19,7 +19,6 @@ using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
 using UnityEngine.UI;
 using static Assets.Main.TicTacToeGlow.src.game.Tile;
-using Log = Nordedor.Framework.UnityComponents.Utils.Log;
 using TimeoutSingleton = Nordedor.Framework.Utils.TimeManazment.TimeoutSingleton;
 using EffectLayer = Assets.NordeDor.Unity.Framework.UI.EffectLayer;
 using ScreenHolder = Assets.NordeDor.Unity.Framework.Screen.engine.ScreenHolder;

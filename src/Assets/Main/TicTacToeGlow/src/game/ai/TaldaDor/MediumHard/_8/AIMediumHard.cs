@@ -10,7 +10,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Main.TicTacToeGlow.src.utils;
 using Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor;
 
 namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor.MediumHard._8

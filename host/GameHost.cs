@@ -1,0 +1,227 @@
+// The host's commands: show, click, type, pick, toggle, back, wait, quit (README lists them).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public class GameHost
+    {
+        // Simulated seconds run after a command, so that fades and short animations finish before the next one.
+        public const float SettleSeconds = 1f;
+
+        public bool HasQuit { get; private set; }
+
+        public void Start()
+        {
+            Engine.SceneBuilder = Scenes.Build;
+            Scenes.Build(Scenes.FirstScene);
+            Engine.RunFor(SettleSeconds);
+        }
+
+        public bool Execute(string line)
+        {
+            string[] words = line.Split(new[] {' '}, 3, StringSplitOptions.RemoveEmptyEntries);
+            string command = words[0].ToLowerInvariant();
+            try
+            {
+                switch (command)
+                {
+                    case "show":
+                        Console.Write(Show());
+                        return true;
+                    case "click":
+                        Click(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
+                        break;
+                    case "type":
+                        Type(words[1], words.Length > 2 ? words[2] : string.Empty);
+                        break;
+                    case "pick":
+                        Pick(words[1], int.Parse(words[2]));
+                        break;
+                    case "toggle":
+                        Toggle(words[1]);
+                        break;
+                    case "back":
+                        Engine.PressKey(KeyCode.Escape);
+                        break;
+                    case "wait":
+                        Engine.RunFor(float.Parse(words[1], CultureInfo.InvariantCulture));
+                        return true;
+                    case "quit":
+                        Quit();
+                        return false;
+                    default:
+                        Console.WriteLine("unknown command: " + command);
+                        return true;
+                }
+            }
+            catch (Exception e) when (e is HostException || e is IndexOutOfRangeException || e is FormatException)
+            {
+                Console.WriteLine("! " + e.Message);
+                return true;
+            }
+
+            Engine.RunFor(SettleSeconds);
+            return true;
+        }
+
+        public void Quit()
+        {
+            Engine.Pause(true);
+            Engine.Quit();
+            HasQuit = true;
+        }
+
+        // The live objects under the canvases, indented: each Text's text, each Button, InputField, Dropdown and Toggle.
+        public string Show()
+        {
+            var sb = new StringBuilder();
+            foreach (var root in Engine.Roots.Where(r => r.activeInHierarchy && r.GetComponent<Canvas>() != null))
+                Print(root.transform, 0, sb);
+            return sb.ToString();
+        }
+
+        private static bool Shows(Transform t)
+        {
+            var go = t.gameObject;
+            return go.GetComponent<Text>() != null && go.GetComponent<Text>().text.Length > 0
+                   || go.GetComponent<Selectable>() != null;
+        }
+
+        private static bool HasShownPart(Transform t)
+        {
+            if (!t.gameObject.activeInHierarchy)
+                return false;
+            if (Shows(t))
+                return true;
+            foreach (Transform child in t)
+                if (HasShownPart(child))
+                    return true;
+            return false;
+        }
+
+        private static void Print(Transform t, int depth, StringBuilder sb)
+        {
+            if (!HasShownPart(t))
+                return;
+            var go = t.gameObject;
+            sb.Append(new string(' ', depth * 2)).Append(go.name);
+            var text = go.GetComponent<Text>();
+            if (text != null && text.text.Length > 0)
+                sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+            var selectable = go.GetComponent<Selectable>();
+            if (selectable != null)
+            {
+                if (selectable is Button)
+                    sb.Append(" [button]");
+                else if (selectable is InputField)
+                    sb.Append(" [input: ").Append(((InputField) selectable).text).Append(']');
+                else if (selectable is Dropdown)
+                {
+                    var dropdown = (Dropdown) selectable;
+                    sb.Append(" [dropdown ").Append(dropdown.value).Append(": ")
+                        .Append(string.Join(" | ", dropdown.options.Select(o => o.text))).Append(']');
+                }
+                else if (selectable is Toggle)
+                    sb.Append(((Toggle) selectable).isOn ? " [on]" : " [off]");
+                if (!selectable.interactable)
+                    sb.Append(" (disabled)");
+            }
+
+            sb.Append('\n');
+            foreach (Transform child in t)
+                Print(child, depth + 1, sb);
+        }
+
+        private static List<GameObject> Find(string name)
+        {
+            var found = new List<GameObject>();
+            foreach (var root in Engine.Roots)
+                Collect(root.transform, name, found);
+            return found;
+        }
+
+        private static void Collect(Transform t, string name, List<GameObject> found)
+        {
+            if (!t.gameObject.activeInHierarchy)
+                return;
+            if (t.gameObject.name == name)
+                found.Add(t.gameObject);
+            foreach (Transform child in t)
+                Collect(child, name, found);
+        }
+
+        private static T FindComponent<T>(string name, int index = 1) where T : Component
+        {
+            var matches = Find(name).Select(g => g.GetComponent<T>()).Where(c => c != null).ToList();
+            if (matches.Count < index)
+                throw new HostException("no " + (index > 1 ? index + ". " : string.Empty) + typeof(T).Name + " named " + name);
+            return matches[index - 1];
+        }
+
+        public void Click(string name, int index = 1)
+        {
+            var objects = Find(name);
+            var buttons = objects.Where(g => g.GetComponent<Button>() != null).ToList();
+            if (buttons.Count >= index)
+            {
+                var button = buttons[index - 1].GetComponent<Button>();
+                if (!button.interactable)
+                    throw new HostException(name + " is disabled");
+                button.OnPointerClick(new PointerEventData(EventSystem.current));
+                return;
+            }
+
+            var clickables = objects.Where(g => g.GetComponents<MonoBehaviour>().Any(IsPointerTarget)).ToList();
+            if (clickables.Count < index)
+                throw new HostException("nothing to click named " + name);
+            var target = clickables[index - 1];
+            var data = new PointerEventData(EventSystem.current);
+            foreach (var handler in target.GetComponents<IPointerDownHandler>())
+                handler.OnPointerDown(data);
+            foreach (var handler in target.GetComponents<IPointerUpHandler>())
+                handler.OnPointerUp(data);
+            foreach (var handler in target.GetComponents<IPointerClickHandler>())
+                handler.OnPointerClick(data);
+        }
+
+        private static bool IsPointerTarget(MonoBehaviour m)
+        {
+            return m is IPointerClickHandler || m is IPointerDownHandler || m is IPointerUpHandler;
+        }
+
+        public void Type(string name, string text)
+        {
+            var field = FindComponent<InputField>(name);
+            field.text = text;
+            field.onEndEdit.Invoke(text);
+        }
+
+        public void Pick(string name, int index)
+        {
+            var dropdown = FindComponent<Dropdown>(name);
+            if (index < 0 || index >= dropdown.options.Count)
+                throw new HostException(name + " has no entry " + index);
+            dropdown.value = index;
+        }
+
+        public void Toggle(string name)
+        {
+            var toggle = FindComponent<Toggle>(name);
+            toggle.isOn = !toggle.isOn;
+        }
+    }
+
+    public class HostException : Exception
+    {
+        public HostException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,83 @@
+// The scene table: for each scene name the code loads, its root objects and their wiring, in the plain
+// spec form of the stand-in engine (one [object] a line, its components below it, children indented).
+using System.Collections.Generic;
+using Assets.NordeDor.Unity.Framework.Screen.engine;
+using UnityEngine;
+
+namespace Host
+{
+    public static class Scenes
+    {
+        public const string FirstScene = "LoaderScene";
+
+        // The roots that the code keeps with DontDestroyOnLoad, and the loader, which loads the game hub.
+        private const string Loader = @"
+[MainContext]
+  Assets.Main.TicTacToeGlow.src.MainContext
+  Assets.Main.TicTacToeGlow.src.app.model.GameModel
+[ServerModel]
+  Nordedor.Framework.UnityComponents.Goals.ServerModel
+[Purchaser]
+  Assets.External_Assets.Utils.Purchaser
+[AdsHelper]
+  Assets.Main.src.app.components.AdsHelper
+[InternetChecker]
+  Nordedor.Framework.Utils.Helpers.InternetChecker
+[EffectLayer]
+  Assets.NordeDor.Unity.Framework.UI.EffectLayer
+[DynamicSpritesHolder]
+  Nordedor.Framework.UnityComponents.Goals.DynamicSpritesHolder
+[IndependentPopupHandler]
+  Assets.Main.Common.src.MonoBehaviours.IndependentPopupHandler
+[SoundModel]
+  Nordedor.Framework.UnityComponents.Goals.SoundModel
+[EnergySystem]
+  Nordedor.Framework.UnityComponents.Goals.TicTacToeEnergySystem
+[GoalSystem]
+  Nordedor.Framework.UnityComponents.Goals.TicTacToeGoalSystem
+[Loader]
+  LoaderScene
+";
+
+        // A scene's canvas: the screen engine's context, the screen holder and the top bar.
+        private const string Canvas = @"
+[Canvas] tag=MainCanvas
+  UnityEngine.Canvas
+  Assets.Nordedor.Framework.UnityComponents.Screen.ScreenEngineBootstrap
+  [ScreenHolder]
+    Assets.NordeDor.Unity.Framework.Screen.engine.ScreenHolder
+  [TopBar]
+    PlayerAndNavigationPanelScript
+";
+
+        // The game hub: its screen is the current one when the scene starts.
+        private const string SelectGame = Canvas;
+
+        // The Tic Tac Toe game: InitScene opens its main menu.
+        private const string TicTacToe = Canvas + @"
+[InitScene]
+  Assets.Main.TicTacToeGlow.src.app.InitScene
+[RateUsMediator]
+  Assets.Main.TicTacToeGlow.src.app.RateUsMediator
+";
+
+        private static readonly Dictionary<string, string> Table = new Dictionary<string, string>
+        {
+            {FirstScene, Loader},
+            {"SelectGameScene", SelectGame},
+            {"MainScene", TicTacToe},
+        };
+
+        public static bool Build(string scene)
+        {
+            string spec;
+            if (!Table.TryGetValue(scene, out spec))
+                return false;
+
+            Engine.BuildFromSpec(scene, spec, true);
+            if (scene == "SelectGameScene")
+                ScreenHolder.Instance.ShowScreen(ScreenIds.GameHubScreen);
+            return true;
+        }
+    }
+}

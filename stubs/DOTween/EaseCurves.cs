@@ -1,0 +1,84 @@
+// Stand-in for DOTween (DG.Tweening): the easing curves (standard Penner equations), t in 0..1.
+using System;
+
+namespace DG.Tweening
+{
+    internal static class EaseCurves
+    {
+        private const float HalfPi = (float)(Math.PI / 2);
+        private const float Pi = (float)Math.PI;
+        private const float TwoPi = (float)(Math.PI * 2);
+
+        public static float Evaluate(Ease ease, float t, float overshootOrAmplitude, float period)
+        {
+            if (t <= 0f) t = 0f;
+            if (t >= 1f) t = 1f;
+            float s = overshootOrAmplitude;
+            switch (ease)
+            {
+                case Ease.Linear: return t;
+                case Ease.InSine: return 1f - (float)Math.Cos(t * HalfPi);
+                case Ease.OutSine: return (float)Math.Sin(t * HalfPi);
+                case Ease.InOutSine: return -0.5f * ((float)Math.Cos(Pi * t) - 1f);
+                case Ease.InQuad: return t * t;
+                case Ease.Unset:
+                case Ease.OutQuad: return -t * (t - 2f);
+                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : -1f + (4f - 2f * t) * t;
+                case Ease.InCubic: return t * t * t;
+                case Ease.OutCubic: { float u = t - 1f; return u * u * u + 1f; }
+                case Ease.InOutCubic: return t < 0.5f ? 4f * t * t * t : 1f + 4f * (t - 1f) * (t - 1f) * (t - 1f);
+                case Ease.InQuart: return t * t * t * t;
+                case Ease.OutQuart: { float u = t - 1f; return 1f - u * u * u * u; }
+                case Ease.InOutQuart: { if (t < 0.5f) return 8f * t * t * t * t; float u = t - 1f; return 1f - 8f * u * u * u * u; }
+                case Ease.InQuint: return t * t * t * t * t;
+                case Ease.OutQuint: { float u = t - 1f; return 1f + u * u * u * u * u; }
+                case Ease.InOutQuint: { if (t < 0.5f) return 16f * t * t * t * t * t; float u = t - 1f; return 1f + 16f * u * u * u * u * u; }
+                case Ease.InExpo: return t == 0f ? 0f : (float)Math.Pow(2, 10 * (t - 1f));
+                case Ease.OutExpo: return t == 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);
+                case Ease.InOutExpo:
+                    if (t == 0f || t == 1f) return t;
+                    return t < 0.5f ? 0.5f * (float)Math.Pow(2, 20 * t - 10) : 1f - 0.5f * (float)Math.Pow(2, -20 * t + 10);
+                case Ease.InCirc: return 1f - (float)Math.Sqrt(1f - t * t);
+                case Ease.OutCirc: return (float)Math.Sqrt(1f - (t - 1f) * (t - 1f));
+                case Ease.InOutCirc:
+                    return t < 0.5f ? 0.5f * (1f - (float)Math.Sqrt(1f - 4f * t * t))
+                                    : 0.5f * ((float)Math.Sqrt(1f - (2f * t - 2f) * (2f * t - 2f)) + 1f);
+                case Ease.InElastic: return 1f - OutElastic(1f - t, period);
+                case Ease.OutElastic: return OutElastic(t, period);
+                case Ease.InOutElastic:
+                    return t < 0.5f ? 0.5f * (1f - OutElastic(1f - 2f * t, period)) : 0.5f * OutElastic(2f * t - 1f, period) + 0.5f;
+                case Ease.InBack: return t * t * ((s + 1f) * t - s);
+                case Ease.OutBack: { float u = t - 1f; return u * u * ((s + 1f) * u + s) + 1f; }
+                case Ease.InOutBack:
+                {
+                    float s2 = s * 1.525f;
+                    if (t < 0.5f) { float u = 2f * t; return 0.5f * (u * u * ((s2 + 1f) * u - s2)); }
+                    float v = 2f * t - 2f;
+                    return 0.5f * (v * v * ((s2 + 1f) * v + s2) + 2f);
+                }
+                case Ease.InBounce: return 1f - OutBounce(1f - t);
+                case Ease.OutBounce: return OutBounce(t);
+                case Ease.InOutBounce: return t < 0.5f ? 0.5f * (1f - OutBounce(1f - 2f * t)) : 0.5f * OutBounce(2f * t - 1f) + 0.5f;
+                default: return t;
+            }
+        }
+
+        private static float OutElastic(float t, float period)
+        {
+            if (t <= 0f) return 0f;
+            if (t >= 1f) return 1f;
+            float p = period > 0f ? period : 0.3f;
+            float s = p / 4f;
+            return (float)Math.Pow(2, -10 * t) * (float)Math.Sin((t - s) * TwoPi / p) + 1f;
+        }
+
+        private static float OutBounce(float t)
+        {
+            if (t < 1f / 2.75f) return 7.5625f * t * t;
+            if (t < 2f / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
+            if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
+            t -= 2.625f / 2.75f;
+            return 7.5625f * t * t + 0.984375f;
+        }
+    }
+}
