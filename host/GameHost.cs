@@ -1,4 +1,4 @@
-// The host's commands: show, click, type, pick, toggle, back, wait, quit (README lists them).
+// The host's commands: show, click, type, pick, back, wait, quit (README lists them).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -43,9 +43,6 @@ namespace Host
                         break;
                     case "pick":
                         Pick(words[1], int.Parse(words[2]));
-                        break;
-                    case "toggle":
-                        Toggle(words[1]);
                         break;
                     case "back":
                         Engine.PressKey(KeyCode.Escape);
@@ -128,8 +125,6 @@ namespace Host
                     sb.Append(" [dropdown ").Append(dropdown.value).Append(": ")
                         .Append(string.Join(" | ", dropdown.options.Select(o => o.text))).Append(']');
                 }
-                else if (selectable is Toggle)
-                    sb.Append(((Toggle) selectable).isOn ? " [on]" : " [off]");
                 if (!selectable.interactable)
                     sb.Append(" (disabled)");
             }
@@ -199,8 +194,9 @@ namespace Host
         public void Type(string name, string text)
         {
             var field = FindComponent<InputField>(name);
+            field.ActivateInputField();
             field.text = text;
-            field.onEndEdit.Invoke(text);
+            field.DeactivateInputField();
         }
 
         public void Pick(string name, int index)
@@ -209,12 +205,6 @@ namespace Host
             if (index < 0 || index >= dropdown.options.Count)
                 throw new HostException(name + " has no entry " + index);
             dropdown.value = index;
-        }
-
-        public void Toggle(string name)
-        {
-            var toggle = FindComponent<Toggle>(name);
-            toggle.isOn = !toggle.isOn;
         }
     }
 

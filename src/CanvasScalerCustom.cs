@@ -2,6 +2,7 @@ using Assets.External_Assets.DORDELIX.core;
 using Assets.Main.EditorAtributes;
 using UnityEngine;
 using Nordedor.Framework.Utils.Helpers;
+using Nordedor.Framework.Utils.Extensions;
 
 public class CanvasScalerCustom : UpdateInEditor, IInspectable {
     public static Vector3? _CanvasScale = null;

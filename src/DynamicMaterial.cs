@@ -24,6 +24,8 @@ public partial class DynamicMaterial : MonoBehaviour
 	[Range(-1f, 1f)]
 	public float _Hue;
 
+	public Color _Color;
+
 	[Range(-1f, 1f)]
 	public float _Brightness;
 
@@ -53,6 +55,8 @@ public partial class DynamicMaterial : MonoBehaviour
 	protected Assets.External_Assets.DORDELIX.core.DynamicShaderCore m_dynamicShader;
 
 	protected RendererWrapper m_RendererWrapper;
+
+	private Color? m_Inicialized;
 
 	public RendererWrapper _Image
 	{

@@ -39,6 +39,8 @@ public partial class DynamicMaterialAnimator : UpdateInEditor, IInspectable
 
     public bool _BrightnessM;
 
+    public Vector2 _BrightnessOverride;
+
     [Range(0.025f, 3f)]
     public float _SpeedBrightness = 1f;
 
@@ -74,6 +76,12 @@ public partial class DynamicMaterialAnimator : UpdateInEditor, IInspectable
     public int _ShinyType;
 
     public bool _AnimateColor;
+
+    public Color _ColorShiny;
+
+    public Color _ColorShiny2;
+
+    public Vector2 _ShinyOverride;
 
     public Texture2D _OverrideShinyType;
 

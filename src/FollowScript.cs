@@ -12,6 +12,9 @@ public partial class FollowScript : MonoBehaviour
     public GameObject destroyerRight;
     public GameObject background;
 
+    private Vector3 initialPosition;
+    private Vector3 bgOffset;
+
         // Use this for initialization
     void Start()
     {

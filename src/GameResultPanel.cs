@@ -11,6 +11,7 @@ using Nordedor.Framework.UnityComponents.Goals;
 using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.Main.Common.src.MonoBehaviours;
 
 public partial class GameResultPanel : MonoBehaviour {
 
@@ -20,6 +21,7 @@ public partial class GameResultPanel : MonoBehaviour {
     public Text _GameResultText;
     public Image _ResultStar;
     public Image _ResultGlow;
+    public Color[] _EndGlowColor = new Color[3];
     
     public Image _Background;
 

@@ -35,7 +35,7 @@ public class HueThemeFader : MonoBehaviour
         foreach (var material in _BacgroundGraphics)
         {
             if (_fadeAnimationTime > 0)
-                DOTween.To(()=> material._Hue, x => material.SetHue(x), hueValue, _fadeAnimationTime).OnComplete(()=> material.SetMaskGui());
+                DOTween.To(()=> material._Hue, x => material.SetHue(x), hueValue, _fadeAnimationTime).OnComplete(()=> material.SetMaskGui(material._MaskGuiMode));
             else
                 material.SetHue(hueValue);
         }
@@ -47,7 +47,7 @@ public class HueThemeFader : MonoBehaviour
                 {
                     var material = item.GetComponent<DynamicMaterial>();
                     if (_fadeAnimationTime > 0)
-                        DOTween.To(() => material._Hue, x => material.SetHue(x), aditionalItemshueValue, _fadeAnimationTime).OnComplete(() => material.SetMaskGui());
+                        DOTween.To(() => material._Hue, x => material.SetHue(x), aditionalItemshueValue, _fadeAnimationTime).OnComplete(() => material.SetMaskGui(material._MaskGuiMode));
                     else
                         material.SetHue(aditionalItemshueValue);
                 }
@@ -63,7 +63,7 @@ public class HueThemeFader : MonoBehaviour
             {
                 DOTween.To(() => material._Hue, x => material.SetHue(x), hueValue, _fadeAnimationTime);
                 DOTween.To(() => material._Brightness, x => material.SetBrightness(x), britghnes, _fadeAnimationTime)
-                    .OnComplete(() => material.SetMaskGui());
+                    .OnComplete(() => material.SetMaskGui(material._MaskGuiMode));
             }
             else
             {

@@ -38,6 +38,9 @@ public partial class InfiniteMove : UpdateInEditor
 	public float _ScaleY = 1;
 	public float _Brightness = 1;
 
+	public Vector2 ZoneX;
+	public Vector2 ZoneY;
+
 	public bool _BlendModeAdd;
 
 	/// <summary>

@@ -2,6 +2,7 @@ using DG.Tweening;
 using Nordedor.Framework.UnityComponents.Goals;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.Main.Common.src.MonoBehaviours;
 
 public class LeaveConfirmPopupView : MonoBehaviour
 {

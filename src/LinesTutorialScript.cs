@@ -5,7 +5,7 @@
 using UnityEngine;
 using Assets.Main.Draw_Lines_Extra.Scripts.Game;
 using Nordedor.Framework.Utils.Extensions;
-using Assets.Utils;
+using Assets.Main.src.app.utils;
 
 public class LinesTutorialScript : MonoBehaviour
 {

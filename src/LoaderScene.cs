@@ -6,6 +6,7 @@ using Assets.Main.TicTacToeGlow.src.app.helpers;
 using Assets.Main.TicTacToeGlow.src.app.model;
 using Nordedor.Framework.UnityComponents.Utils;
 using Nordedor.Framework.Utils.Helpers;
+using Assets.External_Assets.Utils;
 
 public class LoaderScene : MonoBehaviour
 {

@@ -96,7 +96,7 @@ public class LowEnergyPopupView : Assets.NordeDor.Unity.Framework.Screen.engine.
 				{
 					genericPopupSetup2.Setup(genericPopup);
 				}
-			}, default(float)); 
+			}, 0); 
 
 		}
 	}

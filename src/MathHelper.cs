@@ -86,7 +86,7 @@ public class MathHelper
         return new Vector3(Mathf.Sin(angle), Mathf.Cos(angle));
     }
 
-    public static Vector3[] CurvePointsBetween(Vector3 start, Vector3 goal, float bouncOffset, int bouncesNumber)
+    public static Vector3[] CurvePointsBetween(Vector3 start, Vector3 goal, float bouncOffset, int bouncesNumber = 1)
     {
         // The array holds start, then bouncesNumber inner points, then goal. Example: with 2
         // bounces, points at 1/3 and 2/3 of the line are pushed to the right and to the left of

@@ -9,6 +9,8 @@ using UnityEngine;
 [ExecuteInEditMode]
 public partial class MeshAnimationAdapter : MonoBehaviour
 {
+    public Color color;
+
     private TextMesh textMesh;
 
     public MeshAnimationAdapter()

@@ -1,6 +1,7 @@
 using Assets.Main.Common.src;
 using UnityEngine;
 using Nordedor.Framework.Utils.Helpers;
+using Nordedor.Framework.Utils.Extensions;
 
 public class ParticleMovementScript : UpdateInEditor
     

@@ -10,7 +10,7 @@ using Assets.Main.TicTacToeGlow.src.game.def;
 using Assets.Main.src.app.components;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.UI;
-using Assets.Utils;
+using Assets.Main.Common.src.Framework;
 using DG.Tweening;
 using Nordedor.Framework.UnityComponents.Goals;
 using Nordedor.Framework.UnityComponents.Utils;
@@ -21,6 +21,8 @@ using Nordedor.Framework.Utils.TimeManazment;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Assets.External_Assets.Utils;
+using Assets.Main.Common.src.MonoBehaviours;
 
 public class PlayerAndNavigationPanelScript : MonoBehaviour
 {

@@ -19,6 +19,8 @@ public partial class RewardPanel : MonoBehaviour
 
     public CountingTextAnimation _RewardDestination;
 
+    public Color _RewardColor;
+
     private bool m_substractReward;
 
     private bool m_Finished = false;

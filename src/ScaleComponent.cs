@@ -20,6 +20,7 @@ public partial class ScaleComponent : UpdateInEditor
     public bool animateRotation = false;
     [Range(-36, 36)]
     public float _rotationSpeed;
+    public Vector3 roationAxis;
 
     [Header("Scaling")]
     public bool animateScale;
@@ -27,6 +28,7 @@ public partial class ScaleComponent : UpdateInEditor
     public bool scaleY = true;
     [Range(0.01f,2), Space(2)]
     public float _scaleSpeed = 0.5f;
+    public Vector2 scaleSize;
 
     [Header("Move")]
     public bool animateMove;
@@ -34,9 +36,11 @@ public partial class ScaleComponent : UpdateInEditor
     public bool moveY = true;
     [Range(0.01f, 2), Space(2)]
     public float _moveSpeed = 0.5f;
+    public Vector2 moveSize;
 
     public RectTransform target;
     private bool m_positiveMove;
+    private Vector2 m_startingPosition;
 
     public ScaleComponent()
     {

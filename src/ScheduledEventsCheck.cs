@@ -5,6 +5,7 @@ using Nordedor.Framework.UnityComponents.Goals;
 using Nordedor.Framework.UnityComponents.Utils;
 using Nordedor.Framework.Utils.TimeManazment;
 using UnityEngine;
+using Assets.Main.Common.src.MonoBehaviours;
 
 public class ScheduledEventsCheck : MonoBehaviour
 {

@@ -1,4 +1,4 @@
-using Assets.Main.src.app.specialOffer;
+using Assets.Main.Common.src.MonoBehaviours;
 using Assets.Main.TicTacToeGlow.src.app.ui.Grid;
 using Nordedor.Framework.Utils.Helpers;
 using Nordedor.Framework.Utils.TimeManazment;

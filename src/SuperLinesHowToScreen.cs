@@ -10,7 +10,7 @@ public class SuperLinesHowToScreen : FadeableScreenView
 {  
     public override void Back()
     {
-        AdsHelper.Instance.Interstitial.Show(Ads.Models.Enums.InterestPosition.Basic);
+        AdsHelper.Instance.Interstitial.Show(Assets.Ads.Models.Enums.InterestPosition.Basic);
         ScreenHolder.Instance.FadeScreen(ScreenIds.SuperLinesMainMenuScreen);
     }
 }

@@ -13,6 +13,7 @@ public partial class SymbolsToWinPanelScript : MonoBehaviour, ISymbolsToWinPanel
 
 	private List<GameObject> m_createdObjects = new List<GameObject>();
 	private int m_symbolsToWin = 0;
+	private Vector2? m_size;
 	private bool m_animate;
 	private bool m_SetSymbols = false;
 	private bool m_InitDelay = false;

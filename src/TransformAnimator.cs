@@ -33,6 +33,9 @@ public partial class TransformAnimator : UpdateInEditor , IInspectable
     public bool _LimitRotation;
     [ConditionalHide("_LimitRotation", true)]
     public float _AngleZShift;
+    [ConditionalHide("_LimitRotation", true)]
+    public Vector2 _AngleZLimitation;
+    public Vector3 roationAxis;
     [Range(-36, 36)]
     public float _rotationSpeed;
     [Header("Scaling")]
@@ -42,6 +45,7 @@ public partial class TransformAnimator : UpdateInEditor , IInspectable
     [Range(.01f, 5f)]
     [Space(2)]
     public float _scaleSpeed;
+    public Vector2 scaleSize;
     [Header("Move")]
     public bool animateMove;
     public bool moveX;
@@ -49,11 +53,17 @@ public partial class TransformAnimator : UpdateInEditor , IInspectable
     [Space(2)]
     [Range(.01f, 2f)]
     public float _moveSpeed;
+    public Vector2 moveSize;
+    public Vector2 _StartingPosition;
 
     private bool m_positiveMove;
 
     [Header("Komponenta sa bude hybat iba z bodu A do bodu B")]    
     public bool _SetCustomPositions;
+    [ConditionalHide("_SetCustomPositions", true)]
+    public Vector3 _StartPosition;
+    [ConditionalHide("_SetCustomPositions", true)]
+    public Vector3 _EndPosition;
     
     
 

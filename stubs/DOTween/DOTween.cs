@@ -156,7 +156,7 @@ namespace DG.Tweening
     {
         private static readonly List<Tween> Tweens = new List<Tween>();
         private static bool hooked;
-        private static float lastTime;
+        private static int lastFrame;
 
         internal static void Hook()
         {
@@ -197,9 +197,9 @@ namespace DG.Tweening
 
         private static void Tick()
         {
-            float now = Time.time;
-            if (now < lastTime) Clear(); // the engine was reset: old tweens belong to a world that is gone
-            lastTime = now;
+            int frame = Time.frameCount;
+            if (frame <= lastFrame) Clear(); // the engine was reset: old tweens belong to a world that is gone
+            lastFrame = frame;
 
             float dt = Time.deltaTime * DOTween.timeScale;
             float udt = Time.unscaledDeltaTime * DOTween.timeScale;

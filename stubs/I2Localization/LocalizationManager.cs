@@ -20,7 +20,6 @@ namespace I2.Loc
         private static TextAsset loadedFrom;
         private static List<string> languages = new List<string> { "English" };
         private static Dictionary<string, string[]> terms = new Dictionary<string, string[]>();
-        private static string currentLanguage;
 
         private static readonly Dictionary<string, string> Codes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
@@ -32,20 +31,17 @@ namespace I2.Loc
             { "Thai", "th" }, { "Vietnamese", "vi" }
         };
 
-        /// <summary>The language in use: the one last chosen (kept in PlayerPrefs), else English.</summary>
+        /// <summary>The language in use: the one last chosen (kept in PlayerPrefs, so a restart keeps it), else English.</summary>
         public static string CurrentLanguage
         {
             get
             {
-                if (string.IsNullOrEmpty(currentLanguage))
-                    currentLanguage = PlayerPrefs.HasKey(PrefsKey) ? PlayerPrefs.GetString(PrefsKey) : null;
-                if (string.IsNullOrEmpty(currentLanguage)) currentLanguage = "English";
-                return currentLanguage;
+                string lang = PlayerPrefs.HasKey(PrefsKey) ? PlayerPrefs.GetString(PrefsKey) : null;
+                return string.IsNullOrEmpty(lang) ? "English" : lang;
             }
             set
             {
-                if (string.IsNullOrEmpty(value) || value == currentLanguage) return;
-                currentLanguage = value;
+                if (string.IsNullOrEmpty(value)) return;
                 PlayerPrefs.SetString(PrefsKey, value);
             }
         }

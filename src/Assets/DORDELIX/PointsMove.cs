@@ -25,6 +25,10 @@ namespace Assets.DORDELIX
 
         private int m_Index;
         private bool m_Finished;
+        private Vector3 m_TargetPoint;
+        private List<Vector3> m_positions;
+
+        public Signal<Vector3> DIRECTION_CHANGE;
 
         public int _IndexStart;
 

@@ -5,6 +5,8 @@ using Nordedor.Framework.Utils.Extensions;
 using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.External_Assets.Utils;
+using Assets.Main.src.app.utils;
 
 namespace Assets.Utils {
 

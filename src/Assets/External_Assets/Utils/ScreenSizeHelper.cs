@@ -77,5 +77,23 @@ namespace Assets.External_Assets.Utils
 				scriptInstance._ShiftYBottom = shift;
 			}
 		}
+
+		public static void SetCanvasShiftBottomInPx(float pixels)
+		{
+			SetCanvasShiftBottom(pixels / GetCanvasScale().y);
+		}
+
+		// Every canvas scaler lays the UI out for this reference resolution from now on.
+		public static void OwerrideResolution(int width, int height)
+		{
+			if (CanvasScalerCustom.Instance == null)
+				return;
+
+			foreach (var scriptInstance in CanvasScalerCustom.Instance.GetInstances())
+			{
+				scriptInstance._RefrenceWidth = width;
+				scriptInstance._RefrenceHeight = height;
+			}
+		}
 	}
 }

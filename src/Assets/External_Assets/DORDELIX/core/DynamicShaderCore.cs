@@ -69,6 +69,11 @@ namespace Assets.External_Assets.DORDELIX.core
 		private bool m_shiny;
 
 		/// <summary>
+		/// Color of renderer
+		/// </summary>
+		private Color m_color;
+
+		/// <summary>
 		/// Constant (None) of BlendMode renderer
 		/// </summary>
 		public const int NONE = 0;

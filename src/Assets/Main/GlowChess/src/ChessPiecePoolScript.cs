@@ -43,17 +43,17 @@ namespace Assets.Main.GlowChess.src {
         {
             // Any mode other than Mode2D selects the 3D variant, here and in the two selectors
             // below.
-            return mode == ScreenMode.Mode2D ? _ChessPiecePrefab2D : _ChessPiecePrefab3D;
+            return mode == ScreenMode.TwoD ? _ChessPiecePrefab2D : _ChessPiecePrefab3D;
         }
 
         private GameObject[] Prefabs(ScreenMode mode)
         {
-            return mode == ScreenMode.Mode2D ? _2DPrefabs : _3DPrefabs;
+            return mode == ScreenMode.TwoD ? _2DPrefabs : _3DPrefabs;
         }
 
         private Dictionary<ChessPieceType, Queue<ChessPiece>> Pool(ScreenMode mode)
         {
-            return mode == ScreenMode.Mode2D ? _2DPool : _3DPool;
+            return mode == ScreenMode.TwoD ? _2DPool : _3DPool;
         }
 
         public void Awake()

@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using Assets.NordeDor.Unity.Framework.Screen.engine;
 using Assets.NordeDor.Unity.Framework.Screen.engine.Base;
 using strange.extensions.signal.impl;
+using Assets.Main.TicTacToeGlow.src.app;
 
 public class GenericPopup : BasePopupScreen
 {

@@ -11,6 +11,8 @@ namespace Assets.Scripts.UI.Popup {
 
         RateUs,
 
-        TwoActions
+        TwoActions,
+
+        YesNo
     }
 }

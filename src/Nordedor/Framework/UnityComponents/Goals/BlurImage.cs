@@ -3,6 +3,7 @@ using Nordedor.Framework.Utils.Extensions.MonoExtensions;
 using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.Main.src.app.components;
 
 namespace Nordedor.Framework.UnityComponents.Goals
 {

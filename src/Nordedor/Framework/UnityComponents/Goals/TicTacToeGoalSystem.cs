@@ -5,6 +5,7 @@ using Nordedor.Framework.Utils.TimeManazment;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Serialization;
+using System.Linq;
 
 
 namespace Nordedor.Framework.UnityComponents.Goals

@@ -20,6 +20,14 @@ namespace Assets.Main.Common.src.GameModels {
 
 		public List<ProbabilityItem<Difficulty>> _ProbabilityDiffs;
 
+		public DifficultyRange() {
+		}
+
+		public DifficultyRange(int bottomIndex, int topIndex) {
+			_BottomIndex = (Difficulty) bottomIndex;
+			_TopIndex = (Difficulty) topIndex;
+		}
+
 		[XmlIgnore]
 		public Difficulty _Difficulty {
 

@@ -11,5 +11,7 @@ namespace Assets.Main.Common.src.GameModels {
 		public int _RewardForWin { get; set; }
 
 		public DifficultyRange _Difficulty { get; set; }
+
+		public UnityEngine.Vector2 _BoardDimension { get; set; }
 	}
 }

@@ -1,6 +1,7 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using Nordedor.Framework.Utils.Extensions;
 
 namespace Assets.Main.Common.src.MonoBehaviours
 {

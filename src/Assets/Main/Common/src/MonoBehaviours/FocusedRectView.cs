@@ -5,6 +5,7 @@ using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;
 using Nordedor.Framework.Utils.Helpers;
+using Nordedor.Framework.Utils.Extensions;
 
 namespace Assets.Main.Common.src.MonoBehaviours {
 	public class FocusedRectView : UpdateInEditor, IInspectable {

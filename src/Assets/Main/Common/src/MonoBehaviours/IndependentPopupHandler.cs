@@ -18,6 +18,9 @@ using Main.src.app.screens.popup.purchasePopups;
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.Main.src.app.components;
+using Assets.NordeDor.Unity.Framework.UI;
+using Nordedor.Framework.UnityComponents.Goals;
+using Nordedor.Framework.Utils.Extensions;
 
 namespace Assets.Main.Common.src.MonoBehaviours {
 public class IndependentPopupHandler : MonoBehaviour {

@@ -1,4 +1,5 @@
 using Assets.Main.Common.src.GameModels;
+using Assets.Main.src.app.utils;
 using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,7 +16,7 @@ namespace Assets.Main.Common.src.MonoBehaviours
         public GameObject _StarsPanel;
         public Text _LevelTitle;
         public T _LevelDefinition;
-        public Utils.SaveMouseDown _SaveMouseDown;
+        public SaveMouseDown _SaveMouseDown;
 
 
 

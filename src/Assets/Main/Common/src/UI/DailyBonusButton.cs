@@ -5,6 +5,7 @@ using DG.Tweening;
 using Nordedor.Framework.UnityComponents.Goals;
 using Nordedor.Framework.UnityComponents.Utils;
 using UnityEngine;
+using Assets.Main.Common.src.MonoBehaviours;
 
 namespace Assets.Main.Common.src.UI
 {

@@ -2,6 +2,7 @@ using Assets.Main.TicTacToeGlow.src.app.ui;
 using Assets.Main.TicTacToeGlow.src.game.def;
 using Newtonsoft.Json.Utilities;
 using UnityEngine;
+using Nordedor.Framework.Utils.Extensions;
 
 namespace Assets.Main.Common.src.UI
 {

@@ -25,6 +25,10 @@ namespace Assets.Main.Draw_Lines_Extra.Scripts.Game
         public float autoScrollSpeed = 50;
         public bool isRunning = true;
 
+        public Vector2 scrollRange;
+
+        Vector2 scrollRectContentAPostion;
+
         // Use this for initialization
         void Start()
         {

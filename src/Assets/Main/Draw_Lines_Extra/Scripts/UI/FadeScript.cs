@@ -4,7 +4,7 @@ using DG.Tweening;
 using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
-using Screen = Assets.NordeDor.Unity.Framework.Screen.engine.Base.FadeableScreenView;
+using FadeableScreen = Assets.NordeDor.Unity.Framework.Screen.engine.Base.FadeableScreenView;
 
 namespace Assets.Main.Draw_Lines_Extra.Scripts.UI
 {
@@ -20,7 +20,7 @@ namespace Assets.Main.Draw_Lines_Extra.Scripts.UI
         {
             EffectLayer.Instance.ParticleChanceScreen();
             _FadeImage.enabled = true;
-            var color = Screen.GetGameColor(0);
+            var color = FadeableScreen.GetCurrentGameColor(0);
             _FadeImage.color = color;
             _FadeImage.DOFade(1, 0.25f).SetEase(Ease.InCubic);
             if (_Loading)
@@ -39,7 +39,7 @@ namespace Assets.Main.Draw_Lines_Extra.Scripts.UI
         {
             _FadeImage.enabled = true;
             SoundManager.PlaySFX("positive2");
-            _FadeImage.color = Screen.GetGameColor(1);
+            _FadeImage.color = FadeableScreen.GetCurrentGameColor(1);
             _FadeImage.DOFade(0, 0.4f).SetEase(Ease.InCubic);
             if (_Loading)
             {

@@ -101,16 +101,16 @@ namespace Assets.Main.GlowChess.src.ui
                 _3dCam = GameObject.Find("3DCamera").GetComponent<Camera>();
             }
 
-            Log.Debug(Screen.orientation);
+            Log.Debug(UnityEngine.Screen.orientation);
            
             
-            if(Screen.orientation == ScreenOrientation.Portrait)
+            if(UnityEngine.Screen.orientation == ScreenOrientation.Portrait)
             {
                 _3dCam.transform.position = new Vector3(59.6f,90.30f,-210.80f);
                 
             }
 
-            if (Screen.orientation == ScreenOrientation.LandscapeLeft)
+            if (UnityEngine.Screen.orientation == ScreenOrientation.LandscapeLeft)
             {
                 _3dCam.transform.position = new Vector3( 104.6f, 118.4f, -197.9f);
             }

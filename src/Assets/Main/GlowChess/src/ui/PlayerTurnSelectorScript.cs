@@ -16,6 +16,8 @@ namespace Assets.Main.GlowChess.src.ui
         public Assets.External_Assets.DORDELIX.MonoGraphic _ImageThumbnailPlayer;
         public Assets.External_Assets.DORDELIX.MonoGraphic _ImageThumbnailOponent;
         [Range(-1,1)]
+        public Color _PlayerColor = Color.white;
+        public Color _OponentColor = Color.white;
         public float _OpponentHue = 0.77f;
         public float _AnimationTime = 0.7f;
 

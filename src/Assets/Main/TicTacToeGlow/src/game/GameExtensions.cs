@@ -11,7 +11,7 @@ namespace Assets.Main.TicTacToeGlow.src.game
             if (symbolToWin > width)
             {
                 if (symbolToWin > height)
-                    return height;
+                    return System.Math.Min(width, height);
                 else
                     return width;
             }

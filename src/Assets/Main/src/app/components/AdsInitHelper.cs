@@ -35,9 +35,9 @@ namespace Assets.Main.src.app.components
                     adsHelper._IdSettings = Resources.Load<AdIdSettings>("AdSettings");
                 }
 
-                // Its Start must not set the ads up a second time.
+                // Its Start must not set the ads up a second time. Same bundle as its Start would use.
                 adsHelper._OverrideInitByCode = true;
-                adsHelper.Initialise(string.IsNullOrEmpty(adsHelper._Bundle) ? Application.identifier : adsHelper._Bundle);
+                adsHelper.Initialise(adsHelper._Bundle);
             }
 
             if (adsFree)

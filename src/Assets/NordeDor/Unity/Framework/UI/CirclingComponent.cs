@@ -1,5 +1,6 @@
 using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
+using Assets.External_Assets.Utils;
 
 namespace Assets.NordeDor.Unity.Framework.UI
 {

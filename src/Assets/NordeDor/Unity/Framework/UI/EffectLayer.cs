@@ -3,6 +3,8 @@ using UnityEngine;
 using UnityEngine.Assertions;
 using Assets.NordeDor.Unity.Framework.UI.ParticleEffects;
 using Assets.Utils; 
+using Assets.External_Assets.Utils;
+using Assets.Main.src.app.utils;
 
 namespace Assets.NordeDor.Unity.Framework.UI
 {

@@ -8,5 +8,18 @@ namespace Assets.Main.GlowChess.src.game.Models
     public class ChessLevelDefinition : LevelDefBaseVo
     {
         public ChessBoardFigureSetup _BoardFigureSetup;     
+
+        public FigureType _FigureType;
+
+        public ChessLevelDefinition()
+        {
+        }
+
+        public ChessLevelDefinition(int levelId, DifficultyRange difficulty, FigureType figureType)
+        {
+            _LevelId = levelId;
+            _Difficulty = difficulty;
+            _FigureType = figureType;
+        }
     }
 }

@@ -14,6 +14,7 @@ namespace Assets.Main.GlowChess.src.game.Models
         public String _Name;
         public ChessPieceType _Type;
         public GameObject _Capsule;
+        public Vector2 _Position;
         public abstract ScreenMode _ScreenMode { get; }
         protected float m_height; 
         protected float m_width;
@@ -47,6 +48,7 @@ namespace Assets.Main.GlowChess.src.game.Models
         public abstract void Display();
 
         public abstract void SetMaterial(Material material);
+        public abstract void SetColor(Color color);
         public abstract ChessPiece SwitchScreenMode();
     }
 }

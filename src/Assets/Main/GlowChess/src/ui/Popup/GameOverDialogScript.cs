@@ -14,6 +14,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using DG.Tweening;
+using Assets.Main.src.app.components;
 
 namespace Assets.Main.GlowChess.src.ui.Popup
 {

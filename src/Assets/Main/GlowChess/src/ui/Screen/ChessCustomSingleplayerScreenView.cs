@@ -37,6 +37,8 @@ namespace Assets.Main.GlowChess.src.ui.Screen
 
         private int m_rewardForWin;
 
+        private Vector2 _GridDimensons = new Vector2(3, 3);
+
         public DifficultyRange _Difficulty;
 		
 		protected void Start()

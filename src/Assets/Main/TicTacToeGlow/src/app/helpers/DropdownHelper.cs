@@ -9,6 +9,7 @@ using Assets.NotificationsAndroid;
 using Newtonsoft.Json.Utilities;
 using UnityEngine;
 using GameResult = Assets.Main.Common.src.GameModels.Enums.GameResult;
+using Nordedor.Framework.Utils.Extensions;
 
 namespace Assets.Main.TicTacToeGlow.src.app.helpers
 {

@@ -11,6 +11,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.ui
     {
         public Transform _Target;
         public float _AnimationTime;
+        public Vector3 _StartingPosition;
 
         public ScaleComponent _ScaleComponent;
 

@@ -6,6 +6,7 @@ using Nordedor.Framework.UnityComponents.Utils;
 using Nordedor.Framework.Utils.Helpers;
 using Nordedor.Framework.Utils.TimeManazment;
 using UnityEngine;
+using Assets.External_Assets.Utils;
 
 namespace Assets.Main.TicTacToeGlow.src.app.ui
 {
@@ -22,6 +23,8 @@ namespace Assets.Main.TicTacToeGlow.src.app.ui
         public Line _AnimtingLine;
 
         public Queue<Line> _AnimationQuee = new Queue<Line>();
+
+        public List<Vector3> _Points = new List<Vector3>();
 
         public float _AnimationSpeed = 2000;
 

@@ -11,6 +11,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.ui
 		public Image _Line;
 
 		int m_symbolsToWin;
+		Vector2? m_size;
 		bool m_animate;
 
 		//---------------------------------------------

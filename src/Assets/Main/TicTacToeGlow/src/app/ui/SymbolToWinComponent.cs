@@ -11,8 +11,8 @@ namespace Assets.Main.TicTacToeGlow.src.app.ui
 	public class SymbolToWinComponent : MonoBehaviour
 	{
 
-		public Nordedor.Framework.Utils.Helpers.AlignHelper _AlignCross;
-		public Nordedor.Framework.Utils.Helpers.AlignHelper _AlignCircle;
+		public Assets.Main.src.app.utils.AlignHelper _AlignCross;
+		public Assets.Main.src.app.utils.AlignHelper _AlignCircle;
 
 		public GameObject _CirclesPanel;
 		public GameObject _CrossPanel;

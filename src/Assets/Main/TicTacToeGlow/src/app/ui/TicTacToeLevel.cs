@@ -12,6 +12,9 @@ namespace Assets.Main.TicTacToeGlow.src.app.ui
         public GameObject _SelectedStar;
         public GameObject _UnlockedStar;
         public Image _ModGraphic;
+        public Vector3 _CurrentPlayLevelScale;
+
+        private Vector3 m_BaseScale;
 
         public TicTacToeLevel()
         {

@@ -4,6 +4,8 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
     {
         public static string LEVEL_DATABASE_FILE = "LevelDatabase.xml";
 
+        public static float FADE_IN_TIME = 0.55f;
+
         public static string UNDO_BUTTON_TIMER_KEY = "UndoButtonTimer";
         public static string DAILY_BONUS_TIMER_KEY = "DailyBonusTimer";
         public static float DAILY_BONUS_TIMER_VALUE = 3600 * 22; // 22 h

@@ -9,6 +9,8 @@ using Assets.Main.TicTacToeGlow.src.app;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.Achievments;
 using Assets.Main.TicTacToeGlow.src.app.ui.Boosts;
 using Assets.Main.TicTacToeGlow.src.game.ai;
+using Assets.Main.TicTacToeGlow.src.game.mechanics;
+using Assets.Main.TicTacToeGlow.src.game.mechanics.conditions;
 using Assets.Main.TicTacToeGlow.src.game.mechanics.mods;
 using Nordedor.Framework.Utils.Extensions;
 using Nordedor.Framework.Utils.Helpers;
@@ -72,10 +74,55 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
 
 
 
-        public static int[] _SymbolsToWin = new int[] { 0, 0, 3, 3, 0, 3, 0, 3, 0, 4, 0, 4, 0, 4, 0, 5, 0, 5, 0, 0, 5, 0, 5, 0, 5, 0, 6, 0, 6, 0, 0, 6, 0, 6, 0, 6, 0, 0, 7, 0, 7, 0, 7, 0, 7, 0, 7, 0, 7, 0, 7, 0, 7, 0, 7, 0, 7, 0, 7, 0, 7, 0, 7, 0, 7, 0, 7, 0, 8, 0, 8, 0, 8, 0, 8, 0, 8, 0, 8, 0, 8, 8, 0, 8, 0, 9, 0, 9, 0, 9, 0, 9, 0, 9, 0, 9, 0, 0, 9, 0 };
-        public static int[] _WinRewardForSymbolsToWin = new int[] { 0, 0, 10, 10, 0, 10, 0, 10, 0, 15, 0, 15, 0, 15, 0, 25, 0, 25, 0, 0, 25, 0, 25, 0, 25, 0, 35, 0, 35, 0, 0, 35, 0, 35, 0, 35, 0, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 115, 0, 115, 0, 115, 0, 115, 0, 115, 0, 115, 0, 115, 120, 0, 120, 0, 120, 0, 120, 0, 120, 0, 120, 0, 120, 0, 0, 120, 0 };
-        public static int[] _WinRewardForGridDimensions = new int[] { 0, 0, 10, 10, 0, 15, 0, 25, 0, 35, 0, 50, 0, 70, 0, 100, 0, 140, 0, 0, 180, 0, 250, 0, 325, 0, 400, 0, 500, 0, 0, 650, 0, 815, 0, 1000, 0, 0, 1250, 0, 1540, 0, 1850, 0, 2200, 0, 2600, 0, 3050, 0, 3550, 0, 4100, 0, 4700, 0, 5350, 0, 6050, 0, 6800, 0, 7600, 0, 8450, 0, 9350, 0, 10310, 0, 11330, 0, 12410, 0, 13550, 0, 14750, 0, 16010, 16020, 0, 17360, 0, 18800, 0, 20340, 0, 21980, 0, 23720, 0, 25560, 0, 0, 27500, 0 };
-        public static int[] _WinRewardForDificulty = new int[] { 0, 0, 10, 10, 0, 10, 0, 10, 0, 15, 0, 15, 0, 15, 0, 25, 0, 25, 0, 0, 25, 0, 25, 0, 25, 0, 35, 0, 35, 0, 0, 35, 0, 35, 0, 35, 0, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 50, 0, 115, 0, 115, 0, 115, 0, 115, 0, 115, 0, 115, 0, 115, 120, 0, 120, 0, 120, 0, 120, 0, 120, 0, 120, 0, 120, 0, 0, 120, 0 };
+        /// <summary>
+        /// Board sizes of the grid dropdowns (custom single player, pass and play, custom multiplayer), by item index.
+        /// </summary>
+        public static Vector2[] _GridDimesions = new Vector2[]
+        {
+            new Vector2(3, 3), new Vector2(4, 4), new Vector2(5, 5), new Vector2(6, 6),
+            new Vector2(7, 7), new Vector2(8, 8), new Vector2(9, 9), new Vector2(10, 10)
+        };
+
+        /// <summary>
+        /// Symbols in a row to win of the symbols dropdowns, by item index (ascending: DropdownHelper hides the
+        /// items longer than the board).
+        /// </summary>
+        public static int[] _SymbolsToWin = new int[] { 3, 4, 5, 6, 7 };
+
+        /// <summary>
+        /// Win reward of a custom single player game: (grid + symbols) * difficulty, each by dropdown index.
+        /// </summary>
+        public static int[] _WinRewardForSymbolsToWin = new int[] { 10, 15, 25, 35, 50 };
+        public static int[] _WinRewardForGridDimensions = new int[] { 10, 15, 25, 35, 50, 70, 100, 140 };
+        public static int[] _WinRewardForDificulty = new int[] { 1, 2, 3, 5 };
+
+        /// <summary>
+        /// Boards of the online lobby: x, y and symbols to win (z 0 = any of _SymbolsToWin, 100 = any but the first).
+        /// </summary>
+        public static Vector3[] _MultiplayerGrids = new Vector3[]
+        {
+            new Vector3(3, 3, 3), new Vector3(4, 4, 3), new Vector3(5, 5, 4), new Vector3(6, 6, 4),
+            new Vector3(7, 7, 5), new Vector3(8, 8, 100), new Vector3(9, 9, 0), new Vector3(10, 10, 0)
+        };
+
+        /// <summary>
+        /// The game mods of the custom single player game mode dropdown (item index - 1), with the trigger
+        /// conditions the inspector would hold; each GameMods component gets its own instances.
+        /// </summary>
+        public static List<GameMod> CreateGameMods()
+        {
+            return new List<GameMod>()
+            {
+                new RandomBlockedTilesGameMode(new EveryXTurnsModCondition(4)),
+                new RemoveFirstMoveGameMod(new AfterXMovesModCondtion(6), new EveryXTurnsModCondition(2)),
+                new StartBlockedAndRemovingGameMod(new IGameModCondition[]
+                {
+                    new OnStartXModCondition() { _StartRepeats = 2 },
+                    new EveryXTurnsModCondition(3)
+                }),
+                new TurnGridClockwiseGameMod(new EveryXTurnsModCondition(4))
+            };
+        }
 
         public static List<GameDefinition> _AvaliableGames = new List<GameDefinition>()
     {
@@ -201,15 +248,9 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
 
         public static BoostType[] _TicTacToeBoosts =
         {
-            BoostType.BOOST_RANDOM_PICK, //0
-            BoostType.BOOST_RANDOM_PICK_REMOTE, //1
-            BoostType.BOOST_FIXED_PICK, //2
-            BoostType.BOOST_SMART_RANDOM_PICK, //3
-            BoostType.BOOST_RECYCLE_MOVES, //4
-            BoostType.BOOST_SMART_RANDOM_PICK_H4, //5
-            BoostType.BOOST_RANDOM_PICK_H4, //6
-            BoostType.BOOST_ELEVATED_MOVES, //7
-            BoostType.BOOST_ROWNIZE_MOVES //8
+            BoostType.Rewind,
+            BoostType.Inspector,
+            BoostType.BlackOut
         };
 
         public static Dictionary<int,GameModType> _GameMods;

@@ -8,6 +8,7 @@ using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.Achievm
 using Nordedor.Framework.UnityComponents.Goals;
 using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
+using Assets.Main.Common.src.MonoBehaviours;
 
 namespace Assets.Main.TicTacToeGlow.src.game.leaderboard {
 	public static class LeaderboardHelper {

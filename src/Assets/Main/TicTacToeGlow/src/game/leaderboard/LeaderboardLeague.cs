@@ -17,6 +17,8 @@ namespace Assets.Main.TicTacToeGlow.src.game.leaderboard {
 
         Diamond,
 
-        Final
+        Final,
+
+        Unknown
     }
 }

@@ -10,6 +10,8 @@ using strange.extensions.signal.impl;
 using Nordedor.Framework.Utils.Extensions;
 using Nordedor.Framework.Utils.Helpers;
 using Nordedor.Framework.Utils.ObjectPooling;
+using Assets.External_Assets.Utils;
+using Assets.Main.Common.src.MonoBehaviours;
 
 namespace Assets.Main.src.app.utils.graphics
 {
@@ -19,6 +21,10 @@ namespace Assets.Main.src.app.utils.graphics
 		private float m_CurrentSpeed = 0.0f;
 		private float m_LastDistace = 0.0f;
 		private bool m_localMove;
+		private Vector3 m_VectorPower;
+		private Vector3 m_StartPosition;
+		private Vector3 m_GoalPosition;
+		private Vector3 m_Direction;
 		public Signal SIGNAL_COMPLETED = new Signal();
 		public Signal SIGNAL_BEFORE_FINISH = new Signal();
 		public void Init(Vector3 startPosition,Vector3 goalPosition, float initScale = 1)

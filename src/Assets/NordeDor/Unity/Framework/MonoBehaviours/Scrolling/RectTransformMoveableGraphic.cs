@@ -8,6 +8,8 @@ namespace Assets.NordeDor.Unity.Framework.MonoBehaviours.Scrolling
 {
     public partial class RectTransformMoveableGraphic : MoveableGraphic
     {
+        private Vector2 m_dimensions;
+        private Vector2 m_canvasSize;
         private RectTransform m_transform;
         public new void Start()
         {

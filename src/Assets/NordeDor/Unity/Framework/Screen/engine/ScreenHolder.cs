@@ -198,7 +198,7 @@ namespace Assets.NordeDor.Unity.Framework.Screen.engine
                 var fadeableScreenView = _CurrentScreenItem._Screen.GetComponent<FadeableScreenView>();
                 EffectLayer.Instance.ParticleChanceScreen();
                 fadeableScreenView._FadeInBlack.enabled = true;
-                fadeableScreenView._FadeInBlack.color = FadeableScreenView.GetGameColor();
+                fadeableScreenView._FadeInBlack.color = FadeableScreenView.GetCurrentGameColor();
                 fadeableScreenView._FadeInBlack.DOFade(1f, .25f).SetEase(Ease.OutSine).OnComplete(() =>
                 {
                     ShowScreen(screen, initParams);

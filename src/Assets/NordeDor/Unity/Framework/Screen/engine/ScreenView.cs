@@ -3,6 +3,7 @@ using strange.extensions.signal.impl;
 using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.Main.src.app.components;
 
 
 namespace Assets.NordeDor.Unity.Framework.Screen.engine
@@ -40,7 +41,7 @@ namespace Assets.NordeDor.Unity.Framework.Screen.engine
         {
             if (_BackgroundImage != null)
             {
-                _BackgroundImage.sprite = ScreenshotHelper.TakeScreenshot(kImageQuality: 75, kDownsample: 2, kBlur: 2);
+                _BackgroundImage.sprite = ScreenshotHelper.TakeScreenshot(75, 2, 2);
                 if (m_ShaderedMaterial == null)
                 {
                     m_ShaderedMaterial = new Material(Shader.Find("ts/fast/PopUpBg"));

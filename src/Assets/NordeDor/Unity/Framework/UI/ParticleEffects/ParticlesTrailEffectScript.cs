@@ -48,7 +48,7 @@ namespace Assets.NordeDor.Unity.Framework.UI.ParticleEffects
 
         public ParticlesTrailEffectScript SetSprite(Sprite image)
         {
-            var glowParticle = _GlowParticles.GetComponent<Nordedor.Framework.Utils.Helpers.ParticleSystemAdvanced>();
+            var glowParticle = _GlowParticles.GetComponent<global::Nordedor.Framework.Utils.Helpers.ParticleSystemAdvanced>();
             glowParticle._Texture = image.texture;
             glowParticle.Refresh();
 

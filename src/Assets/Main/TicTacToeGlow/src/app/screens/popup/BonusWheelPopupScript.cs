@@ -15,6 +15,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.Main.Common.src.MonoBehaviours;
 
 namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
 {

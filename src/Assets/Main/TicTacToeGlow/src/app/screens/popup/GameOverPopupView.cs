@@ -21,6 +21,7 @@ using Nordedor.Framework.Utils.TimeManazment;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using Assets.Main.Common.src.MonoBehaviours;
 
 namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
 {

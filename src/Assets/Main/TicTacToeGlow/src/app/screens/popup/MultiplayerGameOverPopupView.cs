@@ -146,7 +146,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
 				TimeoutSingleton.Add(1f, new Action(delegate ()
 				{
 					Assets.Main.src.app.components.AdsHelper.Instance.Interstitial.Show(Assets.Ads.Models.Enums.InterestPosition.Basic);
-				}), default(float));
+				}), 0);
 			}
 			this._ScoreInfoButton.Clear();
 			this._ScoreInfoButton.SetScore(wonScore, scoreDelta);

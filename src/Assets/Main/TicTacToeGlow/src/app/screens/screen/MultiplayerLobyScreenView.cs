@@ -86,7 +86,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
                 dim.z = GameSettings._SymbolsToWin[UnityEngine.Random.Range(1, GameSettings._SymbolsToWin.Length)];
             }
             BoardMetadata boardData = new BoardMetadata();
-            boardData._Difficulty = (Difficulty)UnityEngine.Random.Range((int)Difficulty.Easy, (int)Difficulty.VeryHard);
+            boardData._Difficulty = (Difficulty)UnityEngine.Random.Range((int)Difficulty.Easy, (int)Difficulty.HardCore);
             boardData._DimensionX = (int)dim.x;
             boardData._DimensionY = (int)dim.y;
             boardData._SymbolsToWin = (int)dim.z;

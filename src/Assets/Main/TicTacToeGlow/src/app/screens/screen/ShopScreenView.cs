@@ -32,7 +32,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
 
     public override void Back()
     {
-      this.NavigateBack((Action) null);
+      this.NavigateBack((Assets.NordeDor.Unity.Framework.Screen.engine.ScreenItem) null);
     }
 
     protected void Start()
@@ -52,7 +52,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
       this.ReorderItems(this._DailyBonusPanel._BonusAvaliable);
       foreach (BoostType key in GameModel.Instance._GameState._TicTacToeGameState._BoostTypesUnlocked)
       {
-        GameObject gameObject = this._BoostPanel.AddBoost(key, (string) null, (Func<bool>) (() => false), new Vector3?());
+        GameObject gameObject = this._BoostPanel.AddBoost(key, (UnityEngine.Events.UnityAction) null, (Func<bool>) (() => false), new Vector3?());
         gameObject.GetComponent<Button>().interactable = false;
       }
     }

@@ -8,6 +8,7 @@ using UnityEngine;
 using DG.Tweening;
 using System;
 using Nordedor.Framework.Utils.TimeManazment;
+using Assets.External_Assets.Utils;
 
 namespace Assets.Main.TicTacToeGlow.src.app.ui.Effects
 {

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
+using Assets.External_Assets.Utils;
 
 namespace Assets.Main.TicTacToeGlow.src.app.ui.Effects
 {

@@ -1,5 +1,5 @@
 using Assets.Main.TicTacToeGlow.src.game.def;
-using Assets.Utils;
+using Assets.Main.src.app.utils;
 using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -27,7 +27,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.ui.scroller
 
         public int _LevelId;
 
-        public Assets.Utils.SaveMouseDown _SaveMouseDown;
+        public SaveMouseDown _SaveMouseDown;
 
         public bool _Lock;
 

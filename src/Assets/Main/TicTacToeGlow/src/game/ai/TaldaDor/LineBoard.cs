@@ -256,27 +256,30 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         }
 
         /// <summary>
-        /// Tiles where figure makes threats in two directions at once.
+        /// Tiles where figure makes two threats at once: threats in two directions, or one threat
+        /// after which figure has a forced win that no answer of the other side takes away.
         /// </summary>
         public List<SmartTile> GetForks(Figure figure)
         {
             var result = new List<SmartTile>();
-            foreach (var tile in AllTiles())
+            for (int x = 0; x < Width; x++)
             {
-                if (!tile.Empty || !HasNeighbor(tile.X, tile.Y, f => f == figure, SymbolsToWin - 1))
-                    continue;
-                int x = tile.X;
-                int y = tile.Y;
-                cells[x, y] = figure;
-                int threats = 0;
-                for (int d = 0; d < 4 && threats < 2; d++)
+                for (int y = 0; y < Height; y++)
                 {
-                    if (IsThreat(x, y, d, figure))
-                        threats++;
+                    if (cells[x, y] != Figure.empty || !HasNeighbor(x, y, f => f == figure, SymbolsToWin - 1))
+                        continue;
+                    cells[x, y] = figure;
+                    int threats = 0;
+                    for (int d = 0; d < 4 && threats < 2; d++)
+                    {
+                        if (IsThreat(x, y, d, figure))
+                            threats++;
+                    }
+                    bool fork = threats >= 2 || (threats == 1 && Unstoppable(figure));
+                    cells[x, y] = Figure.empty;
+                    if (fork)
+                        result.Add(board[x, y]);
                 }
-                cells[x, y] = Figure.empty;
-                if (threats >= 2)
-                    result.Add(tile);
             }
             return result;
         }
@@ -348,7 +351,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             attackCache = new List<int>[4];
             defenceCache = new List<int>[4];
             int cellCount = Width * Height;
-            forcedDepth = cellCount <= 25 ? 4 : (cellCount <= 49 ? 3 : 2);
+            forcedDepth = 4;
             counterDepth = 2;
             AILines = new List<Line>();
             PlayerLines = new List<Line>();
@@ -423,33 +426,73 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         private List<int> Attack(Figure figure)
         {
             int key = (int)figure;
-            if (attackCache[key] != null)
-                return attackCache[key];
+            if (attackCache[key] == null)
+                attackCache[key] = AttackCells(figure);
+            return attackCache[key];
+        }
+
+        // Figure to move: its winning tiles, or else the first moves of its forced wins.
+        private List<int> AttackCells(Figure figure)
+        {
             var result = WinCells(figure);
-            if (result.Count == 0 && WinCells(Opponent(figure)).Count == 0)
+            if (result.Count > 0)
+                return result;
+            var wins = new List<int>();
+            var opponentWins = WinCells(Opponent(figure));
+            if (opponentWins.Count >= 2)
+                return result;
+            if (opponentWins.Count == 1)
             {
-                var wins = new List<int>();
-                foreach (var tile in AllTiles())
+                int bx = opponentWins[0] % Width;
+                int by = opponentWins[0] / Width;
+                int n = NewWins(bx, by, figure, wins);
+                if (n >= 2 || (n == 1 && forcedDepth > 0 && ForcedAfterFour(bx, by, wins[0], figure, forcedDepth - 1)))
+                    result.Add(opponentWins[0]);
+                return result;
+            }
+            for (int x = 0; x < Width; x++)
+            {
+                for (int y = 0; y < Height; y++)
                 {
-                    if (!tile.Empty)
+                    if (cells[x, y] != Figure.empty)
                         continue;
-                    int x = tile.X;
-                    int y = tile.Y;
                     wins.Clear();
                     int n = NewWins(x, y, figure, wins);
-                    if (n >= 2)
-                    {
+                    if (n >= 2 || (n == 1 && forcedDepth > 0 && ForcedAfterFour(x, y, wins[0], figure, forcedDepth - 1)))
                         result.Add(Index(x, y));
-                    }
-                    else if (n == 1 && forcedDepth > 0)
-                    {
-                        if (ForcedAfterFour(x, y, wins[0], figure, forcedDepth - 1))
-                            result.Add(Index(x, y));
-                    }
                 }
             }
-            attackCache[key] = result;
             return result;
+        }
+
+        // Figure has just moved: true when figure, were it to move again, has a forced win, and no
+        // answer of the other side takes it away.
+        private bool Unstoppable(Figure figure)
+        {
+            var attack = AttackCells(figure);
+            if (attack.Count == 0)
+                return false;
+            Figure blocker = Opponent(figure);
+            var answers = new List<int>(attack);
+            for (int x = 0; x < Width; x++)
+            {
+                for (int y = 0; y < Height; y++)
+                {
+                    if (cells[x, y] == Figure.empty && !attack.Contains(Index(x, y)))
+                        answers.Add(Index(x, y));
+                }
+            }
+            foreach (int answer in answers)
+            {
+                int ax = answer % Width;
+                int ay = answer / Width;
+                cells[ax, ay] = blocker;
+                bool holds = Holds(figure, blocker, counterDepth);
+                cells[ax, ay] = Figure.empty;
+                if (holds)
+                    return false;
+            }
+            return true;
         }
 
         private List<int> Defence(Figure figure)
@@ -464,14 +507,17 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
                 if (attack.Count > 0)
                 {
                     Figure blocker = Opponent(figure);
-                    foreach (var tile in AllTiles())
+                    for (int x = 0; x < Width; x++)
                     {
-                        if (!tile.Empty)
-                            continue;
-                        cells[tile.X, tile.Y] = blocker;
-                        if (Holds(figure, blocker, counterDepth))
-                            result.Add(Index(tile.X, tile.Y));
-                        cells[tile.X, tile.Y] = Figure.empty;
+                        for (int y = 0; y < Height; y++)
+                        {
+                            if (cells[x, y] != Figure.empty)
+                                continue;
+                            cells[x, y] = blocker;
+                            if (Holds(figure, blocker, counterDepth))
+                                result.Add(Index(x, y));
+                            cells[x, y] = Figure.empty;
+                        }
                     }
                     if (result.Count == 0)
                         result = new List<int>(attack);
@@ -518,15 +564,26 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         }
 
         // Figure to move: true when it wins at once, by a move leaving two winning tiles, or by up
-        // to depth fours that end in such a move.
+        // to depth fours that end in such a move. When the other side has a winning tile, figure
+        // must take it first; that move counts only if it is a four or leaves two winning tiles.
         private bool ForcedWin(Figure figure, int depth)
         {
             if (WinCells(figure).Count > 0)
                 return true;
-            if (WinCells(Opponent(figure)).Count > 0)
-                return false;
-            var fours = new List<int>();
             var wins = new List<int>();
+            var opponentWins = WinCells(Opponent(figure));
+            if (opponentWins.Count >= 2)
+                return false;
+            if (opponentWins.Count == 1)
+            {
+                int bx = opponentWins[0] % Width;
+                int by = opponentWins[0] / Width;
+                int n = NewWins(bx, by, figure, wins);
+                if (n >= 2)
+                    return true;
+                return n == 1 && depth > 0 && ForcedAfterFour(bx, by, wins[0], figure, depth - 1);
+            }
+            var fours = new List<int>();
             for (int x = 0; x < Width; x++)
             {
                 for (int y = 0; y < Height; y++)
@@ -555,7 +612,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         }
 
         // Figure plays a four at (x, y), the other side answers at win; true when figure then
-        // still has a forced win and the answer made no four for the other side.
+        // still has a forced win.
         private bool ForcedAfterFour(int x, int y, int win, Figure figure, int depth)
         {
             Figure opponent = Opponent(figure);
@@ -563,7 +620,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             int wy = win / Width;
             cells[x, y] = figure;
             cells[wx, wy] = opponent;
-            bool result = WinCells(opponent).Count == 0 && ForcedWin(figure, depth);
+            bool result = ForcedWin(figure, depth);
             cells[wx, wy] = Figure.empty;
             cells[x, y] = Figure.empty;
             return result;

@@ -6,6 +6,7 @@ namespace Assets.NordeDor.Unity.Framework.Screen.engine.Base
     public class BasePopupScreen : ScreenView
     {
         public GameObject _Panel;
+        public Ease _FadeInEase = Ease.OutBack;
 
         public override void Back()
         {
@@ -15,6 +16,11 @@ namespace Assets.NordeDor.Unity.Framework.Screen.engine.Base
         public override void FadeIn()
         {
             _Panel.transform.DOScale(0.4f, 0.55f).From().SetEase(Ease.OutBack);
+        }
+
+        protected Ease resolveEase(Ease ease)
+        {
+            return ease;
         }
     }
 }

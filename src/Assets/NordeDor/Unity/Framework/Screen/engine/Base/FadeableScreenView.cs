@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using DG.Tweening;
+using Assets.Main.src.app.components;
 
 namespace Assets.NordeDor.Unity.Framework.Screen.engine.Base
 {

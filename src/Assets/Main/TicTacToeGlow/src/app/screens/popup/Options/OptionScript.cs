@@ -56,7 +56,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup.Options
 				TimeoutSingleton.Add(0.5f, delegate
 				{
                     Purchaser.Instance.BuyProductID(Purchaser.kProductIDRemoveAds);
-				}, 0f);
+				}, 0);
 			}
 		}
 

@@ -3,6 +3,7 @@ using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.Achievm
 using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.Main.src.app.components;
 
 namespace Assets.Main.TicTacToeGlow.src.app.screens.popup.Statistics
 {

@@ -4,6 +4,7 @@ using Assets.Main.TicTacToeGlow.src.game.leaderboard;
 using Nordedor.Framework.Utils.Helpers;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.Main.src.app.components;
 
 namespace Assets.Main.TicTacToeGlow.src.app.screens.popup.Statistics
 {

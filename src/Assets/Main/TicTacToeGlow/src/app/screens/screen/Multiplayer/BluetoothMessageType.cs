@@ -5,6 +5,8 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.Multiplayer {
     public enum BluetoothMessageType {
         Info,
 
-        Quit
+        Quit,
+
+        StartGame
     }
 }

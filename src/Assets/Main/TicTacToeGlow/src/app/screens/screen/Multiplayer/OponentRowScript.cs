@@ -53,7 +53,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.Multiplayer
 
         private static LeaderboardLeague NextLeague()
         {
-            return GameModel.Instance._LeaderboardState._League + 1 == LeaderboardLeague.Master
+            return GameModel.Instance._LeaderboardState._League + 1 == LeaderboardLeague.Final
                 ? GameModel.Instance._LeaderboardState._League
                 : GameModel.Instance._LeaderboardState._League + 1;
         }

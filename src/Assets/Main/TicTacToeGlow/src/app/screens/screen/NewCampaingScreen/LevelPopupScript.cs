@@ -32,7 +32,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.NewCampaingScreen
                 {
                     soundEffect.Play();
                 }
-                _BlurImage.Show();
+                _BlurImage.Show(0.5f);
                 transform.DOScale(new Vector3(1.1f, 1.1f), 0.5f).OnComplete(() =>
                 {
                     transform.DOScale(new Vector3(1f, 1f), 0.1f);
@@ -87,7 +87,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.NewCampaingScreen
 
         public void Close()
         {
-            _BlurImage.Hide();
+            _BlurImage.Hide(0.1f);
             transform.DOScale(new Vector3(1.1f, 1.1f), 0.1f).OnComplete(() =>
             {
                 transform.DOScale(new Vector3(0f, 0f), 0.5f);

@@ -3,6 +3,7 @@ using Assets.Main.TicTacToeGlow.src.app.ui.Boosts;
 using System.Linq;
 using Nordedor.Framework.UnityComponents.Goals;
 using UnityEngine;
+using Assets.Main.Common.src.MonoBehaviours;
 
 namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.Achievments
 {
