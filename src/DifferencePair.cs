@@ -1,5 +1,6 @@
 using System;
 using Assets.Main.EditorAtributes;
+using Nordedor.Framework.Utils.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
 

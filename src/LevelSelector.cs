@@ -1,5 +1,5 @@
 using System.Collections;
-using Assets.Utils;
+using Assets.Main.src.app.utils;
 using Nordedor.Framework.Utils.CanvasScaler;
 using DG.Tweening;
 using Game.SpotIt;

@@ -51,7 +51,7 @@ public class PlayerAndNavigationPanelScript : MonoBehaviour
 
     private bool m_otionsUnRolled = false;
 
-    private Tab _ActiveTab = global::Tab.Settings;
+    private Tab _ActiveTab = global::Tab.Options;
     private bool m_hidden;
 private SwipeDetector m_SwipeDetector;
 private SwipeDetector m_SwipeDetector2;
@@ -102,7 +102,7 @@ void Start()
         {
             RollbackOptions();
 
-            if (_ActiveTab == global::Tab.Settings)
+            if (_ActiveTab == global::Tab.Options)
             {
                 TimeoutSingleton.Add(_RollingAnimationTime, delegate
                 {
@@ -115,7 +115,7 @@ void Start()
 
     void SetTab(Tab tab)
     {
-        if (tab == global::Tab.Settings)
+        if (tab == global::Tab.Options)
         {
             _OptionsPanel.gameObject.Activate();
             _PlayerScreenPanel.gameObject.Deactivate();
@@ -312,7 +312,7 @@ void Start()
         _ScoreLabel.text = GameModel.Instance._GameState.Experience.ToString();
         _UsernameLabel.text = GameModel.Instance._GameState._PlayerName;
         _PlayerIcon.sprite = DynamicSpritesHolder._Instance.GetPlayerIcon();
-        _LeagueInfo.SetActive(GameModel.Instance._GameState._LeaderboardActive, animate: false);
+        _LeagueInfo.SetActive(GameModel.Instance._GameState._LeaderboardActive, animateRank: false);
     }
 
     public void Refresh()

@@ -48,7 +48,7 @@ public class PlayerProgress : MonoBehaviour
 
         while (Vector3.Distance(fromPos, desiredPos) > 0.1f)
         {
-            fromPos = Vector3.MoveTowards(fromPos, desiredPos, moveSpeed * Time.deltaTime * Nordedor.Framework.Utils.CanvasScaler.CanvasScalerCustom.Instance._CanvasScaleX);
+            fromPos = Vector3.MoveTowards(fromPos, desiredPos, moveSpeed * Time.deltaTime * CanvasScalerCustom.Instance._CanvasScaleX);
             starTransform.position = fromPos;
             yield return null;
         }

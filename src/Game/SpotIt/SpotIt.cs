@@ -74,6 +74,7 @@ namespace Game.SpotIt
             {
                 var saveData = PlayerPrefs.GetString(SAVE_KEY);
                 m_SaveData = JsonConvert.DeserializeObject<SaveData>(saveData);
+                return m_SaveData;
             }
 
             return new SaveData();

@@ -93,11 +93,10 @@ namespace Game.SpotIt
             m_GainedStars.Clear();
         }
 
+        // starsGained counts from the start of the level's session, so the last one is the whole gain
         private void OnLevelSucceed(string ID, int starsGained)
         {
-            int stars;
-            m_GainedStars.TryGetValue(ID, out stars);
-            m_GainedStars[ID] = stars + starsGained;
+            m_GainedStars[ID] = starsGained;
         }
     }
 }

@@ -69,6 +69,21 @@ public class IndependentPopupHandler : MonoBehaviour {
         selectGamePopup.FadeIn();
     }
 
+    // The options popup over a scene whose screens the ScreenHolder doesn't hold.
+    public void ShowOptions() {
+        var canvas = GameObject.FindGameObjectWithTag("MainCanvas");
+
+        var optionsGameObject = Instantiate(Resources.Load<GameObject>(ScreenIds.OptionsPopup._ScreenId));
+        optionsGameObject.Deactivate();
+        SetPosition(optionsGameObject, canvas);
+
+        var optionsPopup = optionsGameObject.GetComponent<ScreenView>();
+        optionsPopup.RenderBackground();
+        optionsPopup.gameObject.Activate();
+        optionsPopup.Init();
+        optionsPopup.FadeIn();
+    }
+
     static void SetPosition(GameObject interest, GameObject canvas) {
         interest.transform.SetParent(canvas.transform);
         interest.transform.localScale = Vector3.one;

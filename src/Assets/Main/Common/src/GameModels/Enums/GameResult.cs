@@ -5,6 +5,7 @@ namespace Assets.Main.Common.src.GameModels.Enums
         Win = 0,
         Lose = 1,
         Draw = 2,
-        NotSpecified = 3
+        NotSpecified = 3,
+        Neverending = 4
     }
 }

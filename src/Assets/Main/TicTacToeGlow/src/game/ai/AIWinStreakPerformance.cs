@@ -8,7 +8,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
         public static readonly Dictionary<Difficulty, LeaderboardPerformance> PERFORMANCE = new Dictionary<Difficulty, LeaderboardPerformance>()
         {
             {
-                Difficulty.EASY,
+                Difficulty.Easy,
                 new LeaderboardPerformance()
                 {
                     new LeaderboardScorePerformance() { _RangeFrom = -10,   _RangeTo = -1,              _Performances = new List<float>() { 0.7f } },
@@ -19,7 +19,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
                 }
             },
             {
-                Difficulty.MEDIUM,
+                Difficulty.Medium,
                 new LeaderboardPerformance()
                 {
                     new LeaderboardScorePerformance() { _RangeFrom = -10,   _RangeTo = -1,              _Performances = new List<float>() { 0.5f } },
@@ -30,7 +30,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
                 }
             },
             {
-                Difficulty.HARD,
+                Difficulty.Hard,
                 new LeaderboardPerformance()
                 {
                     new LeaderboardScorePerformance() { _RangeFrom = -10,   _RangeTo = -1,              _Performances = new List<float>() { 0.35f } },

@@ -288,7 +288,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
 
     protected virtual UnityAction GetBoostAction(BoostType boost)
     {
-      if (boost == BoostType.Revert)
+      if (boost == BoostType.Rewind)
         return new UnityAction(() =>
         {
           ScreenHolder.Instance.CloseLastPopup();

@@ -5,6 +5,7 @@ using System.Linq;
 using Assets.Main.Common.src.GameModels.Enums;
 using Assets.Main.src.app.components;
 using Assets.Main.TicTacToeGlow.src.app.model;
+using Assets.Main.TicTacToeGlow.src.app.screens.popup;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen.Grid;
 using Assets.Main.TicTacToeGlow.src.app.ui.Boosts;
 using Assets.Main.TicTacToeGlow.src.game;

@@ -575,7 +575,6 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
                     return InspectorTurnOnCallback;
                 case BoostType.BlackOut:
                     return BlackOutBoostCallback;
-                case BoostType.WinShot:
                 default:
                     break;
             }

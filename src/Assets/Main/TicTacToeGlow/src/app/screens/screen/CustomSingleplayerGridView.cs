@@ -44,7 +44,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
 
         public override void OnClick(int x, int y)
         {
-            _sharedGridView._BoostsEffects.AnimateAffectedTiles(BoostType.Inspector);
+            _sharedGridView._BoostsEffects.AnimateAffectedTiles(BoostType.Inspector, null);
             base.OnClick(x, y);
         }
 
@@ -167,7 +167,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
         {
             if (m_predictWin)
             {
-                _sharedGridView._BoostsEffects.AnimateAffectedTiles(BoostType.Inspector);
+                _sharedGridView._BoostsEffects.AnimateAffectedTiles(BoostType.Inspector, null);
             }
             LogBoostUse(BoostType.Rewind, "Custom");
             _sharedGridView._BoostsEffects.PlayEffect(BoostType.Rewind);
@@ -178,7 +178,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
         {
             if (m_predictWin)
             {
-                _sharedGridView._BoostsEffects.AnimateAffectedTiles(BoostType.Inspector);
+                _sharedGridView._BoostsEffects.AnimateAffectedTiles(BoostType.Inspector, null);
             }
             LogBoostUse(BoostType.BlackOut, "Custom");
             _sharedGridView._BoostsEffects.PlayEffect(BoostType.BlackOut);

@@ -65,7 +65,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
         public override void Back()
         {
             AdsHelper.Instance.Interstitial.Show(Assets.Ads.Models.Enums.InterestPosition.Basic);
-            NavigateBack(GameModel.Instance._GameState._TicTacToeGameState._CampaingType != Common.src.GameModels.Enums.CampaignType.Old ? ScreenIds.GetCampaingScreen() : ScreenIds.CampaignScreen);
+            NavigateBack(GameModel.Instance._GameState._TicTacToeGameState._CampaingType != CampaignType.Old ? ScreenIds.GetCampaingScreen() : ScreenIds.CampaignScreen);
         }
 
         private void ChangeDificulty(int index)

@@ -261,27 +261,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         /// </summary>
         public List<SmartTile> GetForks(Figure figure)
         {
-            var result = new List<SmartTile>();
-            for (int x = 0; x < Width; x++)
-            {
-                for (int y = 0; y < Height; y++)
-                {
-                    if (cells[x, y] != Figure.empty || !HasNeighbor(x, y, f => f == figure, SymbolsToWin - 1))
-                        continue;
-                    cells[x, y] = figure;
-                    int threats = 0;
-                    for (int d = 0; d < 4 && threats < 2; d++)
-                    {
-                        if (IsThreat(x, y, d, figure))
-                            threats++;
-                    }
-                    bool fork = threats >= 2 || (threats == 1 && Unstoppable(figure));
-                    cells[x, y] = Figure.empty;
-                    if (fork)
-                        result.Add(board[x, y]);
-                }
-            }
-            return result;
+            return ToTiles(ForkCells(figure));
         }
 
         /// <summary>
@@ -495,35 +475,71 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             return true;
         }
 
+        // The tiles where the other side stops figure's forced wins; of several, those that leave
+        // figure the fewest forks.
         private List<int> Defence(Figure figure)
         {
             int key = (int)figure;
             if (defenceCache[key] != null)
                 return defenceCache[key];
             var result = WinCells(figure);
-            if (result.Count == 0)
+            var attack = Attack(figure);
+            if (result.Count == 0 && attack.Count > 0)
             {
-                var attack = Attack(figure);
-                if (attack.Count > 0)
+                Figure blocker = Opponent(figure);
+                int fewest = int.MaxValue;
+                for (int x = 0; x < Width; x++)
                 {
-                    Figure blocker = Opponent(figure);
-                    for (int x = 0; x < Width; x++)
+                    for (int y = 0; y < Height; y++)
                     {
-                        for (int y = 0; y < Height; y++)
+                        if (cells[x, y] != Figure.empty)
+                            continue;
+                        cells[x, y] = blocker;
+                        if (Holds(figure, blocker, counterDepth))
                         {
-                            if (cells[x, y] != Figure.empty)
-                                continue;
-                            cells[x, y] = blocker;
-                            if (Holds(figure, blocker, counterDepth))
+                            int forks = ForkCells(figure).Count;
+                            if (forks < fewest)
+                            {
+                                fewest = forks;
+                                result.Clear();
+                            }
+                            if (forks == fewest)
                                 result.Add(Index(x, y));
-                            cells[x, y] = Figure.empty;
                         }
+                        cells[x, y] = Figure.empty;
                     }
-                    if (result.Count == 0)
-                        result = new List<int>(attack);
                 }
+                if (result.Count == 0)
+                    result = new List<int>(attack);
             }
             defenceCache[key] = result;
+            return result;
+        }
+
+        // Tiles where figure makes threats in two directions at once, or one threat after which
+        // figure has a forced win that no answer of the other side takes away.
+        private List<int> ForkCells(Figure figure)
+        {
+            var result = new List<int>();
+            for (int x = 0; x < Width; x++)
+            {
+                for (int y = 0; y < Height; y++)
+                {
+                    if (cells[x, y] != Figure.empty || !HasNeighbor(x, y, f => f == figure, SymbolsToWin - 1))
+                        continue;
+                    cells[x, y] = figure;
+                    int threats = 0;
+                    for (int d = 0; d < 4 && threats < 2; d++)
+                    {
+                        if (IsThreat(x, y, d, figure))
+                            threats++;
+                    }
+                    bool fork = threats >= 2 || (threats == 1 && Unstoppable(figure));
+                    cells[x, y] = Figure.empty;
+                    if (fork)
+                        result.Add(Index(x, y));
+                }
+            }
             return result;
         }
 

@@ -1,3 +1,4 @@
+using Assets.External_Assets.Utils;
 using Assets.Ads.Models.Enums;
 using Assets.Main.Common.src.Prefabs;
 using Assets.Main.TicTacToeGlow.src.app.model;

@@ -1,0 +1,51 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+
+namespace Game.Tests
+{
+    // Runs the host program as a player would: typed commands on its standard input, the screen on its output.
+    public static class HostSession
+    {
+        public static string NewDataDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ttt-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        public static string Run(string dataDir, params string[] commands)
+        {
+            string hostDll = Path.Combine(AppContext.BaseDirectory, "Host.dll");
+            var start = new ProcessStartInfo("dotnet", "\"" + hostDll + "\"")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false
+            };
+            start.Environment["GAME_DATA_DIR"] = dataDir;
+            using (var process = Process.Start(start))
+            {
+                var error = process.StandardError.ReadToEndAsync();
+                foreach (var command in commands)
+                    process.StandardInput.WriteLine(command);
+                process.StandardInput.Close();
+                string output = process.StandardOutput.ReadToEnd();
+                if (!process.WaitForExit(120000))
+                    process.Kill();
+                return output + error.Result;
+            }
+        }
+
+        // The lines that a "show" printed: those after the command's echo up to the next echoed command.
+        public static string Screen(string output, int showIndex = -1)
+        {
+            var parts = output.Split(new[] {"> show\n"}, StringSplitOptions.None).Skip(1).ToList();
+            string part = showIndex < 0 ? parts.Last() : parts[showIndex];
+            int next = part.IndexOf("\n> ", StringComparison.Ordinal);
+            return next < 0 ? part : part.Substring(0, next + 1);
+        }
+    }
+}
