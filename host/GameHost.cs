@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -75,7 +76,7 @@ namespace Host
             HasQuit = true;
         }
 
-        // The live objects under the canvases, indented: each Text's text, each Button, InputField, Dropdown and Toggle.
+        // The live objects under the canvases, indented: each Text's text, each Button, InputField and Dropdown, and what a tap reaches.
         public string Show()
         {
             var sb = new StringBuilder();
@@ -88,7 +89,12 @@ namespace Host
         {
             var go = t.gameObject;
             return go.GetComponent<Text>() != null && go.GetComponent<Text>().text.Length > 0
-                   || go.GetComponent<Selectable>() != null;
+                   || go.GetComponent<Selectable>() != null || IsTappable(go);
+        }
+
+        private static bool IsTappable(GameObject go)
+        {
+            return go.GetComponent<Selectable>() == null && go.GetComponents<MonoBehaviour>().Any(IsPointerTarget);
         }
 
         private static bool HasShownPart(Transform t)
@@ -128,6 +134,8 @@ namespace Host
                 if (!selectable.interactable)
                     sb.Append(" (disabled)");
             }
+            else if (IsTappable(go))
+                sb.Append(" [tap]");
 
             sb.Append('\n');
             foreach (Transform child in t)
@@ -184,11 +192,15 @@ namespace Host
                 handler.OnPointerUp(data);
             foreach (var handler in target.GetComponents<IPointerClickHandler>())
                 handler.OnPointerClick(data);
+            // a touch on a collider: Unity's mouse messages
+            target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+            target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
         }
 
         private static bool IsPointerTarget(MonoBehaviour m)
         {
-            return m is IPointerClickHandler || m is IPointerDownHandler || m is IPointerUpHandler;
+            return m is IPointerClickHandler || m is IPointerDownHandler || m is IPointerUpHandler
+                   || m.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null;
         }
 
         public void Type(string name, string text)

@@ -21,12 +21,23 @@ namespace Host
   Assets.External_Assets.Utils.Purchaser
 [AdsHelper]
   Assets.Main.src.app.components.AdsHelper
+  _InterestPositionTimes = [70, 40, 60, 5, 60]
 [InternetChecker]
   Nordedor.Framework.Utils.Helpers.InternetChecker
 [EffectLayer]
   Assets.NordeDor.Unity.Framework.UI.EffectLayer
 [DynamicSpritesHolder]
   Nordedor.Framework.UnityComponents.Goals.DynamicSpritesHolder
+  _BoostSprites[6]
+  _PlayerIcons[8]
+  _Stars[2]
+  _SideStars[2]
+  _MainStars[3]
+  _GameSymbols[3]
+  _ButtonIcons[2]
+  _MiscSprites[4]
+  _GameIcons[5]
+  _GameModIcons[4]
 [IndependentPopupHandler]
   Assets.Main.Common.src.MonoBehaviours.IndependentPopupHandler
 [SoundModel]
@@ -43,11 +54,37 @@ namespace Host
         private const string Canvas = @"
 [Canvas] tag=MainCanvas
   UnityEngine.Canvas
+  CanvasScalerCustom
   Assets.Nordedor.Framework.UnityComponents.Screen.ScreenEngineBootstrap
   [ScreenHolder]
     Assets.NordeDor.Unity.Framework.Screen.engine.ScreenHolder
+    _CurrentScreenItem._Screen = null
   [TopBar]
     PlayerAndNavigationPanelScript
+    _BackButton.onClick -> BackButtonClick
+    _QuitButton.onClick -> QuitButtonClick
+    [OptionsButton]
+      UnityEngine.UI.Button
+      onClick -> OptionsClick
+    [PlayerButton]
+      UnityEngine.UI.Button
+      onClick -> PlayerInfoClick
+    [_OptionsPanel]
+      Assets.Main.TicTacToeGlow.src.app.screens.popup.Options.OptionScript
+      [NotifButton]
+        UnityEngine.UI.Button
+        ToggleButtonBezec
+      [MusicButton]
+        UnityEngine.UI.Button
+        ToggleButtonBezec
+      [SoundButton]
+        UnityEngine.UI.Button
+        ToggleButtonBezec
+      [AdsButton]
+        UnityEngine.UI.Button
+        ToggleButtonBezec
+[EventSystem]
+  UnityEngine.EventSystems.EventSystem
 ";
 
         // The game hub: its screen is the current one when the scene starts.

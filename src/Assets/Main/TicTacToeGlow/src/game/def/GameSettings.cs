@@ -153,7 +153,22 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
 
         public static List<LevelDefVO> _LevelDefs;
 
-        public static List<Achievement> _AchievmentDefs;
+        public static List<Achievement> _AchievmentDefs = new List<Achievement>()
+        {
+            new Achievement {Id = 1, Category = Category.SinglePlayerWins, Title = "Achievements", MiddleCaption = "5", BottomCaption = "single player wins", ValueToAchieve = 5},
+            new Achievement {Id = 2, Category = Category.SinglePlayerWins, Title = "Achievements", MiddleCaption = "25", BottomCaption = "single player wins", ValueToAchieve = 25},
+            new Achievement {Id = 3, Category = Category.SinglePlayerWins, Title = "Achievements", MiddleCaption = "100", BottomCaption = "single player wins", ValueToAchieve = 100},
+            new Achievement {Id = 4, Category = Category.MultiplayerWins, Title = "Achievements", MiddleCaption = "5", BottomCaption = "multiplayer wins", ValueToAchieve = 5},
+            new Achievement {Id = 5, Category = Category.MultiplayerWins, Title = "Achievements", MiddleCaption = "25", BottomCaption = "multiplayer wins", ValueToAchieve = 25},
+            new Achievement {Id = 6, Category = Category.WinStreak, Title = "Achievements", MiddleCaption = "3", BottomCaption = "wins in a row", ValueToAchieve = 3},
+            new Achievement {Id = 7, Category = Category.WinStreak, Title = "Achievements", MiddleCaption = "10", BottomCaption = "wins in a row", ValueToAchieve = 10},
+            new Achievement {Id = 8, Category = Category.Score, Title = "Achievements", MiddleCaption = "1000", BottomCaption = "score", ValueToAchieve = 1000},
+            new Achievement {Id = 9, Category = Category.LeagueProgress, Title = "Achievements", MiddleCaption = "Bronze", BottomCaption = "League", ValueToAchieve = 1},
+            new Achievement {Id = 10, Category = Category.LeagueProgress, Title = "Achievements", MiddleCaption = "Silver", BottomCaption = "League", ValueToAchieve = 1},
+            new Achievement {Id = 11, Category = Category.LeagueProgress, Title = "Achievements", MiddleCaption = "Gold", BottomCaption = "League", ValueToAchieve = 1},
+            new Achievement {Id = 12, Category = Category.LeagueProgress, Title = "Achievements", MiddleCaption = "Platinum", BottomCaption = "League", ValueToAchieve = 1},
+            new Achievement {Id = 13, Category = Category.LeagueProgress, Title = "Achievements", MiddleCaption = "Diamond", BottomCaption = "League", ValueToAchieve = 1},
+        };
 
         public static List<LevelDefVO> LoadLevels(TextAsset xmlFile)
         {

@@ -178,7 +178,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             var result = new List<SmartTile>();
             foreach (var tile in AllTiles())
             {
-                if (tile.Empty && HasNeighbor(tile.X, tile.Y, f => f == Figure.AI || f == Figure.player))
+                if (tile.Empty && (Near(tile.X, tile.Y, Figure.AI, 1) || Near(tile.X, tile.Y, Figure.player, 1)))
                     result.Add(tile);
             }
             if (result.Count == 0)
@@ -397,7 +397,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
                 return 2;
             foreach (var tile in AllTiles())
             {
-                if (tile.Empty && NewWins(tile.X, tile.Y, figure, null) > 0)
+                if (tile.Empty && CanMakeWin(tile.X, tile.Y, figure) && NewWins(tile.X, tile.Y, figure, null) > 0)
                     return 1;
             }
             return 0;
@@ -434,7 +434,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             {
                 for (int y = 0; y < Height; y++)
                 {
-                    if (cells[x, y] != Figure.empty)
+                    if (cells[x, y] != Figure.empty || !CanMakeWin(x, y, figure))
                         continue;
                     wins.Clear();
                     int n = NewWins(x, y, figure, wins);
@@ -458,7 +458,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             {
                 for (int y = 0; y < Height; y++)
                 {
-                    if (cells[x, y] == Figure.empty && !attack.Contains(Index(x, y)))
+                    if (cells[x, y] == Figure.empty && !attack.Contains(Index(x, y)) && MayAnswer(x, y, figure))
                         answers.Add(Index(x, y));
                 }
             }
@@ -492,7 +492,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
                 {
                     for (int y = 0; y < Height; y++)
                     {
-                        if (cells[x, y] != Figure.empty)
+                        if (cells[x, y] != Figure.empty || !MayAnswer(x, y, figure))
                             continue;
                         cells[x, y] = blocker;
                         if (Holds(figure, blocker, counterDepth))
@@ -525,7 +525,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             {
                 for (int y = 0; y < Height; y++)
                 {
-                    if (cells[x, y] != Figure.empty || !HasNeighbor(x, y, f => f == figure, SymbolsToWin - 1))
+                    if (cells[x, y] != Figure.empty || !Near(x, y, figure, SymbolsToWin - 1))
                         continue;
                     cells[x, y] = figure;
                     int threats = 0;
@@ -604,7 +604,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             {
                 for (int y = 0; y < Height; y++)
                 {
-                    if (cells[x, y] != Figure.empty)
+                    if (cells[x, y] != Figure.empty || !CanMakeWin(x, y, figure))
                         continue;
                     wins.Clear();
                     int n = NewWins(x, y, figure, wins);
@@ -729,7 +729,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             {
                 for (int x = 0; x < Width; x++)
                 {
-                    if (cells[x, y] == Figure.empty && IsWinningCell(x, y, figure))
+                    if (cells[x, y] == Figure.empty && Near(x, y, figure, 1) && IsWinningCell(x, y, figure))
                         result.Add(Index(x, y));
                 }
             }
@@ -835,24 +835,44 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             return false;
         }
 
-        private bool HasNeighbor(int x, int y, Func<Figure, bool> match, int distance = 1)
+        // True when a stone of figure lies within distance steps of (x, y) on one of the lines
+        // through it, with only figure or empty cells between.
+        private bool Near(int x, int y, Figure figure, int distance)
         {
             for (int d = 0; d < 4; d++)
             {
                 for (int sign = -1; sign <= 1; sign += 2)
                 {
+                    int cx = x;
+                    int cy = y;
                     for (int i = 1; i <= distance; i++)
                     {
-                        int cx = x + i * sign * stepX[d];
-                        int cy = y + i * sign * stepY[d];
+                        cx += sign * stepX[d];
+                        cy += sign * stepY[d];
                         if (!IsInside(cx, cy))
                             break;
-                        if (match(cells[cx, cy]))
+                        if (cells[cx, cy] == figure)
                             return true;
+                        if (cells[cx, cy] != Figure.empty)
+                            break;
                     }
                 }
             }
             return false;
+        }
+
+        // A move of figure at (x, y) can make a winning tile only with a stone of figure at most
+        // two cells away on the same line (the row then holds that stone, the move and the tile).
+        private bool CanMakeWin(int x, int y, Figure figure)
+        {
+            return SymbolsToWin < 3 || Near(x, y, figure, 2);
+        }
+
+        // A move of the other side at (x, y) can spoil figure's forced win only in reach of
+        // figure's rows, or by making a winning tile of its own.
+        private bool MayAnswer(int x, int y, Figure figure)
+        {
+            return Near(x, y, figure, SymbolsToWin - 1) || CanMakeWin(x, y, Opponent(figure));
         }
 
         #endregion
