@@ -1,0 +1,38 @@
+using System.IO;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void HubTileOpensTheMainMenuAndQuitSavesTheSession()
+        {
+            string data = HostSession.NewDataDir();
+
+            string output = HostSession.Run(data, "show", "click _PlayButton", "show", "quit");
+
+            string hub = HostSession.Screen(output, 0);
+            Assert.Contains("GameHubScreen", hub);
+            Assert.Contains("_CaptionText \"Tic Tac Toe\"", hub);
+            string menu = HostSession.Screen(output, 1);
+            Assert.Contains("MainMenuScreen", menu);
+            Assert.Contains("_SinglePlayerButton [button]", menu);
+            Assert.Contains("TopBar", menu);
+            Assert.Equal(1, SessionCounter(data));
+
+            HostSession.Run(data, "quit");
+            Assert.Equal(2, SessionCounter(data));
+        }
+
+        private static int SessionCounter(string dataDir)
+        {
+            var prefs = JObject.Parse(File.ReadAllText(Path.Combine(dataDir, "prefs.json")));
+            var state = JObject.Parse((string) prefs["strings"]["GameState"]);
+            return (int) state["SessionCounter"];
+        }
+    }
+}
