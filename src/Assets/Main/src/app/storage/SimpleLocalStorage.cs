@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Assets.Main.src.app.storage {
     public static class SimpleLocalStorage {
         public static void Set(string key, object value) {
-            PlayerPrefs.SetString(key, JsonConvert.SerializeObject(value));
+            PlayerPrefs.SetString(key, JsonConvert.SerializeObject(value, new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore }));
         }
 
         public static T Get<T>(string key) {

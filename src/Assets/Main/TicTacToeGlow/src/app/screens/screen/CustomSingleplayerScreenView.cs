@@ -78,8 +78,9 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
         private void ChangeGrid(int index)
         {
             GameModel.Instance._GameState._LastCustomSingleplayerGridIndex = index;
-            GameModel.Instance.Save();
             DropdownHelper.SetupNumberOfWinSymbolsDropdown(index, _SymbolsToWin);
+            GameModel.Instance._GameState._LastCustomSingleplayerSymbolsToWinIndex = _SymbolsToWin._IndexSelected;
+            GameModel.Instance.Save();
             RefreshScore();
         }
 
@@ -105,6 +106,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
             _SymbolsToWin.SelectIndex(GameModel.Instance._GameState._LastCustomSingleplayerSymbolsToWinIndex);
             _ComputerDificulty.SelectIndex(GameModel.Instance._GameState._LastCustomSingleplayerDificultyIndex);
             DropdownHelper.SetupNumberOfWinSymbolsDropdown(GameModel.Instance._GameState._LastCustomSingleplayerGridIndex, _SymbolsToWin);
+            GameModel.Instance._GameState._LastCustomSingleplayerSymbolsToWinIndex = _SymbolsToWin._IndexSelected;
             RefreshScore();
         }
     }
