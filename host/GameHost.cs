@@ -20,6 +20,10 @@ namespace Host
 
         public void Start()
         {
+            // the setting that points the code's config server host at the local replacement (stubs/ConfigServer)
+            string configHost = Environment.GetEnvironmentVariable("GAME_CONFIG_HOST") ?? "server.example";
+            WWW.HostMap[configHost] = ConfigServer.ConfigServer.Start();
+
             Engine.SceneBuilder = Scenes.Build;
             Scenes.Build(Scenes.FirstScene);
             Engine.RunFor(SettleSeconds);

@@ -51,7 +51,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
         public override void Back()
         {
             AdsHelper.Instance.Interstitial.Show(Assets.Ads.Models.Enums.InterestPosition.Basic);
-            NavigateBack(GetBackScreen(), ScreenIds.GetCampaingScreen());
+            NavigateBack(GetBackScreen(), m_SetupBackScreen ?? ScreenIds.GetCampaingScreen());
         }
 
         protected override System.Action NextStageListener()

@@ -102,6 +102,10 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
         public override void Init(object[] initParams)
         {
             base.Init(initParams);
+            if (initParams.Length == 0)
+            {
+                SetBackScreen(ScreenIds.SinglePlayerScreen);
+            }
             _GridDropDown.SelectIndex(GameModel.Instance._GameState._LastCustomSingleplayerGridIndex);
             _SymbolsToWin.SelectIndex(GameModel.Instance._GameState._LastCustomSingleplayerSymbolsToWinIndex);
             _ComputerDificulty.SelectIndex(GameModel.Instance._GameState._LastCustomSingleplayerDificultyIndex);
