@@ -126,7 +126,15 @@ namespace Host
             if (selectable != null)
             {
                 if (selectable is Button)
+                {
                     sb.Append(" [button]");
+                    // the pictures it shows: its active children that only draw (e.g. a tile's stone)
+                    var pictures = t.Cast<Transform>().Where(c => c.gameObject.activeInHierarchy && c.GetComponent<Graphic>() != null
+                                                                 && c.GetComponent<Text>() == null && !HasShownPart(c))
+                        .Select(c => c.name).ToList();
+                    if (pictures.Count > 0)
+                        sb.Append(" {").Append(string.Join(", ", pictures)).Append('}');
+                }
                 else if (selectable is InputField)
                     sb.Append(" [input: ").Append(((InputField) selectable).text).Append(']');
                 else if (selectable is Dropdown)

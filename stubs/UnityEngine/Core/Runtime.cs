@@ -456,6 +456,9 @@ namespace UnityEngine
                         return new TextAsset(System.Text.Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'), bytes) { name = Path.GetFileName(path) };
                     }
                 }
+                // an image file: its texture (blank: nothing is drawn)
+                if (wantsObject && (File.Exists(full + ".png") || File.Exists(full + ".jpg")))
+                    return Engine.CreateBlankAsset(typeof(Texture2D), Path.GetFileName(path));
                 return null;
             }
             // any other asset type: a blank placeholder (a ScriptableObject may take values from <path>.asset)

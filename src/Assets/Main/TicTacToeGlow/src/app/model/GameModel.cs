@@ -217,7 +217,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
         private bool LoadLevels()
         {
             var changes = false;
-            List<LevelDefVO> levels = new List<LevelDefVO>();
+            List<LevelDefVO> levels = GameSettings.LoadLevels(Resources.Load<TextAsset>(System.IO.Path.GetFileNameWithoutExtension(GameConstants.LEVEL_DATABASE_FILE)));
 
             foreach (var levelDef in levels)
             {

@@ -113,14 +113,14 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
         {
             return new List<GameMod>()
             {
-                new RandomBlockedTilesGameMode(new EveryXTurnsModCondition(4)),
-                new RemoveFirstMoveGameMod(new AfterXMovesModCondtion(6), new EveryXTurnsModCondition(2)),
+                new RandomBlockedTilesGameMode(new EveryXTurnsModCondition(4)) { name = "RandomBlockedTiles" },
+                new RemoveFirstMoveGameMod(new AfterXMovesModCondtion(6), new EveryXTurnsModCondition(2)) { name = "RemoveFirstMove" },
                 new StartBlockedAndRemovingGameMod(new IGameModCondition[]
                 {
                     new OnStartXModCondition() { _StartRepeats = 2 },
                     new EveryXTurnsModCondition(3)
-                }),
-                new TurnGridClockwiseGameMod(new EveryXTurnsModCondition(4))
+                }) { name = "StartBlockedAndRemoving" },
+                new TurnGridClockwiseGameMod(new EveryXTurnsModCondition(4)) { name = "TurnGridClockwise" }
             };
         }
 
@@ -147,9 +147,11 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
 
         public static Dictionary<int, Dictionary<int, DifficultyRange>> _TicTacToeMissionLevelsDiffculty;
 
+        // The campaign, filled by LoadLevels from the level database: each mission's levels (numbered from 1 inside
+        // the mission) and their difficulties, [mission][level].
         public static Dictionary<Mission,List<LevelDefVO>> _TicTacToeMissionLevels_new = new Dictionary<Mission,List<LevelDefVO>>();
 
-        public static Dictionary<int, Dictionary<int, DifficultyRange>> _TicTacToeMissionLevelsDiffculty_new;
+        public static Dictionary<int, Dictionary<int, DifficultyRange>> _TicTacToeMissionLevelsDiffculty_new = new Dictionary<int, Dictionary<int, DifficultyRange>>();
 
         public static List<LevelDefVO> _LevelDefs;
 
@@ -179,9 +181,42 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
                 var levelDirectory = serializer.Deserialize(reader);
 
                 _LevelDefs = ((LevelDirectory) levelDirectory)._LevelDefinisions;
+                LoadMissions();
 
                 return _LevelDefs;
             }
+        }
+
+        // The missions of the level database, in its order; mission 1 starts unlocked.
+        private static void LoadMissions()
+        {
+            _TicTacToeMissionLevels_new.Clear();
+            _TicTacToeMissionLevelsDiffculty_new.Clear();
+            foreach (var missionLevels in _LevelDefs.GroupBy(x => x._MissionId))
+            {
+                var mission = new Mission {_ID = missionLevels.Key, _MissionTitle = "Mission " + missionLevels.Key, _IsLocked = missionLevels.Key != 1};
+                var levels = missionLevels.Select((x, i) => InMission(x, i + 1)).ToList();
+                _TicTacToeMissionLevels_new.Add(mission, levels);
+                _TicTacToeMissionLevelsDiffculty_new.Add(mission._ID, levels.ToDictionary(x => x._LevelId, x => x._Difficulty));
+            }
+        }
+
+        private static LevelDefVO InMission(LevelDefVO level, int levelId)
+        {
+            return new LevelDefVO
+            {
+                _LevelId = levelId,
+                _MissionId = level._MissionId,
+                _RewardForWin = level._RewardForWin,
+                _Difficulty = level._Difficulty,
+                _BoardDimension = level._BoardDimension,
+                _WinsRequired = level._WinsRequired,
+                _DrawWinGame = level._DrawWinGame,
+                _SymbolsToWin = level._SymbolsToWin,
+                _ChanceToHumanStart = level._ChanceToHumanStart,
+                _RotateChange = level._RotateChange,
+                _Caption = level._Caption
+            };
         }
 
         public static LevelDefVO GetLevelDefinition(int levelId)

@@ -8,6 +8,9 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
     {
         public LevelDefVO() { }
 
+        // The campaign mission the level belongs to (level database).
+        public int _MissionId { get; set; }
+
         public int _WinsRequired { get; set; }
 
         public bool _DrawWinGame { get; set; }
