@@ -49,3 +49,57 @@ namespace Game.Tests
         }
     }
 }
+
+namespace Game.Tests
+{
+    // A host kept running between commands, for jobs whose next step depends on what the screen shows.
+    public sealed class LiveHost : System.IDisposable
+    {
+        private const string Marker = "wait 0";
+        private readonly System.Diagnostics.Process m_Process;
+
+        public LiveHost(string dataDir)
+        {
+            string hostDll = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Host.dll");
+            var start = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + hostDll + "\"")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                UseShellExecute = false
+            };
+            start.Environment["GAME_DATA_DIR"] = dataDir;
+            m_Process = System.Diagnostics.Process.Start(start);
+            Do(Marker);
+        }
+
+        // Runs the command; returns what it printed.
+        public string Do(string command)
+        {
+            m_Process.StandardInput.WriteLine(command);
+            m_Process.StandardInput.WriteLine(Marker);
+            m_Process.StandardInput.Flush();
+            var sb = new System.Text.StringBuilder();
+            bool started = false;
+            string line;
+            while ((line = m_Process.StandardOutput.ReadLine()) != null)
+            {
+                if (line == "> " + Marker && started)
+                    break;
+                if (line == "> " + command)
+                    started = true;
+                else if (started)
+                    sb.AppendLine(line);
+            }
+
+            return sb.ToString();
+        }
+
+        public void Dispose()
+        {
+            m_Process.StandardInput.WriteLine("quit");
+            m_Process.StandardInput.Close();
+            m_Process.WaitForExit(30000);
+            m_Process.Dispose();
+        }
+    }
+}
