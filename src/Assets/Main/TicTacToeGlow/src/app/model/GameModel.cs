@@ -15,6 +15,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Assets.Main.Common.src;
 using Assets.Main.Common.src.GameModels;
+using Assets.Main.Common.src.GameModels.Enums;
 using Assets.Main.src.app.storage;
 using Assets.Main.TicTacToeGlow.src.game.leaderboard;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen;
@@ -280,6 +281,59 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
             return _GameState._TicTacToeGameState._MissionStats
                     .Where(x => x._ID < missionId)
                     .Sum(x => x._Levels.Count);
+        }
+
+        /// <summary>
+        /// Counts the result of a campaign game of the level played in its stats (LevelStatsVO, by the level's number
+        /// over the campaign) and saves. A win, or a draw on a level where a draw counts as one, counts toward the
+        /// wins the level requires; the one that reaches them completes the level, with 3 stars less the games lost
+        /// or drawn on it before (at least 1), and unlocks the next level, at a mission's end the next mission.
+        /// </summary>
+        public LevelStatsVO ProcessLevelResult(TicTacToeGameLevelSetup playLevel, GameResult result)
+        {
+            int levelNumber = playLevel.GetLevelNumber();
+            var definition = GameSettings.GetLevelDefinition(levelNumber);
+            var stats = _GameState.LevelStats.Find(x => x._LevelId == levelNumber);
+
+            bool counts = result == GameResult.Win
+                          || result == GameResult.Draw && definition._DrawWinGame;
+            if (result == GameResult.Lose)
+                stats._Lose++;
+            else if (result == GameResult.Draw)
+                stats._Draw++;
+            else if (result == GameResult.Win)
+                stats._Wins++;
+
+            int wins = definition._DrawWinGame ? stats._Wins + stats._Draw : stats._Wins;
+            if (counts && !stats._Completed && wins >= definition._WinsRequired)
+            {
+                stats._Completed = true;
+                var missions = _GameState._TicTacToeGameState._MissionStats;
+                var level = missions.GetLevelStats(playLevel._Mission, playLevel._LevelDefinition._LevelId);
+                level._Completed = true;
+                level._Stars = Math.Max(1, 3 - stats._Lose - (definition._DrawWinGame ? 0 : stats._Draw));
+
+                var next = missions.GetLevelStats(playLevel._Mission, level.ID + 1);
+                if (next == null)
+                {
+                    var nextMission = missions.FirstOrDefault(x => x._ID == playLevel._Mission + 1);
+                    if (nextMission != null)
+                    {
+                        nextMission._IsLocked = false;
+                        next = nextMission._Levels.FirstOrDefault(x => x.ID == 1);
+                    }
+                }
+
+                var nextStats = _GameState.LevelStats.Find(x => x._LevelId == levelNumber + 1);
+                if (next != null && nextStats != null)
+                {
+                    next._IsLocked = false;
+                    nextStats._Locked = false;
+                }
+            }
+
+            Save();
+            return stats;
         }
 
         private LeaderboardVO NewLeaderboard()

@@ -261,7 +261,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         /// </summary>
         public List<SmartTile> GetForks(Figure figure)
         {
-            return ToTiles(ForkCells(figure));
+            return ToTiles(ForkCells(figure, true));
         }
 
         /// <summary>
@@ -476,7 +476,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         }
 
         // The tiles where the other side stops figure's forced wins; of several, those that leave
-        // figure the fewest forks.
+        // figure the fewest moves with threats in two directions.
         private List<int> Defence(Figure figure)
         {
             int key = (int)figure;
@@ -497,7 +497,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
                         cells[x, y] = blocker;
                         if (Holds(figure, blocker, counterDepth))
                         {
-                            int forks = ForkCells(figure).Count;
+                            int forks = ForkCells(figure, false).Count;
                             if (forks < fewest)
                             {
                                 fewest = forks;
@@ -516,9 +516,9 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             return result;
         }
 
-        // Tiles where figure makes threats in two directions at once, or one threat after which
-        // figure has a forced win that no answer of the other side takes away.
-        private List<int> ForkCells(Figure figure)
+        // Tiles where figure makes threats in two directions at once, or (when deep) one threat
+        // after which figure has a forced win that no answer of the other side takes away.
+        private List<int> ForkCells(Figure figure, bool deep)
         {
             var result = new List<int>();
             for (int x = 0; x < Width; x++)
@@ -534,7 +534,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
                         if (IsThreat(x, y, d, figure))
                             threats++;
                     }
-                    bool fork = threats >= 2 || (threats == 1 && Unstoppable(figure));
+                    bool fork = threats >= 2 || (deep && threats == 1 && Unstoppable(figure));
                     cells[x, y] = Figure.empty;
                     if (fork)
                         result.Add(Index(x, y));
