@@ -103,7 +103,8 @@ namespace Host
 
         private static bool HasShownPart(Transform t)
         {
-            if (!t.gameObject.activeInHierarchy)
+            // inactive, or shrunk to nothing (a popup closed by scaling it down)
+            if (!t.gameObject.activeInHierarchy || t.localScale.x == 0 || t.localScale.y == 0)
                 return false;
             if (Shows(t))
                 return true;

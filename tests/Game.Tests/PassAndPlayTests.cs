@@ -46,7 +46,8 @@ namespace Game.Tests
             string output = HostSession.Run(HostSession.NewDataDir(), Session("1", "2", "3", "5", "4", "6", "8", "7", "9"));
 
             string popup = HostSession.Screen(output, 0);
-            Assert.Contains("DrawLabel \"Draw\"", popup);
+            Assert.Contains("CampaingGameOverPopup", popup);
+            Assert.Contains("_Tittle \"Try Again\"", popup);
             Assert.Contains("_Score \"0:0\"", popup);
         }
     }

@@ -314,7 +314,13 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
         }
 
         public static Dictionary<int,PreFilledGrid> _FilledGrids;
-        public static Dictionary<int,BoostType> _UnlockedBoostTypes;
+        // The boost type a campaign level brings into play, by the level's number over the campaign.
+        public static Dictionary<int,BoostType> _UnlockedBoostTypes = new Dictionary<int, BoostType>
+        {
+            {2, BoostType.Rewind},
+            {3, BoostType.Inspector},
+            {4, BoostType.BlackOut}
+        };
         public static Dictionary<int,PreFilledGrid> _TutorialFilledGrids;
        }
 }

@@ -40,6 +40,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
         [SerializeField] public DisconnectPanelScript _DisconnectPanel;
         public BoardMetadata _Board;
         [SerializeField] public int _InactivityDelay = 20;
+        [SerializeField] public string _PingHost = "google.com";
 
         #endregion
 
@@ -92,7 +93,8 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
 
         private void GetInternetSpeed()
         {
-            string host = System.Net.Dns.GetHostEntry("google.com").AddressList[0].ToString();
+            System.Net.IPAddress address;
+            string host = System.Net.IPAddress.TryParse(_PingHost, out address) ? _PingHost : System.Net.Dns.GetHostEntry(_PingHost).AddressList[0].ToString();
 
             Log.Debug(host);
             Ping pinger = new Ping(host);

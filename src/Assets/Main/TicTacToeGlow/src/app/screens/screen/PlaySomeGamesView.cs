@@ -49,7 +49,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
 
         public override void Back()
         {
-            if (GameModel.Instance._GameState._CurrentGameId == GameSettings._AvaliableGames.First(x => x._Name == "Draw lines")._Id)
+            if (GameSettings._AvaliableGames.Any(x => x._Name == "Draw lines" && x._Id == GameModel.Instance._GameState._CurrentGameId))
             {
                 StartCoroutine(SceneLoader.LoadSceneAsync("Main"));
             }

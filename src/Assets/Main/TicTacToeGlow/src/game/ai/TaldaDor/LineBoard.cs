@@ -23,6 +23,10 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 {
     public class LineBoard
     {
+        // Work allowed to one look-ahead, in positions times cells, so big boards search fewer
+        // positions and every query stays short.
+        private const int SearchWork = 200000;
+
         // Unit steps in the order of the Direction enum: horizontal, vertical, diagonal, antiDiagonal.
         private static readonly int[] stepX = { 1, 0, 1, 1 };
         private static readonly int[] stepY = { 0, 1, 1, -1 };
@@ -39,6 +43,9 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 
         private List<int>[] attackCache;
         private List<int>[] defenceCache;
+        // Positions the running look-ahead may still visit; exhausted once it ran out.
+        private int budget;
+        private bool exhausted;
 
         /// <summary>
         /// Empty board.
@@ -261,6 +268,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         /// </summary>
         public List<SmartTile> GetForks(Figure figure)
         {
+            StartSearch();
             return ToTiles(ForkCells(figure, true));
         }
 
@@ -407,7 +415,10 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         {
             int key = (int)figure;
             if (attackCache[key] == null)
+            {
+                StartSearch();
                 attackCache[key] = AttackCells(figure);
+            }
             return attackCache[key];
         }
 
@@ -476,7 +487,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         }
 
         // The tiles where the other side stops figure's forced wins; of several, those that leave
-        // figure the fewest moves with threats in two directions.
+        // figure the fewest forks. When none is found, figure's own critical tiles.
         private List<int> Defence(Figure figure)
         {
             int key = (int)figure;
@@ -487,32 +498,49 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             if (result.Count == 0 && attack.Count > 0)
             {
                 Figure blocker = Opponent(figure);
-                int fewest = int.MaxValue;
-                for (int x = 0; x < Width; x++)
+                StartSearch();
+                for (int x = 0; x < Width && !exhausted; x++)
                 {
-                    for (int y = 0; y < Height; y++)
+                    for (int y = 0; y < Height && !exhausted; y++)
                     {
                         if (cells[x, y] != Figure.empty || !MayAnswer(x, y, figure))
                             continue;
                         cells[x, y] = blocker;
-                        if (Holds(figure, blocker, counterDepth))
-                        {
-                            int forks = ForkCells(figure, false).Count;
-                            if (forks < fewest)
-                            {
-                                fewest = forks;
-                                result.Clear();
-                            }
-                            if (forks == fewest)
-                                result.Add(Index(x, y));
-                        }
+                        // An answer whose check ran out of budget does not count as a defence.
+                        if (Holds(figure, blocker, counterDepth) && !exhausted)
+                            result.Add(Index(x, y));
                         cells[x, y] = Figure.empty;
                     }
                 }
+                if (result.Count > 1)
+                    result = FewestForks(result, figure, blocker);
                 if (result.Count == 0)
                     result = new List<int>(attack);
             }
             defenceCache[key] = result;
+            return result;
+        }
+
+        private List<int> FewestForks(List<int> answers, Figure figure, Figure blocker)
+        {
+            var result = new List<int>();
+            int fewest = int.MaxValue;
+            StartSearch();
+            foreach (int answer in answers)
+            {
+                int x = answer % Width;
+                int y = answer / Width;
+                cells[x, y] = blocker;
+                int forks = ForkCells(figure, true).Count;
+                cells[x, y] = Figure.empty;
+                if (forks < fewest)
+                {
+                    fewest = forks;
+                    result.Clear();
+                }
+                if (forks == fewest)
+                    result.Add(answer);
+            }
             return result;
         }
 
@@ -584,6 +612,12 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         // must take it first; that move counts only if it is a four or leaves two winning tiles.
         private bool ForcedWin(Figure figure, int depth)
         {
+            if (budget <= 0)
+            {
+                exhausted = true;
+                return false;
+            }
+            budget--;
             if (WinCells(figure).Count > 0)
                 return true;
             var wins = new List<int>();
@@ -876,6 +910,12 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         }
 
         #endregion
+
+        private void StartSearch()
+        {
+            budget = SearchWork / Math.Max(1, Width * Height);
+            exhausted = false;
+        }
 
         private static Figure Opponent(Figure figure)
         {

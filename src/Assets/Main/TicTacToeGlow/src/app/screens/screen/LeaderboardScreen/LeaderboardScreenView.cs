@@ -22,7 +22,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen
             if (refreshed)
             {
                 GameModel.Instance._LeaderboardState = leaderboard;
-                GameModel.Instance.Save();
+                GameModel.Instance.SaveLeaderboard();
             }
 
             _PlayerInfo.SetLeague(leaderboard._League);
