@@ -19,6 +19,7 @@ namespace Host
   Nordedor.Framework.UnityComponents.Goals.ServerModel
 [Purchaser]
   Assets.External_Assets.Utils.Purchaser
+  _NonConsumableProducts = [Shop/RemoveAds, Shop/UnlimitedUndo]
 [AdsHelper]
   Assets.Main.src.app.components.AdsHelper
   _InterestPositionTimes = [70, 40, 60, 5, 60]
@@ -40,6 +41,7 @@ namespace Host
   _GameModIcons[4]
 [IndependentPopupHandler]
   Assets.Main.Common.src.MonoBehaviours.IndependentPopupHandler
+  _AchievmentNotificationPrefab = Prefabs/AchievementNotification
 [SoundModel]
   Nordedor.Framework.UnityComponents.Goals.SoundModel
 [EnergySystem]
@@ -69,6 +71,15 @@ namespace Host
     [PlayerButton]
       UnityEngine.UI.Button
       onClick -> PlayerInfoClick
+    [_PlayerScreenPanel]
+      Assets.Main.TicTacToeGlow.src.app.screens.popup.PlayerScreenPanelScript
+      _AchievementPrefab = [Prefabs/Achievement, Prefabs/LeagueAchievement]
+    [_LeagueInfo]
+      UnityEngine.UI.Button
+      Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.LeagueRankButtonScript
+      _LeagueImage._MedalsSprites[6]
+      _LeagueImage._BackgroundDynamicSetup[6]
+      onClick -> LeagueClickClick
     [_OptionsPanel]
       Assets.Main.TicTacToeGlow.src.app.screens.popup.Options.OptionScript
       [NotifButton]

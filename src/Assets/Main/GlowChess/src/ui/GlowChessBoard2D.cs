@@ -1,5 +1,6 @@
 using System;
 using Assets.Main.GlowChess.src.game.Models;
+using Assets.Main.src.app.components;
 using DG.Tweening;
 using Nordedor.Framework.Utils.Extensions;
 using Nordedor.Framework.Utils.Helpers;
@@ -21,7 +22,6 @@ namespace Assets.Main.GlowChess.src.ui
         public RectTransform gridCellsRectTransform;
         public int m_numberOfRows;
         public int m_numberOfColumns;
-        public Assets.Main.Draw_Lines_Extra.Scripts.Game.Level currentLevel;
         public ChessGridCell[,] gridCells;
         [Range(-500,500)]
         public float gridCellZPosition;

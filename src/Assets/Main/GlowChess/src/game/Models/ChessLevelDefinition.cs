@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using Assets.Main.Common.src.GameModels;
 using GameDataEditor;
+using UnityEngine;
 
 namespace Assets.Main.GlowChess.src.game.Models
 {
@@ -20,6 +22,15 @@ namespace Assets.Main.GlowChess.src.game.Models
             _LevelId = levelId;
             _Difficulty = difficulty;
             _FigureType = figureType;
+
+            // The board grows with the strongest figure of the level: 3x3 for pawns, 4x4 up to knights, 5x5 up to rooks;
+            // the two-player setup of that board keeps only the figures up to that strength.
+            int size = 3 + (int)figureType;
+            _BoardDimension = new Vector2(size, size);
+            _BoardFigureSetup = ChessHelper.GetTwoPlayerFigureSetup(size, size);
+            ChessPieceType strongest = figureType == FigureType.Pawn ? ChessPieceType.Pawn : figureType == FigureType.Knight ? ChessPieceType.Kinght : ChessPieceType.Rook;
+            _BoardFigureSetup._PlayerPiecesSetup = _BoardFigureSetup._PlayerPiecesSetup.Where(x => x.Key <= strongest).ToDictionary(x => x.Key, x => x.Value);
+            _BoardFigureSetup._OponentPiecesSetup = _BoardFigureSetup._OponentPiecesSetup.Where(x => x.Key <= strongest).ToDictionary(x => x.Key, x => x.Value);
         }
     }
 }

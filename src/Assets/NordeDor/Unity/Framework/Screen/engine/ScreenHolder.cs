@@ -46,7 +46,7 @@ namespace Assets.NordeDor.Unity.Framework.Screen.engine
             base.Awake();
             Instance = this;
             
-            foreach( var field in typeof(ScreenIds).GetFields(BindingFlags.Public | BindingFlags.Static) )
+            foreach( var field in typeof(ScreenIds).GetFields(BindingFlags.Public | BindingFlags.Static).Concat(typeof(ScreenIds.GlowChess).GetFields(BindingFlags.Public | BindingFlags.Static)) )
             {
                 _Screens.Add((ScreenItem)field.GetValue(null)); 
             }

@@ -50,7 +50,8 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
         public override void Init(object[] initParams)
         {
             base.Init(initParams);
-            if (GameModel.Instance._GameState._CurrentGameId == GameSettings._AvaliableGames.First(x => x._Name == "Draw lines")._Id)
+            var drawLines = GameSettings._AvaliableGames.FirstOrDefault(x => x._Name == "Draw lines");
+            if (drawLines != null && GameModel.Instance._GameState._CurrentGameId == drawLines._Id)
             {
                 _DrawHintsItem.Activate();
             }

@@ -65,6 +65,8 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.ShopScreen
       item.Show();
       GameModel.Instance._GameState._DailyBonusState._ConsecutiveDaysPicked = GameModel.Instance._GameState._DailyBonusState._ConsecutiveDaysPicked + 1;
       GameModel.Instance._GameState._DailyBonusState._LastPickup = new SerializableDateTime(DateTime.UtcNow);
+      GameModel.Instance._GameState._TicTacToeGameState._Boosts[item._Reward._BoostBoostType] += item._Reward.Value;
+      GameModel.Instance.Save();
       AnalyticsHelper.LogEvent("99_DailyBonus", "Daily Bonus Pickup Click", ((object) item._Reward._BoostBoostType).ToString());
       Vector3 position = item._RewardPanel.transform.localPosition;
       Vector3 scale = item._RewardPanel.transform.localScale;

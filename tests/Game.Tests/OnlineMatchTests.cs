@@ -1,0 +1,43 @@
+using System.IO;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class OnlineMatchTests
+    {
+        [Fact]
+        public void HostedOnlineMatchEndsInTheGameOverPopupSavesTheResultAndGoesBackToTheLobby()
+        {
+            string data = HostSession.NewDataDir();
+            string lobby, end, back;
+            using (var host = new LiveHost(data))
+            {
+                host.Do("click _PlayButton");
+                host.Do("click _MultiplayerButton");
+                host.Do("click _Online");
+                host.Do("wait 8");
+                lobby = host.Do("show");
+                host.Do("click _HostButton");
+                host.Do("click PlayButton"); // the first board and symbols: 3x3, three in a row
+                host.Do("wait 4");
+                end = SinglePlayerTests.PlayUntilGameOver(host);
+                host.Do("click _BackToMenuButton");
+                back = host.Do("show");
+            }
+
+            Assert.Contains("OponentRow(Clone)", lobby);
+            Assert.Contains("CampaingGameOverPopup", end);
+            Assert.Contains("MultiplayerLobyScreen", back);
+
+            // the popup shows the score change of the result (+reward, -penalty, none for a draw); it is saved
+            string shown = Regex.Match(end, "_ScoreWin \"([+-]\\d+)?\"").Groups[1].Value;
+            int change = shown == "" ? 0 : int.Parse(shown);
+            var state = JObject.Parse((string) JObject.Parse(File.ReadAllText(Path.Combine(data, "prefs.json")))["strings"]["GameState"]);
+            Assert.Equal(change, (int) state["Experience"]);
+            Assert.Equal(end.Contains("\"Congratulation\"") ? 1 : 0, (int) state["_Statistics"]["_MultiplayerWins"]);
+            Assert.Equal(end.Contains("\"Congratulation\""), change > 0);
+        }
+    }
+}
