@@ -41,7 +41,10 @@ namespace Host
                         Console.Write(Show());
                         return true;
                     case "click":
-                        Click(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
+                        int index = words.Length > 2 ? int.Parse(words[2]) : 1;
+                        if (index < 1)
+                            throw new HostException("N counts from 1");
+                        Click(words[1], index);
                         break;
                     case "type":
                         Type(words[1], words.Length > 2 ? words[2] : string.Empty);

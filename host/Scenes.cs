@@ -23,6 +23,9 @@ namespace Host
 [AdsHelper]
   Assets.Main.src.app.components.AdsHelper
   _InterestPositionTimes = [70, 40, 60, 5, 60]
+  _IdSettings = AdSettings
+  _AdCascades.InterestCascade = [AdMobInterstitial]
+  _AdCascades.RewardedVideoCasade = [AdMobRewardedVideo]
 [InternetChecker]
   Nordedor.Framework.Utils.Helpers.InternetChecker
 [EffectLayer]

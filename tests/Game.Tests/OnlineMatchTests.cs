@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -22,7 +23,7 @@ namespace Game.Tests
                 host.Do("click _HostButton");
                 host.Do("click PlayButton"); // the first board and symbols: 3x3, three in a row
                 host.Do("wait 4");
-                end = SinglePlayerTests.PlayUntilGameOver(host);
+                end = PlayUntilGameOver(host);
                 host.Do("click _BackToMenuButton");
                 back = host.Do("show");
             }
@@ -38,6 +39,25 @@ namespace Game.Tests
             Assert.Equal(change, (int) state["Experience"]);
             Assert.Equal(end.Contains("\"Congratulation\"") ? 1 : 0, (int) state["_Statistics"]["_MultiplayerWins"]);
             Assert.Equal(end.Contains("\"Congratulation\""), change > 0);
+        }
+
+        // Plays the first empty tile whenever one is free (the opponent answers after a delay) until the game-over
+        // popup shows; returns that screen.
+        private static string PlayUntilGameOver(LiveHost host)
+        {
+            for (int turn = 0; turn < 40; turn++)
+            {
+                string screen = host.Do("show");
+                if (screen.Contains("GameOverPopup"))
+                    return screen;
+                var tiles = screen.Split('\n').Where(l => l.Contains("Tile(Clone)")).ToList();
+                int empty = tiles.FindIndex(l => !l.Contains("_SpriteCircle") && !l.Contains("_SpriteCross"));
+                if (empty >= 0)
+                    host.Do("click Tile(Clone) " + (empty + 1));
+                host.Do("wait 2");
+            }
+
+            return host.Do("show");
         }
     }
 }

@@ -123,7 +123,7 @@ namespace Assets.Main.Common.src.MonoBehaviours
             tableLevel._SaveMouseDown.CLICK.AddListener(() => { LevelClick(tableLevel); });
 
 
-            tableLevel._LevelTitle.text = (GameModel.Instance.GetLevelsCountBeforeMission(_MisionId) + tableLevel._Id).ToString();
+            tableLevel._LevelTitle.text = (GetLevelsCountBeforeMission() + tableLevel._Id).ToString();
 
             if (levelData._IsLocked)
             {
@@ -161,6 +161,12 @@ namespace Assets.Main.Common.src.MonoBehaviours
                     starsPanel.Find("ThirdStar").GetComponent<Image>().sprite = starOff;
                 }
             }
+        }
+
+        // the levels of the game's missions before this one, for the level numbers
+        protected virtual int GetLevelsCountBeforeMission()
+        {
+            return GameModel.Instance.GetLevelsCountBeforeMission(_MisionId);
         }
 
         // Abstract Methods

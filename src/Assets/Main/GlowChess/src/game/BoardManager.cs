@@ -27,7 +27,7 @@ namespace Assets.Main.GlowChess.src.game
         public GameScoreBoard _PlayerScoreBoard;
         public GameScoreBoard _OponentScoreBoard;
 
-        public float _AiMoveDelay = 1f;
+        public float _AiMoveDelay = 0.5f;
 
         private IGlowChessBoard m_board;
         private IChessAi m_ai;
@@ -81,31 +81,39 @@ namespace Assets.Main.GlowChess.src.game
 
         private void Deal()
         {
-            var freeCells = new List<Vector2>();
-            for (int x = 0; x < m_numberOfColumns; x++)
+            // the pieces of both setups and, for the cells left over, empty places
+            var deck = new List<KeyValuePair<ChessPieceType, bool>?>();
+            foreach (var setup in m_playerSetup)
             {
-                for (int y = 0; y < m_numberOfRows; y++)
-                {
-                    freeCells.Add(new Vector2(x, y));
-                }
+                deck.AddRange(Enumerable.Repeat((KeyValuePair<ChessPieceType, bool>?) new KeyValuePair<ChessPieceType, bool>(setup.Key, true), setup.Value));
+            }
+            foreach (var setup in m_oponentSetup)
+            {
+                deck.AddRange(Enumerable.Repeat((KeyValuePair<ChessPieceType, bool>?) new KeyValuePair<ChessPieceType, bool>(setup.Key, false), setup.Value));
+            }
+            while (deck.Count < m_numberOfRows * m_numberOfColumns)
+            {
+                deck.Add(null);
             }
 
-            foreach (var player in new[] {true, false})
+            // row by row, each cell gets a place drawn at random from the rest of the deck
+            for (int y = 0; y < m_numberOfRows; y++)
             {
-                foreach (var setup in player ? m_playerSetup : m_oponentSetup)
+                for (int x = 0; x < m_numberOfColumns; x++)
                 {
-                    for (int i = 0; i < setup.Value && freeCells.Any(); i++)
+                    int index = Random.Range(0, deck.Count);
+                    var card = deck[index];
+                    deck.RemoveAt(index);
+                    if (card == null)
                     {
-                        int index = Random.Range(0, freeCells.Count);
-                        var cell = freeCells[index];
-                        freeCells.RemoveAt(index);
-
-                        var piece = ChessPiecePoolScript._Instance.GetChessPiece(setup.Key);
-                        piece._IsPlayer = player;
-                        piece._Position = cell;
-                        m_pieces[(int) cell.x, (int) cell.y] = piece;
-                        m_board.DisplayPiece(piece, cell.x, cell.y);
+                        continue;
                     }
+
+                    var piece = ChessPiecePoolScript._Instance.GetChessPiece(card.Value.Key);
+                    piece._IsPlayer = card.Value.Value;
+                    piece._Position = new Vector2(x, y);
+                    m_pieces[x, y] = piece;
+                    m_board.DisplayPiece(piece, x, y);
                 }
             }
         }
@@ -172,9 +180,19 @@ namespace Assets.Main.GlowChess.src.game
 
         void Update()
         {
-            if (m_paused || m_board == null || m_board._Animating || m_uncoveringPiece != null && !m_uncoveringPiece.Uncovered())
+            if (m_paused || m_board == null || m_board._Animating)
             {
                 return;
+            }
+
+            // the turn after an uncovering starts once the piece shows
+            if (m_uncoveringPiece != null)
+            {
+                if (!m_uncoveringPiece.Uncovered())
+                {
+                    return;
+                }
+                m_uncoveringPiece = null;
             }
 
             if (m_result != null)
@@ -332,6 +350,7 @@ namespace Assets.Main.GlowChess.src.game
 
         private void EndTurn()
         {
+            Debug.Log("H14DBG " + (m_isPlayerTurn ? "P" : "A") + " " + string.Join("|", Enumerable.Range(0, m_numberOfRows).Select(yy => string.Join(",", Enumerable.Range(0, m_numberOfColumns).Select(xx => m_pieces[xx, yy] == null ? "..." : (m_pieces[xx, yy]._IsPlayer ? "p" : "a") + (int) m_pieces[xx, yy]._Type + (m_pieces[xx, yy].Uncovered() || m_pieces[xx, yy] == m_uncoveringPiece ? "" : "?"))))));
             if (m_isPlayerTurn)
             {
                 m_playerMoves++;

@@ -202,6 +202,7 @@ namespace Assets.Main.GlowChess.src.ui
                                     GameSettings._ChessLevelMissionDefinitions.First(x => x.Key._ID == nextMission._ID).Value.First()
                             };
                             nextMission._Levels.First()._IsLocked = false;
+                            nextMission._IsLocked = false;
                         }
 
                     }

@@ -41,6 +41,11 @@ namespace Assets.Main.GlowChess.src.game.Models
             return GameModel.Instance._GameState._GlowChessState._MissionStats.FirstOrDefault(x => x._ID == _MisionId);
         }
 
+        protected override int GetLevelsCountBeforeMission()
+        {
+            return GameModel.Instance._GameState._GlowChessState._MissionStats.Where(x => x._ID < _MisionId).Sum(x => x._Levels.Count);
+        }
+
         public override bool IsLocked()
         {
             return GetMissionData()._IsLocked;

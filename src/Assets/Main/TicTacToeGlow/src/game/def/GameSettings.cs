@@ -33,13 +33,13 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
           new List<ChessLevelDefinition>()
           {
                   //Level 1    
-                  new ChessLevelDefinition(0, new DifficultyRange(0, 10), FigureType.Pawn),
+                  new ChessLevelDefinition(1, new DifficultyRange(0, 10), FigureType.Pawn),
 
                   //Level 2
-                  new ChessLevelDefinition(1, new DifficultyRange(10, 21), FigureType.Knight),
+                  new ChessLevelDefinition(2, new DifficultyRange(10, 21), FigureType.Knight),
 
                   //Level 3
-                  new ChessLevelDefinition(2, new DifficultyRange(21, 32), FigureType.Rook),
+                  new ChessLevelDefinition(3, new DifficultyRange(21, 32), FigureType.Rook),
           }
       },
       {
@@ -47,13 +47,13 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
           new List<ChessLevelDefinition>()
           {
                   //Level 1    
-                  new ChessLevelDefinition(0, new DifficultyRange(0, 10), FigureType.Pawn),
+                  new ChessLevelDefinition(1, new DifficultyRange(0, 10), FigureType.Pawn),
 
                   //Level 2
-                  new ChessLevelDefinition(1, new DifficultyRange(10, 21), FigureType.Knight),
+                  new ChessLevelDefinition(2, new DifficultyRange(10, 21), FigureType.Knight),
 
                   //Level 3
-                  new ChessLevelDefinition(2, new DifficultyRange(21, 32), FigureType.Rook),
+                  new ChessLevelDefinition(3, new DifficultyRange(21, 32), FigureType.Rook),
           }
       },
       {
@@ -61,13 +61,13 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
           new List<ChessLevelDefinition>()
           {
                   //Level 1    
-                  new ChessLevelDefinition(0, new DifficultyRange(0, 10), FigureType.Pawn),
+                  new ChessLevelDefinition(1, new DifficultyRange(0, 10), FigureType.Pawn),
 
                   //Level 2
-                  new ChessLevelDefinition(1, new DifficultyRange(10, 21), FigureType.Knight),
+                  new ChessLevelDefinition(2, new DifficultyRange(10, 21), FigureType.Knight),
 
                   //Level 3
-                  new ChessLevelDefinition(2, new DifficultyRange(21, 32), FigureType.Rook),
+                  new ChessLevelDefinition(3, new DifficultyRange(21, 32), FigureType.Rook),
           }
       },
     };

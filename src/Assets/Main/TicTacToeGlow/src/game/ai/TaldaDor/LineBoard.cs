@@ -11,9 +11,14 @@
  *  - forced win: f to move wins by a move that leaves two winning tiles (an open run of
  *    SymbolsToWin - 1, or two fours at once), or by a short chain of fours that ends in one;
  *  - critical tiles of f: the first moves of f's forced wins; with block, the tiles where the
- *    other side takes f's forced wins away (found by trying each move and looking again);
+ *    other side takes f's forced wins away (found by trying each move and looking again), and of
+ *    those the ones that leave f the fewest forks;
  *  - fork: a move that makes threats (a four, or a run that one more move turns into two winning
- *    tiles) in two directions at once.
+ *    tiles) in two directions at once, or one threat after which f has a forced win that no
+ *    answer takes away.
+ * Each look-ahead may visit a limited number of positions (fewer on big boards), so a move stays
+ * quick; when the limit is hit, the search reports no forced win and an untested answer does not
+ * count as a defence.
  */
 using System;
 using System.Collections.Generic;
@@ -26,6 +31,9 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         // Work allowed to one look-ahead, in positions times cells, so big boards search fewer
         // positions and every query stays short.
         private const int SearchWork = 200000;
+        // How many fours in a row a forced win may use, and how many counter-fours are followed.
+        private const int ForcedDepth = 4;
+        private const int CounterDepth = 2;
 
         // Unit steps in the order of the Direction enum: horizontal, vertical, diagonal, antiDiagonal.
         private static readonly int[] stepX = { 1, 0, 1, 1 };
@@ -37,9 +45,6 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 
         // Working copy of the figures, changed and restored while looking ahead.
         private Figure[,] cells;
-        // How many fours in a row a forced win may use, and how deep a counter-four is followed.
-        private int forcedDepth;
-        private int counterDepth;
 
         private List<int>[] attackCache;
         private List<int>[] defenceCache;
@@ -338,9 +343,6 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             }
             attackCache = new List<int>[4];
             defenceCache = new List<int>[4];
-            int cellCount = Width * Height;
-            forcedDepth = 4;
-            counterDepth = 2;
             AILines = new List<Line>();
             PlayerLines = new List<Line>();
             BuildLines(Figure.AI);
@@ -437,7 +439,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
                 int bx = opponentWins[0] % Width;
                 int by = opponentWins[0] / Width;
                 int n = NewWins(bx, by, figure, wins);
-                if (n >= 2 || (n == 1 && forcedDepth > 0 && ForcedAfterFour(bx, by, wins[0], figure, forcedDepth - 1)))
+                if (n >= 2 || (n == 1 && ForcedAfterFour(bx, by, wins[0], figure, ForcedDepth - 1)))
                     result.Add(opponentWins[0]);
                 return result;
             }
@@ -449,7 +451,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
                         continue;
                     wins.Clear();
                     int n = NewWins(x, y, figure, wins);
-                    if (n >= 2 || (n == 1 && forcedDepth > 0 && ForcedAfterFour(x, y, wins[0], figure, forcedDepth - 1)))
+                    if (n >= 2 || (n == 1 && ForcedAfterFour(x, y, wins[0], figure, ForcedDepth - 1)))
                         result.Add(Index(x, y));
                 }
             }
@@ -478,7 +480,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
                 int ax = answer % Width;
                 int ay = answer / Width;
                 cells[ax, ay] = blocker;
-                bool holds = Holds(figure, blocker, counterDepth);
+                bool holds = Holds(figure, blocker, CounterDepth);
                 cells[ax, ay] = Figure.empty;
                 if (holds)
                     return false;
@@ -507,7 +509,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
                             continue;
                         cells[x, y] = blocker;
                         // An answer whose check ran out of budget does not count as a defence.
-                        if (Holds(figure, blocker, counterDepth) && !exhausted)
+                        if (Holds(figure, blocker, CounterDepth) && !exhausted)
                             result.Add(Index(x, y));
                         cells[x, y] = Figure.empty;
                     }
@@ -579,7 +581,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             if (blockerWins.Count >= 2)
                 return true;
             if (blockerWins.Count == 0)
-                return !ForcedWin(figure, forcedDepth);
+                return !ForcedWin(figure, ForcedDepth);
             if (depth < 0)
                 return false;
             int wx = blockerWins[0] % Width;
@@ -601,7 +603,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             }
             else
             {
-                result = !ForcedWin(figure, forcedDepth);
+                result = !ForcedWin(figure, ForcedDepth);
             }
             cells[wx, wy] = Figure.empty;
             return result;
