@@ -10,7 +10,7 @@ namespace Assets.Main.Draw_Lines_Extra.Scripts.UI
 {
     public class LeaderboardScene : MonoBehaviour
     {
-        public Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreenView _LeaderboardScreen;
+        public Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.LeaderboardScreenView _LeaderboardScreen;
 
 
         void Start()

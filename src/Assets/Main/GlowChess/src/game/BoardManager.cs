@@ -350,7 +350,6 @@ namespace Assets.Main.GlowChess.src.game
 
         private void EndTurn()
         {
-            Debug.Log("H14DBG " + (m_isPlayerTurn ? "P" : "A") + " " + string.Join("|", Enumerable.Range(0, m_numberOfRows).Select(yy => string.Join(",", Enumerable.Range(0, m_numberOfColumns).Select(xx => m_pieces[xx, yy] == null ? "..." : (m_pieces[xx, yy]._IsPlayer ? "p" : "a") + (int) m_pieces[xx, yy]._Type + (m_pieces[xx, yy].Uncovered() || m_pieces[xx, yy] == m_uncoveringPiece ? "" : "?"))))));
             if (m_isPlayerTurn)
             {
                 m_playerMoves++;
@@ -392,7 +391,7 @@ namespace Assets.Main.GlowChess.src.game
             {
                 _PlayerWin = playerWin,
                 _PlayerMoves = m_playerMoves,
-                _WinScoreReward = GameModel.Instance._GameState._GlowChessState._GameLevelSetup._LevelDefinition._RewardForWin
+                _WinScoreReward = playerWin ? GameModel.Instance._GameState._GlowChessState._GameLevelSetup._LevelDefinition._RewardForWin : 0
             };
         }
     }

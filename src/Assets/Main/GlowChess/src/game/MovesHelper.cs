@@ -93,8 +93,8 @@ namespace Assets.Main.GlowChess.src.game
                     if (targetPiece == null || 
                         (targetPiece.Uncovered() &&
                         piece._IsPlayer != targetPiece._IsPlayer &&
-                        (targetPiece._Type <= piece._Type ||
-                            (targetPiece._Type == ChessPieceType.King && piece._Type == ChessPieceType.King)))) {
+                        (targetPiece._Type <= piece._Type && !(targetPiece._Type == ChessPieceType.Pawn && piece._Type == ChessPieceType.King) ||
+                            (targetPiece._Type == ChessPieceType.King && piece._Type == ChessPieceType.Pawn)))) {
                         possibleMoves.Add(new Vector2(x, y));
                     }
                 }
