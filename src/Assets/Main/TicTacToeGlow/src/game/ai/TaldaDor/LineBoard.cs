@@ -330,8 +330,6 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             return new LineBoard(grid, symbolsToWin);
         }
 
-        #region lines
-
         private void Refresh()
         {
             cells = new Figure[Width, Height];
@@ -394,10 +392,6 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             var line = new Line(segment, direction, figure, false, this);
             line.Update();
         }
-
-        #endregion
-
-        #region tactics
 
         private int Danger(Figure figure)
         {
@@ -910,8 +904,6 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         {
             return Near(x, y, figure, SymbolsToWin - 1) || CanMakeWin(x, y, Opponent(figure));
         }
-
-        #endregion
 
         private void StartSearch()
         {

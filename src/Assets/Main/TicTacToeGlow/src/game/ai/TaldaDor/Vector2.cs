@@ -22,17 +22,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             return new Vector2(a.X + b.X, a.Y + b.Y);
         }
 
-        public static Vector2 operator -(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.X - b.X, a.Y - b.Y);
-        }
-
         public static Vector2 operator *(int n, Vector2 v)
-        {
-            return new Vector2(n * v.X, n * v.Y);
-        }
-
-        public static Vector2 operator *(Vector2 v, int n)
         {
             return new Vector2(n * v.X, n * v.Y);
         }
