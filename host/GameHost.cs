@@ -71,6 +71,11 @@ namespace Host
                 Console.WriteLine("! " + e.Message);
                 return true;
             }
+            catch (Exception e)
+            {
+                // like Unity's event system: a handler's exception is logged and the game goes on
+                Debug.LogException(e is TargetInvocationException && e.InnerException != null ? e.InnerException : e);
+            }
 
             Engine.RunFor(SettleSeconds);
             return true;
@@ -101,7 +106,7 @@ namespace Host
 
         private static bool IsTappable(GameObject go)
         {
-            return go.GetComponent<Selectable>() == null && go.GetComponents<MonoBehaviour>().Any(IsPointerTarget);
+            return go.GetComponent<Selectable>() == null && (go.GetComponents<MonoBehaviour>().Any(IsPointerTarget) || HasCollider(go));
         }
 
         private static bool HasShownPart(Transform t)
@@ -197,7 +202,7 @@ namespace Host
                 return;
             }
 
-            var clickables = objects.Where(g => g.GetComponents<MonoBehaviour>().Any(IsPointerTarget)).ToList();
+            var clickables = objects.Where(g => g.GetComponents<MonoBehaviour>().Any(IsPointerTarget) || HasCollider(g)).ToList();
             if (clickables.Count < index)
                 throw new HostException("nothing to click named " + name);
             var target = clickables[index - 1];
@@ -211,6 +216,15 @@ namespace Host
             // a touch on a collider: Unity's mouse messages
             target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
             target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+            // and the touch itself, at the collider's point on the screen, for code that reads the mouse
+            if (HasCollider(target))
+                Engine.Tap(Camera.main != null ? Camera.main.WorldToScreenPoint(target.transform.position) : target.transform.position);
+        }
+
+        private static bool HasCollider(GameObject go)
+        {
+            var collider = go.GetComponent<Collider2D>();
+            return collider != null && collider.enabled;
         }
 
         private static bool IsPointerTarget(MonoBehaviour m)

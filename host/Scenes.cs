@@ -112,11 +112,162 @@ namespace Host
   Assets.Main.TicTacToeGlow.src.app.RateUsMediator
 ";
 
+        // The Glow Chess menu: GlowChessInitScene opens the chess main menu.
+        private const string GlowChess = Canvas + @"
+[GlowChessInitScene]
+  Assets.Main.GlowChess.src.ui.GlowChessInitScene
+";
+
+        // The Glow Chess game (ChessGameScene): the turn, the timer, the 2D board with its pieces (BoardManager deals
+        // them from ChessPiecePoolScript), the captured pieces of each side, the rules tutorial of the first game and
+        // the game-over dialog. The 3D board is not shown.
+        private static readonly string GlowChessGame = Canvas.Replace("    _CurrentScreenItem._Screen = null\n", "    _CurrentScreenItem._Screen = null\n    _Active = false\n    _PreventEscapeClick = true\n") + @"
+[MainCamera] tag=MainCamera
+  UnityEngine.Camera
+[ChessGame] tag=SceneRoot
+  UnityEngine.RectTransform
+  Assets.Main.GlowChess.src.ui.ChessGameScene
+  EscapeEvent
+  _OnEscape -> Back
+  Assets.Main.GlowChess.src.game.BoardManager
+  Assets.Main.GlowChess.src.ChessPiecePoolScript
+  _BoardManager = ChessGame
+  _ChessPiecePrefab2D = Prefabs/Chess/ChessPiece2D
+  _2DPrefabs = [Prefabs/Chess/Pawn2D, Prefabs/Chess/Knight2D, Prefabs/Chess/Bishop2D, Prefabs/Chess/Rook2D, Prefabs/Chess/Queen2D, Prefabs/Chess/King2D]
+  _Chessboard2D = Board
+  _PlayerScoreBoard = PlayerScore
+  _OponentScoreBoard = OponentScore
+  _GameOverDialog = GameOverDialog
+  _OnboardingTutorial = Tutorial
+  [_TurnText]
+    UnityEngine.UI.Text
+  [_Timer]
+    Assets.Main.TicTacToeGlow.src.app.screens.screen.Multiplayer.TimerScript
+    [_TimerText]
+      UnityEngine.UI.Text
+  [_3DCam] inactive
+    UnityEngine.Camera
+  [_ChessBoard3D] inactive
+    Assets.Main.GlowChess.src.ui.GlowChessBoard3D
+  [Board]
+    UnityEngine.RectTransform
+    Assets.Main.GlowChess.src.ui.GlowChessBoard2D
+    gridCellPrefab = Prefabs/Chess/GridCell2D
+    gridCellContentParent = Cells
+    gridCellsRectTransform = Cells
+    _TopCanvas = Pieces
+    [Cells]
+      UnityEngine.RectTransform
+      sizeDelta = (600, 600)
+    [Pieces]
+      UnityEngine.RectTransform
+  [PlayerScore]
+    Assets.Main.GlowChess.src.ui.GameScoreBoard
+    _Sprites[6]
+    [_PlusText] inactive
+      UnityEngine.UI.Text
+      text = +1
+  [OponentScore]
+    Assets.Main.GlowChess.src.ui.GameScoreBoard
+    _Sprites[6]
+    [_PlusText] inactive
+      UnityEngine.UI.Text
+      text = +1
+  [Tutorial] inactive
+    Assets.Main.GlowChess.src.ui.OnBoardingTurotialScript
+    _TutorialBoard = TutorialBoard
+    _FinishButtonText = _FinishButton/_FinishButtonText
+    [_CaptionText]
+      UnityEngine.UI.Text
+    [_HintText]
+      UnityEngine.UI.Text
+    [TutorialBoard]
+      UnityEngine.RectTransform
+      Assets.Main.GlowChess.src.ui.GlowChessBoard2D
+      gridCellPrefab = Prefabs/Chess/GridCell2D
+      gridCellContentParent = Cells
+      gridCellsRectTransform = Cells
+      _TopCanvas = Pieces
+      [Cells]
+        UnityEngine.RectTransform
+        sizeDelta = (300, 300)
+      [Pieces]
+        UnityEngine.RectTransform
+    [_CaptureGraphic] inactive
+      UnityEngine.UI.Image
+    [_SummaryPanel] inactive
+      UnityEngine.UI.Image
+    [_PreviousButton] inactive
+      UnityEngine.UI.Image
+      UnityEngine.UI.Button
+      onClick -> Previous
+    [_NextButton] inactive
+      UnityEngine.UI.Image
+      UnityEngine.UI.Button
+      onClick -> Next
+    [_FinishButton]
+      UnityEngine.UI.Image
+      UnityEngine.UI.Button
+      onClick -> Skip
+      [_FinishButtonText]
+        UnityEngine.UI.Text
+  [GameOverDialog] inactive
+    Assets.Main.GlowChess.src.ui.Popup.GameOverDialogScript
+    _GameOverButtonScript = _ScoreButton
+    [_TitleText]
+      UnityEngine.UI.Text
+      text = Game over
+    [_ScoreButton]
+      UnityEngine.UI.Button
+      Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.GameOverButtonScript
+      _MyButton = _ScoreButton
+      _AdittionSign = _NewScorePanel/_AdittionSign
+      _NewScoreText = _NewScorePanel/_NewScoreText
+      _RankMoveText = _RankPanel/_RankMoveText
+      _RankMoveArrow = _RankPanel/_RankMoveArrow
+      onClick -> ScoreButtonClick
+      [_LeagueImage]
+        UnityEngine.UI.Image
+        Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.LeagueImageScript
+        _MedalsSprites[6]
+        _BackgroundDynamicSetup[6]
+      [_ScoreText]
+        UnityEngine.UI.Text
+      [_NewScorePanel] inactive
+        [_AdittionSign]
+          UnityEngine.UI.Text
+        [_NewScoreText]
+          UnityEngine.UI.Text
+      [_RankPanel] inactive
+        [_RankMoveText]
+          UnityEngine.UI.Text
+        [_RankMoveArrow]
+          UnityEngine.UI.Image
+    [_PlayAgainButton]
+      UnityEngine.UI.Image
+      UnityEngine.UI.Button
+      onClick -> PlayAggainClick
+    [_NextStageButton]
+      UnityEngine.UI.Image
+      UnityEngine.UI.Button
+      onClick -> NextStageClick
+    [_BackToMenuButton]
+      UnityEngine.UI.Image
+      UnityEngine.UI.Button
+      onClick -> BackToMenuClick
+    [_CloseButton]
+      UnityEngine.UI.Image
+      UnityEngine.UI.Button
+      onClick -> CloseClick
+";
+
         private static readonly Dictionary<string, string> Table = new Dictionary<string, string>
         {
             {FirstScene, Loader},
             {"SelectGameScene", SelectGame},
             {"MainScene", TicTacToe},
+            {"GlowChess", GlowChess},
+            {"GlowChessGameScene", GlowChessGame},
         };
 
         public static bool Build(string scene)

@@ -63,6 +63,8 @@ namespace UnityEngine
 
             Input.s_Frame.UnionWith(Input.s_Pending);
             Input.s_Pending.Clear();
+            Input.s_FrameTap = Input.s_PendingTap;
+            Input.s_PendingTap = false;
 
             s_Live.RemoveAll(g => g.m_Destroyed);
             s_Behaviours.RemoveAll(b => b.m_Destroyed);
@@ -91,6 +93,7 @@ namespace UnityEngine
             RunCoroutines(true);
             ProcessDestroys();
             Input.s_Frame.Clear();
+            Input.s_FrameTap = false;
         }
 
         public static void RunFor(float seconds)
@@ -110,6 +113,13 @@ namespace UnityEngine
         }
 
         public static void PressKey(KeyCode key) => Input.s_Pending.Add(key);
+
+        /// <summary>A tap at a screen point: Input.GetMouseButtonDown(0)/GetMouseButtonUp(0) true and Input.mousePosition there during the next frame.</summary>
+        public static void Tap(Vector3 screenPosition)
+        {
+            Input.s_MousePosition = screenPosition;
+            Input.s_PendingTap = true;
+        }
 
         public static void Pause(bool paused)
         {

@@ -199,12 +199,16 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> s_Pending = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> s_Frame = new HashSet<KeyCode>();
 
-        public static Vector3 mousePosition => Vector3.zero;
+        // a tap (Engine.Tap): the left button goes down and up at that screen point during the next frame
+        internal static Vector3 s_MousePosition;
+        internal static bool s_PendingTap, s_FrameTap;
+
+        public static Vector3 mousePosition => s_MousePosition;
         public static Vector2 mouseScrollDelta => Vector2.zero;
         public static bool mousePresent => false;
-        public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
+        public static bool GetMouseButton(int button) => button == 0 && s_FrameTap;
+        public static bool GetMouseButtonDown(int button) => button == 0 && s_FrameTap;
+        public static bool GetMouseButtonUp(int button) => button == 0 && s_FrameTap;
         public static bool GetKey(KeyCode key) => s_Frame.Contains(key);
         public static bool GetKeyDown(KeyCode key) => s_Frame.Contains(key);
         public static bool GetKeyUp(KeyCode key) => s_Frame.Contains(key);

@@ -70,8 +70,18 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = -5;
         public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
 
+        // the first enabled BoxCollider2D of a live, active object on a layer of the mask whose box holds the origin (a ray straight into the screen)
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
+            foreach (Object o in Object.FindObjectsOfType(typeof(BoxCollider2D)))
+            {
+                var box = (BoxCollider2D)o;
+                if (!box.enabled || (layerMask & (1 << box.gameObject.layer)) == 0) continue;
+                var scale = box.transform.lossyScale;
+                var center = (Vector2)box.transform.position + box.offset;
+                if (Mathf.Abs(origin.x - center.x) <= Mathf.Abs(box.size.x * scale.x) / 2f && Mathf.Abs(origin.y - center.y) <= Mathf.Abs(box.size.y * scale.y) / 2f)
+                    return new RaycastHit2D { collider = box, point = origin, distance = 0f };
+            }
             return default(RaycastHit2D);
         }
     }

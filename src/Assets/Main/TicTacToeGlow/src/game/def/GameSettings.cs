@@ -126,7 +126,8 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
 
         public static List<GameDefinition> _AvaliableGames = new List<GameDefinition>()
     {
-        new GameDefinition {_Id = 0, _Name = "Tic Tac Toe", _Scene = "MainScene", _BaseScreen = ScreenIds.MainMenuScreen, _UseScreenHolder = true}
+        new GameDefinition {_Id = 0, _Name = "Tic Tac Toe", _Scene = "MainScene", _BaseScreen = ScreenIds.MainMenuScreen, _UseScreenHolder = true},
+        new GameDefinition {_Id = 1, _Name = "Glow Chess", _Scene = "GlowChess", _BaseScreen = ScreenIds.GlowChess.ChessMainMenuScreen, _UseScreenHolder = true}
     };
 
         public static List<Language> _Languages = new List<Language>()
