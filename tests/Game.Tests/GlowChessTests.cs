@@ -46,6 +46,21 @@ namespace Game.Tests
             Assert.False((bool) chess["_TriggerOnBoardingTutorial"]);
         }
 
+        [Fact]
+        public void SelectGamePopupOfTheChessMenuSwitchesBackToTicTacToe()
+        {
+            string data = HostSession.NewDataDir();
+
+            string output = HostSession.Run(data, "click _PlayButton 2", "click _SelectGameButton", "show", "click Back", "show", "quit");
+
+            string popup = HostSession.Screen(output, 0);
+            Assert.Contains("GameSelectPopup", popup);
+            Assert.DoesNotContain("Forward [button]", popup);
+            Assert.Contains("MainMenuScreen", HostSession.Screen(output, 1));
+            var prefs = JObject.Parse(File.ReadAllText(Path.Combine(data, "prefs.json")));
+            Assert.Equal(0, (int) JObject.Parse((string) prefs["strings"]["GameState"])["_CurrentGameId"]);
+        }
+
         // Taps cells of the size x size board until the game-over dialog shows: a random cell (uncovering a covered
         // piece, or selecting an own one), and after a selection one of that cell's neighbours (a move there).
         private static string PlayUntilGameOver(LiveHost host, int size)
