@@ -135,15 +135,7 @@ namespace Host
             if (selectable != null)
             {
                 if (selectable is Button)
-                {
-                    sb.Append(" [button]");
-                    // the pictures it shows: its active children that only draw (e.g. a tile's stone)
-                    var pictures = t.Cast<Transform>().Where(c => c.gameObject.activeInHierarchy && c.GetComponent<Graphic>() != null
-                                                                 && c.GetComponent<Text>() == null && !HasShownPart(c))
-                        .Select(c => c.name).ToList();
-                    if (pictures.Count > 0)
-                        sb.Append(" {").Append(string.Join(", ", pictures)).Append('}');
-                }
+                    sb.Append(" [button]").Append(Pictures(t));
                 else if (selectable is InputField)
                     sb.Append(" [input: ").Append(((InputField) selectable).text).Append(']');
                 else if (selectable is Dropdown)
@@ -156,11 +148,33 @@ namespace Host
                     sb.Append(" (disabled)");
             }
             else if (IsTappable(go))
-                sb.Append(" [tap]");
+                sb.Append(" [tap]").Append(Pictures(t));
 
             sb.Append('\n');
             foreach (Transform child in t)
                 Print(child, depth + 1, sb);
+        }
+
+        // The pictures a button or a touchable object shows: its active parts that only draw and are not faded out
+        // (e.g. a tile's stone, a level's stars), in braces, each with its sprite when code set one (e.g. starOn).
+        private static string Pictures(Transform t)
+        {
+            var pictures = new List<string>();
+            CollectPictures(t, pictures);
+            return pictures.Count > 0 ? " {" + string.Join(", ", pictures) + "}" : string.Empty;
+        }
+
+        private static void CollectPictures(Transform t, List<string> pictures)
+        {
+            foreach (Transform c in t)
+            {
+                if (!c.gameObject.activeInHierarchy || HasShownPart(c) || c.localScale.x == 0 || c.localScale.y == 0)
+                    continue;
+                var graphic = c.GetComponent<Graphic>();
+                if (graphic != null && c.GetComponent<Text>() == null && graphic.color.a >= 0.5f)
+                    pictures.Add(c.name + (graphic is Image image && image.sprite != null && image.sprite.name != "m_Sprite" ? ":" + image.sprite.name : string.Empty));
+                CollectPictures(c, pictures);
+            }
         }
 
         private static List<GameObject> Find(string name)

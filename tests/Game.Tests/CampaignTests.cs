@@ -12,8 +12,8 @@ namespace Game.Tests
 
             string map = HostSession.Screen(output, 0);
             Assert.Contains("Title \"Mission 1\"", map);
-            Assert.Matches("Level-1 \\[tap\\]\\n\\s+Title \"1\"", map);
-            Assert.Matches("Level-2 \\[tap\\]\\n\\s+Locked \"locked\"", map);
+            Assert.Matches("Level-1 \\[tap\\][^\\n]*\\n\\s+Title \"1\"", map);
+            Assert.Matches("Level-2 \\[tap\\][^\\n]*\\n\\s+Locked \"locked\"", map);
             Assert.Matches("Mission2\\n\\s+Title \"Mission 2\"\\n\\s+Locked \"locked\"", map);
 
             string popup = HostSession.Screen(output, 1);
@@ -22,6 +22,25 @@ namespace Game.Tests
             Assert.Contains("_Size \"3x3\"", popup);
             Assert.Contains("_Reward \"10\"", popup);
             Assert.Contains("_Win \"0/1\"", popup);
+        }
+
+        [Fact]
+        public void TutorialLevelWonUnlocksLevelTwoAndKeepsItsStarsAfterARestart()
+        {
+            string data = HostSession.NewDataDir();
+
+            string output = HostSession.Run(data, "click _PlayButton", "click _CampaignButton", "wait 2", "click Level-1",
+                "click PlayButton", "click _CloseHelpButton", "click _ClickAbleArea", "wait 2", "click _ClickAbleArea", "wait 2",
+                "click _ClickAbleArea", "wait 3", "show", "click _NextStageButton", "wait 2", "show", "quit");
+
+            Assert.Contains("_Tittle \"Congratulation\"", HostSession.Screen(output, 0));
+            string map = HostSession.Screen(output, 1);
+            Assert.Matches("Level-2 \\[tap\\][^\\n]*\\n\\s+Title \"2\"", map);
+            Assert.Matches("Level-3 \\[tap\\][^\\n]*\\n\\s+Locked \"locked\"", map);
+
+            string restarted = HostSession.Screen(HostSession.Run(data, "click GameHubItem(Clone)", "click _CampaignButton", "wait 2", "show", "quit"));
+            Assert.Contains("Level-1 [tap] {FirstStar:starOn, SecondStar:starOn, ThirdStar:starOn, Completed", restarted);
+            Assert.Matches("Level-2 \\[tap\\][^\\n]*\\n\\s+Title \"2\"", restarted);
         }
     }
 }

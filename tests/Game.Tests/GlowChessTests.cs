@@ -28,8 +28,8 @@ namespace Game.Tests
             }
 
             Assert.Contains("ChessMainMenuScreen", menu);
-            Assert.Matches("Level-1 \\[tap\\]\\n\\s+Title \"1\"", map);
-            Assert.Matches("Level-2 \\[tap\\]\\n\\s+Locked \"locked\"", map);
+            Assert.Matches("Level-1 \\[tap\\][^\\n]*\\n\\s+Title \"1\"", map);
+            Assert.Matches("Level-2 \\[tap\\][^\\n]*\\n\\s+Locked \"locked\"", map);
             Assert.Contains("_CaptionText \"Instroduction\"", tutorial);
             Assert.Contains("_FinishButtonText \"Skip\"", tutorial);
             Assert.Contains("GameOverDialog", end);
@@ -42,7 +42,7 @@ namespace Game.Tests
             bool won = (int) state["_Statistics"]["_GlowChessWins"] == 1;
             Assert.Equal(won ? 1 : 0, (int) state["_Statistics"]["_CampainSinglePlayerWins"]);
             Assert.Equal(won, (bool) chess["_MissionStats"][0]["_Levels"][0]["_Completed"]);
-            Assert.Matches(won ? "Level-2 \\[tap\\]\\n\\s+Title \"2\"" : "Level-2 \\[tap\\]\\n\\s+Locked \"locked\"", mapAfter);
+            Assert.Matches(won ? "Level-2 \\[tap\\][^\\n]*\\n\\s+Title \"2\"" : "Level-2 \\[tap\\][^\\n]*\\n\\s+Locked \"locked\"", mapAfter);
             Assert.False((bool) chess["_TriggerOnBoardingTutorial"]);
         }
 
