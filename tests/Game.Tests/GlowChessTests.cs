@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -36,9 +34,8 @@ namespace Game.Tests
             Assert.Contains("_PlayAgainButton [button]", end);
 
             // a won level is completed and opens the next one; the tutorial is not shown again
-            var prefs = JObject.Parse(File.ReadAllText(Path.Combine(data, "prefs.json")));
-            var state = JObject.Parse((string) prefs["strings"]["GameState"]);
-            var chess = JObject.Parse((string) prefs["strings"]["GameState_GlowChessState"]);
+            var state = HostSession.Saved(data, "GameState");
+            var chess = HostSession.Saved(data, "GameState_GlowChessState");
             bool won = (int) state["_Statistics"]["_GlowChessWins"] == 1;
             Assert.Equal(won ? 1 : 0, (int) state["_Statistics"]["_CampainSinglePlayerWins"]);
             Assert.Equal(won, (bool) chess["_MissionStats"][0]["_Levels"][0]["_Completed"]);
@@ -57,8 +54,7 @@ namespace Game.Tests
             Assert.Contains("GameSelectPopup", popup);
             Assert.DoesNotContain("Forward [button]", popup);
             Assert.Contains("MainMenuScreen", HostSession.Screen(output, 1));
-            var prefs = JObject.Parse(File.ReadAllText(Path.Combine(data, "prefs.json")));
-            Assert.Equal(0, (int) JObject.Parse((string) prefs["strings"]["GameState"])["_CurrentGameId"]);
+            Assert.Equal(0, (int) HostSession.Saved(data, "GameState")["_CurrentGameId"]);
         }
 
         // Taps cells of the size x size board until the game-over dialog shows: a random cell (uncovering a covered

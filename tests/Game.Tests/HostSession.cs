@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 
 namespace Game.Tests
 {
@@ -46,6 +47,18 @@ namespace Game.Tests
             string part = showIndex < 0 ? parts.Last() : parts[showIndex];
             int next = part.IndexOf("\n> ", StringComparison.Ordinal);
             return next < 0 ? part : part.Substring(0, next + 1);
+        }
+
+        // The saved game (PlayerPrefs) that the host keeps in the data folder.
+        public static JObject Prefs(string dataDir)
+        {
+            return JObject.Parse(File.ReadAllText(Path.Combine(dataDir, "prefs.json")));
+        }
+
+        // One saved JSON value of the saved game, by its PlayerPrefs key.
+        public static JObject Saved(string dataDir, string key)
+        {
+            return JObject.Parse((string) Prefs(dataDir)["strings"][key]);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Game.Tests
             string first = HostSession.Run(data, "click _PlayButton", "click _CampaignButton", "click LeagueButton", "show",
                 "click _DoneButton", "show", "quit");
             OptionsProfileTests.Seed(data, "GameState", s => s["_PlayerName"] = "Zora");
-            var prefs = OptionsProfileTests.Prefs(data);
+            var prefs = HostSession.Prefs(data);
             prefs["strings"]["GameState_Score"] = "120";
             File.WriteAllText(Path.Combine(data, "prefs.json"), prefs.ToString());
 
@@ -30,7 +30,7 @@ namespace Game.Tests
             Assert.Contains("_PlayerUsernameText \"Zora\"", board);
             Assert.Contains("_PlayerScoreText \"120\"", board);
             Assert.Contains("SagaCampaignScreen(Clone)", HostSession.Screen(second, 1));
-            var saved = OptionsProfileTests.Saved(data, "LeaderboardStore");
+            var saved = HostSession.Saved(data, "LeaderboardStore");
             Assert.Equal("Zora", (string) saved["_Player"]["_Username"]);
             Assert.Equal(50, ((JArray) saved["_Players"]).Count);
         }

@@ -1,7 +1,5 @@
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -35,7 +33,7 @@ namespace Game.Tests
             // the popup shows the score change of the result (+reward, -penalty, none for a draw); it is saved
             string shown = Regex.Match(end, "_ScoreWin \"([+-]\\d+)?\"").Groups[1].Value;
             int change = shown == "" ? 0 : int.Parse(shown);
-            var state = JObject.Parse((string) JObject.Parse(File.ReadAllText(Path.Combine(data, "prefs.json")))["strings"]["GameState"]);
+            var state = HostSession.Saved(data, "GameState");
             Assert.Equal(change, (int) state["Experience"]);
             Assert.Equal(end.Contains("\"Congratulation\"") ? 1 : 0, (int) state["_Statistics"]["_MultiplayerWins"]);
             Assert.Equal(end.Contains("\"Congratulation\""), change > 0);

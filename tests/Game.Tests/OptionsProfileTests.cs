@@ -39,12 +39,12 @@ namespace Game.Tests
             Assert.Contains("Caption \"Inspector Boost\"", help);
             Assert.Contains("ExitGamePopup(Clone)", exit);
             Assert.Contains("Application.Quit", quit);
-            var state = Saved(data, "GameState");
+            var state = HostSession.Saved(data, "GameState");
             Assert.False((bool) state["IsMusicEnabled"]);
             Assert.False((bool) state["IsSoundEnabled"]);
             Assert.True((bool) state["IsNotificationsEnabled"]);
-            Assert.Empty(JArray.Parse((string) Prefs(data)["strings"]["GameState_ProductOwnedIdList"]));
-            Assert.True((bool) Saved(data, "GameState_TicTacToeState")["_MissionStats"][0]["_Levels"][1]["_IsLocked"]);
+            Assert.Empty(JArray.Parse((string) HostSession.Prefs(data)["strings"]["GameState_ProductOwnedIdList"]));
+            Assert.True((bool) HostSession.Saved(data, "GameState_TicTacToeState")["_MissionStats"][0]["_Levels"][1]["_IsLocked"]);
         }
 
         [Fact]
@@ -71,7 +71,7 @@ namespace Game.Tests
             Assert.Equal(5, Count(profile, "LeagueAchievement(Clone)"));
             Assert.Contains("_PlayerNameText \"Zora\"", renamed);
             Assert.Contains("_UsernameLabel \"Zora\"", renamed);
-            Assert.Equal("Zora", (string) Saved(data, "GameState")["_PlayerName"]);
+            Assert.Equal("Zora", (string) HostSession.Saved(data, "GameState")["_PlayerName"]);
         }
 
         [Fact]
@@ -124,7 +124,7 @@ namespace Game.Tests
             Assert.Contains("_UpdateMessage \"A new version is out\"", HostSession.Screen(output, 0));
             Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", output);
             Assert.DoesNotContain("UpdateVersionPopup", HostSession.Screen(output, 1));
-            Assert.True((bool) Saved(data, "CheckUpdateId")["_RewardedUpdate"]);
+            Assert.True((bool) HostSession.Saved(data, "CheckUpdateId")["_RewardedUpdate"]);
         }
 
         [Fact]
@@ -230,20 +230,10 @@ namespace Game.Tests
             return text.Split('\n').Count(l => l.Trim() == line);
         }
 
-        internal static JObject Prefs(string data)
-        {
-            return JObject.Parse(File.ReadAllText(Path.Combine(data, "prefs.json")));
-        }
-
-        internal static JObject Saved(string data, string key)
-        {
-            return JObject.Parse((string) Prefs(data)["strings"][key]);
-        }
-
         // Changes one saved JSON value before the next start.
         internal static void Seed(string data, string key, Action<JObject> change)
         {
-            var prefs = Prefs(data);
+            var prefs = HostSession.Prefs(data);
             var value = JObject.Parse((string) prefs["strings"][key]);
             change(value);
             prefs["strings"][key] = value.ToString(Formatting.None);
@@ -253,7 +243,7 @@ namespace Game.Tests
         // A saved server config newer than the server's, for whichever company the next start draws.
         private static void SeedServerConfig(string data, Action<JObject> change)
         {
-            var prefs = Prefs(data);
+            var prefs = HostSession.Prefs(data);
             var strings = (JObject) prefs["strings"];
             string saved = (string) strings.Properties().First(p => p.Name.StartsWith("CurrentServerConfig_")).Value;
             foreach (var company in new[] {"ArcadeSystem", "NORDEDOR"})

@@ -1,4 +1,3 @@
-using System.IO;
 using Newtonsoft.Json.Linq;
 using Nordedor.Framework.UnityComponents.Goals;
 using UnityEngine;
@@ -15,7 +14,7 @@ namespace Game.Tests
 
             HostSession.Run(data, "quit");
 
-            var prefs = (JObject) JObject.Parse(File.ReadAllText(Path.Combine(data, "prefs.json")))["strings"];
+            var prefs = (JObject) HostSession.Prefs(data)["strings"];
             foreach (var entry in prefs.Properties())
             {
                 if (!entry.Name.StartsWith("CurrentServerConfig_"))

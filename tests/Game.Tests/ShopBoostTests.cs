@@ -232,15 +232,14 @@ namespace Game.Tests
 
         private static void EditSave(string data, Action<JObject> edit)
         {
-            string file = Path.Combine(data, "prefs.json");
-            var prefs = JObject.Parse(File.ReadAllText(file));
+            var prefs = HostSession.Prefs(data);
             edit((JObject) prefs["strings"]);
-            File.WriteAllText(file, prefs.ToString());
+            File.WriteAllText(Path.Combine(data, "prefs.json"), prefs.ToString());
         }
 
         private static JObject Save(string data)
         {
-            return (JObject) JObject.Parse(File.ReadAllText(Path.Combine(data, "prefs.json")))["strings"];
+            return (JObject) HostSession.Prefs(data)["strings"];
         }
 
         private static JObject TicTacToeState(string data)

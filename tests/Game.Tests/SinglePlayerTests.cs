@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -25,7 +23,7 @@ namespace Game.Tests
             }
 
             Assert.Contains("CampaingGameOverPopup", end);
-            var stats = JObject.Parse((string) JObject.Parse(File.ReadAllText(Path.Combine(data, "prefs.json")))["strings"]["GameState"]);
+            var stats = HostSession.Saved(data, "GameState");
             if (end.Contains("\"Congratulation\""))
             {
                 Assert.Equal(1, (int) stats["_Statistics"]["_CustomSingleplayerWins"]);

@@ -1,5 +1,3 @@
-using System.IO;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -30,9 +28,7 @@ namespace Game.Tests
 
         private static int SessionCounter(string dataDir)
         {
-            var prefs = JObject.Parse(File.ReadAllText(Path.Combine(dataDir, "prefs.json")));
-            var state = JObject.Parse((string) prefs["strings"]["GameState"]);
-            return (int) state["SessionCounter"];
+            return (int) HostSession.Saved(dataDir, "GameState")["SessionCounter"];
         }
     }
 }
