@@ -106,13 +106,24 @@ namespace Host
 
         private static bool IsTappable(GameObject go)
         {
-            return go.GetComponent<Selectable>() == null && (go.GetComponents<MonoBehaviour>().Any(IsPointerTarget) || HasCollider(go));
+            return go.GetComponent<Selectable>() == null && IsTouchTarget(go);
+        }
+
+        // what a touch reaches: a pointer handler or an enabled 2D collider
+        private static bool IsTouchTarget(GameObject go)
+        {
+            return go.GetComponents<MonoBehaviour>().Any(IsPointerTarget) || HasCollider(go);
+        }
+
+        // inactive, or shrunk to nothing (a popup closed by scaling it down), is not seen
+        private static bool IsSeen(Transform t)
+        {
+            return t.gameObject.activeInHierarchy && t.localScale.x != 0 && t.localScale.y != 0;
         }
 
         private static bool HasShownPart(Transform t)
         {
-            // inactive, or shrunk to nothing (a popup closed by scaling it down)
-            if (!t.gameObject.activeInHierarchy || t.localScale.x == 0 || t.localScale.y == 0)
+            if (!IsSeen(t))
                 return false;
             if (Shows(t))
                 return true;
@@ -168,7 +179,7 @@ namespace Host
         {
             foreach (Transform c in t)
             {
-                if (!c.gameObject.activeInHierarchy || HasShownPart(c) || c.localScale.x == 0 || c.localScale.y == 0)
+                if (!IsSeen(c) || HasShownPart(c))
                     continue;
                 var graphic = c.GetComponent<Graphic>();
                 if (graphic != null && c.GetComponent<Text>() == null && graphic.color.a >= 0.5f)
@@ -216,7 +227,7 @@ namespace Host
                 return;
             }
 
-            var clickables = objects.Where(g => g.GetComponents<MonoBehaviour>().Any(IsPointerTarget) || HasCollider(g)).ToList();
+            var clickables = objects.Where(IsTouchTarget).ToList();
             if (clickables.Count < index)
                 throw new HostException("nothing to click named " + name);
             var target = clickables[index - 1];
