@@ -22,8 +22,7 @@ namespace Nordedor.Framework.Utils.Extensions
 
         public static T SelectRandom<T>(this IEnumerable<T> source)
         {
-            var list = new List<T>(source);
-            return list[UnityEngine.Random.Range(0, list.Count)];
+            return Randomizer.RandomFromList(new List<T>(source));
         }
 
         public static void ForEachWithindex<T>(this IEnumerable<T> source, Action<T, int> action)
