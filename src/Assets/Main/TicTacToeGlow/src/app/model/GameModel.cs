@@ -286,8 +286,9 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
         /// <summary>
         /// Counts the result of a campaign game of the level played in its stats (LevelStatsVO, by the level's number
         /// over the campaign) and saves. A win, or a draw on a level where a draw counts as one, counts toward the
-        /// wins the level requires; the one that reaches them completes the level, with 3 stars less the games lost
-        /// or drawn on it before (at least 1), and unlocks the next level, at a mission's end the next mission.
+        /// wins the level requires; the one that reaches them while the map's level is not completed (again after a
+        /// clear of progress) completes it, with 3 stars less the games lost or drawn on it before (at least 1), and
+        /// unlocks the next level, at a mission's end the next mission.
         /// </summary>
         public LevelStatsVO ProcessLevelResult(TicTacToeGameLevelSetup playLevel, GameResult result)
         {
@@ -305,11 +306,11 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
                 stats._Wins++;
 
             int wins = definition._DrawWinGame ? stats._Wins + stats._Draw : stats._Wins;
-            if (counts && !stats._Completed && wins >= definition._WinsRequired)
+            var missions = _GameState._TicTacToeGameState._MissionStats;
+            var level = missions.GetLevelStats(playLevel._Mission, playLevel._LevelDefinition._LevelId);
+            if (counts && !level._Completed && wins >= definition._WinsRequired)
             {
                 stats._Completed = true;
-                var missions = _GameState._TicTacToeGameState._MissionStats;
-                var level = missions.GetLevelStats(playLevel._Mission, playLevel._LevelDefinition._LevelId);
                 level._Completed = true;
                 level._Stars = Math.Max(1, 3 - stats._Lose - (definition._DrawWinGame ? 0 : stats._Draw));
 
