@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace Assets.Main.TicTacToeGlow.src.app.screens.popup.Disconnect
 {
-    // Shown when the opponent is inactive: the player leaves the match or goes back to it.
+    // Shown when the opponent is inactive: the player leaves the match or goes back to it (the panel hides).
     public class DisconnectPanelScript : MonoBehaviour
     {
         public Button _LeaveButton;
@@ -16,7 +16,11 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup.Disconnect
         private void Start()
         {
             _LeaveButton.onClick.AddListener(() => LEAVE_DISPATCHER.Dispatch());
-            _BackButton.onClick.AddListener(() => BACK_DISPATCHER.Dispatch());
+            _BackButton.onClick.AddListener(() =>
+            {
+                gameObject.SetActive(false);
+                BACK_DISPATCHER.Dispatch();
+            });
         }
     }
 }
