@@ -167,7 +167,7 @@ namespace Game.Tests
             }
 
             Assert.Contains("Notification 1557 in 79200s: Daily bonus", output);
-            Assert.Matches("_DailyBonusTimer \"21h 59m", locked);
+            Assert.Matches("_LockedDailyBonus\\n\\s+_DailyBonusTimer \"21h 59m", locked);
             Assert.Equal(2, Boosts(data).Properties().Sum(p => (int) p.Value));
             Assert.Contains("DailyBonusTimer", (string) Save(data)["TimeManagerId"]);
         }

@@ -22,7 +22,8 @@ namespace Game.Tests
             Assert.Contains("TopBar", menu);
             Assert.Equal(1, SessionCounter(data));
 
-            HostSession.Run(data, "quit");
+            Assert.Contains("_ClickAbleArea", hub); // the first session's guide, not shown on the second start
+            Assert.DoesNotContain("_TutorialGuide", HostSession.Screen(HostSession.Run(data, "show", "quit")));
             Assert.Equal(2, SessionCounter(data));
         }
 
