@@ -18,6 +18,12 @@ namespace Game.Tests
 
         public static string Run(string dataDir, params string[] commands)
         {
+            return RunWith(dataDir, null, commands);
+        }
+
+        // The same with one setting of the host's environment, NAME=VALUE (e.g. GAME_OFFLINE=1).
+        public static string RunWith(string dataDir, string setting, params string[] commands)
+        {
             string hostDll = Path.Combine(AppContext.BaseDirectory, "Host.dll");
             var start = new ProcessStartInfo("dotnet", "\"" + hostDll + "\"")
             {
@@ -27,6 +33,8 @@ namespace Game.Tests
                 UseShellExecute = false
             };
             start.Environment["GAME_DATA_DIR"] = dataDir;
+            if (setting != null)
+                start.Environment[setting.Split('=')[0]] = setting.Split('=')[1];
             using (var process = Process.Start(start))
             {
                 var error = process.StandardError.ReadToEndAsync();

@@ -113,7 +113,9 @@ namespace UnityEngine
         public static string companyName => "Example";
         public static string unityVersion => "2019.4.0f1";
         public static string installerName => "com.android.vending";
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
+        // the setting GAME_OFFLINE=1 stands for a device with no connection
+        public static NetworkReachability internetReachability => Environment.GetEnvironmentVariable("GAME_OFFLINE") == "1"
+            ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         public static SystemLanguage systemLanguage => SystemLanguage.English;
         public static string persistentDataPath => PlayerPrefs.DataDir;
         public static string temporaryCachePath => Path.Combine(PlayerPrefs.DataDir, "cache");

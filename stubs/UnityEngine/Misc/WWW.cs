@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine (Unity engine): WWW (HTTP GET) and Ping. No outside address is reached: a WWW only
-// fetches when its host is mapped in WWW.HostMap to a local "127.0.0.1:port"; otherwise it fails at once.
+// fetches when its host is mapped in WWW.HostMap to a local "127.0.0.1:port" and the device is online; otherwise it fails at once.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -35,7 +35,8 @@ namespace UnityEngine
         {
             Uri uri;
             string local;
-            if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || !HostMap.TryGetValue(uri.Host, out local))
+            if (Application.internetReachability == NetworkReachability.NotReachable
+                || !Uri.TryCreate(url, UriKind.Absolute, out uri) || !HostMap.TryGetValue(uri.Host, out local))
             {
                 error = "offline";
                 return;
