@@ -34,6 +34,7 @@ namespace UnityEngine
         internal static int s_BuildDepth;
         internal static Scene s_ActiveScene = new Scene("", 0);
         static PendingScene s_Pending;
+        internal static int s_SceneLoads;
 
         sealed class PendingScene { public string Name; public LoadSceneMode Mode; public AsyncOperation Op; public int Frame; }
 
@@ -63,7 +64,8 @@ namespace UnityEngine
 
             Input.s_Frame.UnionWith(Input.s_Pending);
             Input.s_Pending.Clear();
-            Input.s_FrameTap = Input.s_PendingTap;
+            // a tap reaches only the scene it was made in: a scene loaded since drops it
+            Input.s_FrameTap = Input.s_PendingTap && Input.s_TapSceneLoads == s_SceneLoads;
             Input.s_PendingTap = false;
 
             s_Live.RemoveAll(g => g.m_Destroyed);
@@ -119,6 +121,7 @@ namespace UnityEngine
         {
             Input.s_MousePosition = screenPosition;
             Input.s_PendingTap = true;
+            Input.s_TapSceneLoads = s_SceneLoads;
         }
 
         public static void Pause(bool paused)
@@ -631,6 +634,7 @@ namespace UnityEngine
         static void LoadSceneNow(string name, LoadSceneMode mode)
         {
             var old = s_ActiveScene;
+            s_SceneLoads++;
             int index = BuildScenes.IndexOf(name);
             if (index < 0) { BuildScenes.Add(name); index = BuildScenes.Count - 1; }
             var scene = new Scene(name, index);

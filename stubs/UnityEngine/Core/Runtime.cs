@@ -201,9 +201,10 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> s_Pending = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> s_Frame = new HashSet<KeyCode>();
 
-        // a tap (Engine.Tap): the left button goes down and up at that screen point during the next frame
+        // a tap (Engine.Tap): the left button goes down and up at that screen point during the next frame, unless a scene loads first
         internal static Vector3 s_MousePosition;
         internal static bool s_PendingTap, s_FrameTap;
+        internal static int s_TapSceneLoads;
 
         public static Vector3 mousePosition => s_MousePosition;
         public static Vector2 mouseScrollDelta => Vector2.zero;
