@@ -112,8 +112,23 @@ namespace Host
   Assets.Main.TicTacToeGlow.src.app.RateUsMediator
 ";
 
-        // The Glow Chess menu: GlowChessInitScene opens the chess main menu.
-        private const string GlowChess = Canvas + @"
+        // The Glow Chess menu: GlowChessInitScene opens the chess main menu. The game picker (a dot per game, the current
+        // one lit, arrows to the previous and next game) stands on the canvas, outside the game select popup, which
+        // hides the picker's arrows while it shows and shows them again when it closes.
+        private static readonly string GlowChess = Canvas.Replace("[EventSystem]", @"  [GamePicker]
+    GamePicker
+    _Forward = Forward
+    _Back = Back
+    _Selector = Selector
+    _SelectorPointPrefab = Prefabs/GameSelectorPoint
+    [Back]
+      UnityEngine.UI.Button
+      onClick -> PreviousGame
+    [Selector]
+    [Forward]
+      UnityEngine.UI.Button
+      onClick -> NextGame
+[EventSystem]") + @"
 [GlowChessInitScene]
   Assets.Main.GlowChess.src.ui.GlowChessInitScene
 ";

@@ -44,16 +44,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SelectGamePopupOfTheChessMenuSwitchesBackToTicTacToe()
+        public void SelectGamePopupOfTheChessMenuClosesAndThePickerSwitchesBackToTicTacToe()
         {
             string data = HostSession.NewDataDir();
 
-            string output = HostSession.Run(data, "click _PlayButton 2", "click _SelectGameButton", "show", "click Back", "show", "quit");
+            string output = HostSession.Run(data, "click _PlayButton 2", "click _SelectGameButton", "show", "click CloseButton", "show",
+                "click Back", "show", "quit");
 
             string popup = HostSession.Screen(output, 0);
             Assert.Contains("GameSelectPopup", popup);
             Assert.DoesNotContain("Forward [button]", popup);
-            Assert.Contains("MainMenuScreen", HostSession.Screen(output, 1));
+            Assert.DoesNotContain("Exception", output);
+            Assert.DoesNotContain("GameSelectPopup", HostSession.Screen(output, 1));
+            Assert.Contains("Forward [button]", HostSession.Screen(output, 1));
+            Assert.Contains("MainMenuScreen", HostSession.Screen(output, 2));
             Assert.Equal(0, (int) HostSession.Saved(data, "GameState")["_CurrentGameId"]);
         }
 
