@@ -45,6 +45,8 @@ namespace Host
 [IndependentPopupHandler]
   Assets.Main.Common.src.MonoBehaviours.IndependentPopupHandler
   _AchievmentNotificationPrefab = Prefabs/AchievementNotification
+  _LeagueRoundEndedNotificationPrefab = Prefabs/LeagueRoundEndedNotification
+  _DailyBonusButton = Prefabs/DailyBonusButton
 [SoundModel]
   Nordedor.Framework.UnityComponents.Goals.SoundModel
 [EnergySystem]
@@ -66,6 +68,8 @@ namespace Host
     _CurrentScreenItem._Screen = null
   [TopBar]
     PlayerAndNavigationPanelScript
+    Assets.Nordedor.Framework.UnityComponents.Screen.engine.ScreenChangeChecks
+    _ScreenChangeListeners -> Callback
     _BackButton.onClick -> BackButtonClick
     _QuitButton.onClick -> QuitButtonClick
     [OptionsButton]
@@ -110,6 +114,12 @@ namespace Host
   Assets.Main.TicTacToeGlow.src.app.InitScene
 [RateUsMediator]
   Assets.Main.TicTacToeGlow.src.app.RateUsMediator
+[ScheduledEventsCheck]
+  ScheduledEventsCheck
+  ShowDailyBonus = true
+  ShowLeagueNotifications = true
+  Assets.Nordedor.Framework.UnityComponents.Screen.engine.ScreenChangeChecks
+  _ScreenChangeListeners -> Check
 ";
 
         // The Glow Chess menu: GlowChessInitScene opens the chess main menu. The game picker (a dot per game, the current
