@@ -7,6 +7,7 @@ using Assets.Main.TicTacToeGlow.src.app.screens.screen;
 using Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen.Achievments;
 using Nordedor.Framework.UnityComponents.Goals;
 using Nordedor.Framework.Utils.Helpers;
+using Nordedor.Framework.Utils.TimeManazment;
 using UnityEngine;
 using Assets.Main.Common.src.MonoBehaviours;
 
@@ -74,6 +75,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.leaderboard {
 				if (HasLeaderboradScore()) {
 					GameModel.Instance._GameState._LeaderboardActive = true;
 					GameModel.Instance._GameState._TriggerLeaderboardOnBoarding = true;
+					TimeManager.Instance.CreateTimer(LeaderboardConstants.LEADERBOARD_LEAGUE_TIMMER_KEY, LeaderboardConstants.LEADERBOARD_LEAGUE_TIMMER_VALUE);
 					GameModel.Instance.Save();
 				}
 			}
