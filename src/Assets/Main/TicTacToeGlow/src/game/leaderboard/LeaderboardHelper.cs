@@ -69,6 +69,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.leaderboard {
 				if (GameModel.Instance._GameState._LeaderboardActive) {
 					GameModel.Instance._LeaderboardState._Player._Score = GameModel.Instance._GameState.Experience;
 					bool advance = GameModel.Instance._LeaderboardState.AdvancePlayer();
+					GameModel.Instance.SaveLeaderboard();
 					return advance;
 				}
 
