@@ -135,6 +135,10 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
             try
             {
                 m_Leaderboard = SimpleLocalStorage.GetOrNull<LeaderboardVO>("LeaderboardStore");
+                if (m_Leaderboard != null)
+                {
+                    m_Leaderboard._Players[m_Leaderboard._Players.IndexOf(m_Leaderboard._Player)] = m_Leaderboard._Player;
+                }
                 if (m_Leaderboard != null && _GameState.Experience == 0)
                 {
                     _GameState.Experience = m_Leaderboard._Player._Score;
