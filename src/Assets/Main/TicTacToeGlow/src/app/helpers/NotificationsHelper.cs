@@ -77,6 +77,10 @@ namespace Assets.Main.TicTacToeGlow.src.app.helpers
         {
             SetReminders();
             SetNewGameNotification();
+            if (TimeManager.Instance.IsRunning("LeaderboardLeagueTimer"))
+            {
+                SetLeagueNotifications();
+            }
         }
 
         public static void CancelOnExitNotifications()
