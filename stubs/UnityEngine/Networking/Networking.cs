@@ -1,9 +1,14 @@
-// Stand-in for UnityEngine.Networking (UNET): types the Bluetooth multiplayer code compiles against. There is no
-// network: no server runs, no client connects, sends fail. NetworkWriter/NetworkReader really round-trip messages.
+// Stand-in for UnityEngine.Networking (UNET), for the Bluetooth multiplayer code: a NetworkManager that hosts a game
+// or joins one, and carries the messages between two running copies of the game over a TCP socket on this machine
+// (the LostPolygon stand-in points it there, in place of the Bluetooth link). NetworkWriter/NetworkReader really
+// round-trip messages.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 
 namespace UnityEngine.Networking
@@ -107,44 +112,141 @@ namespace UnityEngine.Networking
         }
     }
 
+    // One end of a connection: over the socket to the other copy of the game, or (the host's own client) to its
+    // peer in this process. Messages received on it go to the handlers of its side (server or client).
     public class NetworkConnection
     {
         public int hostId = -1;
         public int connectionId = -1;
         public bool logNetworkMessages;
 
-        // Not connected: nothing is sent.
-        public virtual bool Send(short msgType, MessageBase msg) => false;
+        internal TcpClient m_Socket;
+        internal NetworkConnection m_Peer;
+        internal Dictionary<short, NetworkMessageDelegate> m_Handlers;
+        private readonly List<byte> m_Received = new List<byte>();
+
+        // Each message goes as its type and length (two 16-bit values) and its bytes.
+        public virtual bool Send(short msgType, MessageBase msg)
+        {
+            var writer = new NetworkWriter();
+            msg.Serialize(writer);
+            byte[] body = writer.ToArray();
+            if (m_Peer != null)
+            {
+                m_Peer.Handle(msgType, body);
+                return true;
+            }
+            if (m_Socket == null)
+                return false;
+            var frame = new List<byte>(BitConverter.GetBytes(msgType));
+            frame.AddRange(BitConverter.GetBytes((ushort)body.Length));
+            frame.AddRange(body);
+            try
+            {
+                m_Socket.Client.Send(frame.ToArray());
+                return true;
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
+        private void Handle(short msgType, byte[] body)
+        {
+            NetworkMessageDelegate handler;
+            if (m_Handlers != null && m_Handlers.TryGetValue(msgType, out handler))
+                handler(new NetworkMessage { msgType = msgType, conn = this, reader = new NetworkReader(body) });
+        }
+
+        // Hands on the messages that arrived; false when the other end has just closed.
+        internal bool Receive()
+        {
+            if (m_Socket == null)
+                return true;
+            bool closed;
+            try
+            {
+                var socket = m_Socket.Client;
+                while (socket.Available > 0)
+                {
+                    var buffer = new byte[socket.Available];
+                    m_Received.AddRange(buffer.Take(socket.Receive(buffer)));
+                }
+                closed = socket.Poll(0, SelectMode.SelectRead) && socket.Available == 0;
+            }
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+            {
+                closed = true;
+            }
+
+            while (m_Received.Count >= 4 && m_Received.Count >= 4 + BitConverter.ToUInt16(m_Received.ToArray(), 2))
+            {
+                byte[] head = m_Received.Take(4).ToArray();
+                int length = BitConverter.ToUInt16(head, 2);
+                byte[] body = m_Received.Skip(4).Take(length).ToArray();
+                m_Received.RemoveRange(0, 4 + length);
+                Handle(BitConverter.ToInt16(head, 0), body);
+            }
+
+            if (closed)
+                Disconnect();
+            return !closed;
+        }
+
+        public void Disconnect()
+        {
+            if (m_Socket != null)
+                m_Socket.Close();
+            m_Socket = null;
+            m_Peer = null;
+        }
 
         public override string ToString() => string.Format("hostId: {0} connectionId: {1}", hostId, connectionId);
     }
 
     public class NetworkClient
     {
-        private readonly Dictionary<short, NetworkMessageDelegate> m_Handlers = new Dictionary<short, NetworkMessageDelegate>();
+        internal readonly Dictionary<short, NetworkMessageDelegate> m_Handlers = new Dictionary<short, NetworkMessageDelegate>();
 
-        public NetworkConnection connection { get; } = new NetworkConnection();
-        public bool isConnected => false;
+        public NetworkConnection connection { get; internal set; }
 
         public void RegisterHandler(short msgType, NetworkMessageDelegate handler) => m_Handlers[msgType] = handler;
-        public bool Send(short msgType, MessageBase msg) => connection.Send(msgType, msg);
+        public bool Send(short msgType, MessageBase msg) => connection != null && connection.Send(msgType, msg);
     }
 
+    // The server of the host: its listening socket on this machine and the connections of the clients (the
+    // first is the host's own client).
     public static class NetworkServer
     {
-        private static readonly Dictionary<short, NetworkMessageDelegate> s_Handlers = new Dictionary<short, NetworkMessageDelegate>();
-        private static readonly List<NetworkConnection> s_Connections = new List<NetworkConnection>();
+        internal static readonly Dictionary<short, NetworkMessageDelegate> s_Handlers = new Dictionary<short, NetworkMessageDelegate>();
+        internal static readonly List<NetworkConnection> s_Connections = new List<NetworkConnection>();
+        internal static TcpListener s_Listener;
 
-        public static bool active => false;
+        public static bool active => s_Listener != null;
         public static ReadOnlyCollection<NetworkConnection> connections => s_Connections.AsReadOnly();
 
         public static void RegisterHandler(short msgType, NetworkMessageDelegate handler) => s_Handlers[msgType] = handler;
+
+        internal static void Shutdown()
+        {
+            s_Connections.ForEach(c => c.Disconnect());
+            s_Connections.Clear();
+            s_Handlers.Clear();
+            if (s_Listener != null)
+                s_Listener.Stop();
+            s_Listener = null;
+        }
     }
 
+    // Hosts a game (a server and its own client) or joins one as a client, at networkAddress:networkPort; each
+    // frame it takes the new connections and the messages that arrived, calling its overrides as UNET does.
     public class NetworkManager : MonoBehaviour
     {
         private static NetworkManager s_Singleton;
 
+        public string networkAddress = "localhost";
+        public int networkPort = 7777;
         public NetworkClient client;
 
         // The live NetworkManager.
@@ -155,6 +257,92 @@ namespace UnityEngine.Networking
                 if (s_Singleton == null) s_Singleton = FindObjectOfType<NetworkManager>();
                 return s_Singleton;
             }
+        }
+
+        public virtual NetworkClient StartHost()
+        {
+            try
+            {
+                NetworkServer.s_Listener = new TcpListener(Dns.GetHostAddresses(networkAddress)[0], networkPort);
+                NetworkServer.s_Listener.Start();
+            }
+            catch (SocketException e)
+            {
+                NetworkServer.s_Listener = null;
+                Debug.LogError("StartHost: " + e.Message);
+                return null;
+            }
+            OnStartServer();
+
+            client = new NetworkClient();
+            var toClient = new NetworkConnection { connectionId = 0, m_Handlers = NetworkServer.s_Handlers };
+            client.connection = new NetworkConnection { connectionId = 0, m_Handlers = client.m_Handlers, m_Peer = toClient };
+            toClient.m_Peer = client.connection;
+            NetworkServer.s_Connections.Add(toClient);
+            OnStartClient(client);
+            OnServerConnect(toClient);
+            OnClientConnect(client.connection);
+            return client;
+        }
+
+        public virtual NetworkClient StartClient()
+        {
+            client = new NetworkClient();
+            client.connection = new NetworkConnection { hostId = 0, connectionId = 1, m_Handlers = client.m_Handlers };
+            OnStartClient(client);
+            try
+            {
+                client.connection.m_Socket = new TcpClient(networkAddress, networkPort);
+            }
+            catch (SocketException e)
+            {
+                Debug.Log("StartClient: " + e.Message);
+                OnClientDisconnect(client.connection);
+                return client;
+            }
+            OnClientConnect(client.connection);
+            return client;
+        }
+
+        public virtual void StopHost()
+        {
+            OnStopHost();
+            NetworkServer.Shutdown();
+            StopClient();
+        }
+
+        public virtual void StopClient()
+        {
+            if (client != null && client.connection != null)
+                client.connection.Disconnect();
+            client = null;
+        }
+
+        private void Update()
+        {
+            if (NetworkServer.active)
+            {
+                while (NetworkServer.s_Listener.Pending())
+                {
+                    var conn = new NetworkConnection { hostId = 0, connectionId = NetworkServer.s_Connections.Count, m_Handlers = NetworkServer.s_Handlers };
+                    conn.m_Socket = NetworkServer.s_Listener.AcceptTcpClient();
+                    NetworkServer.s_Connections.Add(conn);
+                    OnServerConnect(conn);
+                }
+                foreach (var conn in NetworkServer.s_Connections.ToArray())
+                {
+                    if (!conn.Receive() && NetworkServer.s_Connections.Remove(conn))
+                        OnServerDisconnect(conn);
+                }
+            }
+            if (client != null && client.connection != null && !client.connection.Receive())
+                OnClientDisconnect(client.connection);
+        }
+
+        private void OnDestroy()
+        {
+            NetworkServer.Shutdown();
+            StopClient();
         }
 
         public virtual void OnStartServer() { }
