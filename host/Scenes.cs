@@ -108,7 +108,7 @@ namespace Host
         // The game hub: its screen is the current one when the scene starts.
         private const string SelectGame = Canvas;
 
-        // The Tic Tac Toe game: InitScene opens its main menu.
+        // The Tic Tac Toe game: InitScene opens its main menu; the network manager of the Bluetooth match.
         private const string TicTacToe = Canvas + @"
 [InitScene]
   Assets.Main.TicTacToeGlow.src.app.InitScene
@@ -120,6 +120,8 @@ namespace Host
   ShowLeagueNotifications = true
   Assets.Nordedor.Framework.UnityComponents.Screen.engine.ScreenChangeChecks
   _ScreenChangeListeners -> Check
+[BluetoothNetworkManager]
+  Assets.Main.TicTacToeGlow.src.app.screens.screen.Multiplayer.TicTacToeBluetoothNetworkManager
 ";
 
         // The Glow Chess menu: GlowChessInitScene opens the chess main menu. The game picker (a dot per game, the current
