@@ -127,6 +127,13 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
 
         private void OponentMove(PlayerMove move)
         {
+            StartCoroutine(PlayOponentMove(move));
+        }
+
+        // A move of the opponent is played once this side's board is ready.
+        private IEnumerator PlayOponentMove(PlayerMove move)
+        {
+            yield return InGameCore.Instace.WaitForGridReady();
             InGameCore.Instace.ProcessMove(move._X, move._Y, move._Type);
             ProcessGameProgeress(false);
         }
@@ -166,7 +173,6 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
         {
             gameOverParams._UseWinGraphic = win != Tile.TYPE_NONE;
             gameOverParams._WinGraphic = DynamicSpritesHolder._Instance.GetPlayerIcon(win == m_PlayerSymbol ? GameModel.Instance._GameState._PlayerIcon : Manager._OponentIcon);
-            gameOverParams._NextLocked = true;
         }
 
         // Play again starts the next game of the match on both devices; Back leaves the match.

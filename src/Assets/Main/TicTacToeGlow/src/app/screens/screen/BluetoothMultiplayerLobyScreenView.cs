@@ -33,6 +33,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
         {
             base.Awake();
             Manager.PLAYER_QUIT_LISTENER.AddListener(StopGame);
+            Manager.OPONENT_QUIT_LISTENER.AddListener(OponentQuit);
         }
 
         protected void Start()
@@ -64,14 +65,12 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
         {
             base.OnEnable();
             Manager.OPONENT_START_LISTENER.AddListener(OponentStart);
-            Manager.OPONENT_QUIT_LISTENER.AddListener(OponentQuit);
         }
 
         protected override void OnDisable()
         {
             base.OnDisable();
             Manager.OPONENT_START_LISTENER.RemoveListener(OponentStart);
-            Manager.OPONENT_QUIT_LISTENER.RemoveListener(OponentQuit);
         }
 
         protected void Update()
