@@ -79,7 +79,7 @@ namespace Game.Tests
         private const string Marker = "wait 0";
         private readonly System.Diagnostics.Process m_Process;
 
-        public LiveHost(string dataDir)
+        public LiveHost(string dataDir, params (string Name, string Value)[] environment)
         {
             string hostDll = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Host.dll");
             var start = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + hostDll + "\"")
@@ -89,6 +89,8 @@ namespace Game.Tests
                 UseShellExecute = false
             };
             start.Environment["GAME_DATA_DIR"] = dataDir;
+            foreach (var (name, value) in environment)
+                start.Environment[name] = value;
             m_Process = System.Diagnostics.Process.Start(start);
             Do(Marker);
         }
