@@ -12,7 +12,7 @@ namespace Game.Tests
         [Fact]
         public void TwoDevicesMeetInTheLobbyPlayAMatchToItsResultAndTheOneLeftIsTold()
         {
-            var port = ("GAME_BLUETOOTH_PORT", FreePort().ToString());
+            string port = "GAME_BLUETOOTH_PORT=" + FreePort();
             string annLobby, bobLobby, annEnd, bobEnd, annLeft;
             using (var ann = new LiveHost(HostSession.NewDataDir(), port))
             using (var bob = new LiveHost(HostSession.NewDataDir(), port))

@@ -32,9 +32,7 @@ namespace Game.Tests
                 RedirectStandardError = true,
                 UseShellExecute = false
             };
-            start.Environment["GAME_DATA_DIR"] = dataDir;
-            if (setting != null)
-                start.Environment[setting.Split('=')[0]] = setting.Split('=')[1];
+            SetEnvironment(start, dataDir, setting);
             using (var process = Process.Start(start))
             {
                 var error = process.StandardError.ReadToEndAsync();
@@ -46,6 +44,14 @@ namespace Game.Tests
                     process.Kill();
                 return output + error.Result;
             }
+        }
+
+        // The host's saved game folder and, where given, one more setting NAME=VALUE.
+        internal static void SetEnvironment(ProcessStartInfo start, string dataDir, string setting)
+        {
+            start.Environment["GAME_DATA_DIR"] = dataDir;
+            if (setting != null)
+                start.Environment[setting.Split('=')[0]] = setting.Split('=')[1];
         }
 
         // The lines that a "show" printed: those after the command's echo up to the next echoed command.
@@ -79,7 +85,7 @@ namespace Game.Tests
         private const string Marker = "wait 0";
         private readonly System.Diagnostics.Process m_Process;
 
-        public LiveHost(string dataDir, params (string Name, string Value)[] environment)
+        public LiveHost(string dataDir, string setting = null)
         {
             string hostDll = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Host.dll");
             var start = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + hostDll + "\"")
@@ -88,9 +94,7 @@ namespace Game.Tests
                 RedirectStandardOutput = true,
                 UseShellExecute = false
             };
-            start.Environment["GAME_DATA_DIR"] = dataDir;
-            foreach (var (name, value) in environment)
-                start.Environment[name] = value;
+            HostSession.SetEnvironment(start, dataDir, setting);
             m_Process = System.Diagnostics.Process.Start(start);
             Do(Marker);
         }
