@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
@@ -68,9 +67,7 @@ namespace Game.Tests
                 string screen = host.Do("show");
                 if (screen.Contains("GameOverPopup"))
                     break;
-                var tiles = screen.Split('\n').Where(l => l.Contains("Tile(Clone)")).ToList();
-                int empty = tiles.FindIndex(l => !l.Contains("_SpriteCircle") && !l.Contains("_SpriteCross"));
-                host.Do("click Tile(Clone) " + (empty + 1));
+                host.Do("click Tile(Clone) " + (SinglePlayerTests.FirstEmptyTile(screen) + 1));
             }
             first.Do("wait 2");
             second.Do("wait 2");

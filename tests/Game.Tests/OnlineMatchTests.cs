@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -48,8 +47,7 @@ namespace Game.Tests
                 string screen = host.Do("show");
                 if (screen.Contains("GameOverPopup"))
                     return screen;
-                var tiles = screen.Split('\n').Where(l => l.Contains("Tile(Clone)")).ToList();
-                int empty = tiles.FindIndex(l => !l.Contains("_SpriteCircle") && !l.Contains("_SpriteCross"));
+                int empty = SinglePlayerTests.FirstEmptyTile(screen);
                 if (empty >= 0)
                     host.Do("click Tile(Clone) " + (empty + 1));
                 host.Do("wait 2");

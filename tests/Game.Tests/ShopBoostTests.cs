@@ -193,8 +193,7 @@ namespace Game.Tests
         // Plays the first empty tile and lets the AI answer; returns the screen then.
         private static string PlayFirstEmptyTile(LiveHost host)
         {
-            var tiles = Lines(host.Do("show"), "Tile(Clone)");
-            int empty = tiles.FindIndex(l => !l.Contains("_SpriteCircle") && !l.Contains("_SpriteCross"));
+            int empty = SinglePlayerTests.FirstEmptyTile(host.Do("show"));
             host.Do("click Tile(Clone) " + (empty + 1));
             host.Do("wait 2");
             return host.Do("show");

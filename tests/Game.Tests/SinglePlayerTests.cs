@@ -44,14 +44,20 @@ namespace Game.Tests
                 string screen = host.Do("show");
                 if (screen.Contains("GameOverPopup"))
                     return screen;
-                var tiles = screen.Split('\n').Where(l => l.Contains("Tile(Clone)")).ToList();
-                int empty = tiles.FindIndex(l => !l.Contains("_SpriteCircle") && !l.Contains("_SpriteCross"));
+                int empty = FirstEmptyTile(screen);
                 Assert.True(empty >= 0, screen);
                 host.Do("click Tile(Clone) " + (empty + 1));
                 host.Do("wait 2");
             }
 
             return host.Do("show");
+        }
+
+        // The index of the first tile on the screen that holds no symbol, or -1.
+        internal static int FirstEmptyTile(string screen)
+        {
+            var tiles = screen.Split('\n').Where(l => l.Contains("Tile(Clone)")).ToList();
+            return tiles.FindIndex(l => !l.Contains("_SpriteCircle") && !l.Contains("_SpriteCross"));
         }
     }
 }
