@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests
@@ -41,6 +42,27 @@ namespace Game.Tests
             string restarted = HostSession.Screen(HostSession.Run(data, "click GameHubItem(Clone)", "click _CampaignButton", "wait 2", "show", "quit"));
             Assert.Contains("Level-1 [tap] {FirstStar:starOn, SecondStar:starOn, ThirdStar:starOn, Completed", restarted);
             Assert.Matches("Level-2 \\[tap\\][^\\n]*\\n\\s+Title \"2\"", restarted);
+        }
+
+        private static readonly string[] WinTutorialLevel =
+        {
+            "click Level-1", "click PlayButton", "click _CloseHelpButton", "click _ClickAbleArea", "wait 2",
+            "click _ClickAbleArea", "wait 2", "click _ClickAbleArea", "wait 3", "click _NextStageButton", "wait 2"
+        };
+
+        // Winning level 1 again after Options -> Clear progress opens level 2 again.
+        [Fact]
+        public void ClearedCampaignReopensLevelTwoWhenLevelOneIsWonAgain()
+        {
+            var commands = new List<string> {"click _PlayButton", "click _CampaignButton", "wait 2"};
+            commands.AddRange(WinTutorialLevel);
+            commands.AddRange(new[] {"click OptionsButton", "click ClearProgressButton", "click CloseButton"});
+            commands.AddRange(WinTutorialLevel);
+            commands.AddRange(new[] {"show", "quit"});
+
+            string map = HostSession.Screen(HostSession.Run(HostSession.NewDataDir(), commands.ToArray()));
+
+            Assert.Matches("Level-2 \\[tap\\][^\\n]*\\n\\s+Title \"2\"", map);
         }
     }
 }

@@ -105,5 +105,32 @@ namespace Game.Tests
         {
             return text.Split(new[] {part}, StringSplitOptions.None).Length - 1;
         }
+
+        // The tap on a chess campaign level loads the board; it must not also land on the new board.
+        [Fact]
+        public void TheTapThatLoadsTheChessBoardLeavesTheBoardUntouched()
+        {
+            string data = HostSession.NewDataDir();
+
+            string output = HostSession.Run(data, "click _PlayButton 2", "click _SinglePlayer", "click Level-1", "click _FinishButton",
+                "click _BackButton", "click _SinglePlayer", "click Level-1", "show", "quit");
+
+            string board = HostSession.Screen(output);
+            Assert.Contains("GridCell-0 [tap]", board);
+            Assert.DoesNotContain("Figure", board);
+        }
+
+
+        // The options popup over the chess board (shown outside the ScreenHolder there) closes.
+        [Fact]
+        public void OptionsOverTheChessBoardClose()
+        {
+            string output = HostSession.Run(HostSession.NewDataDir(), "click _PlayButton 2", "click _SinglePlayer",
+                "click Level-1", "click OptionsButton", "show", "click CloseButton", "show", "quit");
+
+            Assert.Contains("OptionsPopup(Clone)", HostSession.Screen(output, 0));
+            Assert.Contains("ChessGame", HostSession.Screen(output, 1));
+            Assert.DoesNotContain("OptionsPopup", HostSession.Screen(output, 1));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using System.Threading;
 using Xunit;
 
 namespace Game.Tests
@@ -54,6 +55,31 @@ namespace Game.Tests
             }
 
             return host.Do("show");
+        }
+
+        // Back on the panel shown when the online opponent is idle hides it (the idle check is real time).
+        [Fact]
+        public void DisconnectPanelHidesOnBack()
+        {
+            string idle, back;
+            using (var host = new LiveHost(HostSession.NewDataDir()))
+            {
+                host.Do("click _PlayButton");
+                host.Do("click _MultiplayerButton");
+                host.Do("click _Online");
+                host.Do("wait 8");
+                host.Do("click _HostButton");
+                host.Do("click PlayButton");
+                host.Do("wait 4");
+                Thread.Sleep(21000);
+                host.Do("wait 1");
+                idle = host.Do("show");
+                host.Do("click _BackButton");
+                back = host.Do("show");
+            }
+
+            Assert.Contains("_DisconnectPanel", idle);
+            Assert.DoesNotContain("_DisconnectPanel", back);
         }
     }
 }

@@ -255,5 +255,20 @@ namespace Game.Tests
         {
             return JObject.Parse((string) Save(data)["GameState_Statistics"]);
         }
+
+        // Started offline (GAME_OFFLINE=1), a boost with none left shows the no-internet popup instead of its shop.
+        [Fact]
+        public void OfflineABoostWithNoneLeftShowsTheNoInternetPopup()
+        {
+            string data = HostSession.NewDataDir();
+            File.WriteAllText(Path.Combine(data, "prefs.json"), "{\"ints\":{},\"floats\":{},\"strings\":{\"GameState_TicTacToeState\":"
+                + "\"{\\\"_BoostTypesUnlocked\\\":[\\\"Inspector\\\"],\\\"_Boosts\\\":{\\\"Inspector\\\":0}}\"}}");
+
+            string output = HostSession.RunWith(data, "GAME_OFFLINE=1", "click _PlayButton", "click _SinglePlayerButton",
+                "click _CustomSingleplayerButton", "click PlayButton", "wait 3", "click BoostButton(Clone)", "show", "quit");
+
+            Assert.Contains("Message \"No internet connection\"", HostSession.Screen(output));
+            Assert.DoesNotContain("BoostVideoShopPopup", output);
+        }
     }
 }
