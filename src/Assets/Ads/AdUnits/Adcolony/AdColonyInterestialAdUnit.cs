@@ -139,6 +139,7 @@ namespace Assets.Ads.AdUnits.Adcolony
             if (IsReady())
             {
                 _adColonyEngine.ShowAd(_ad);
+                _ad = null;
                 OnAdShown(this, new AdUnitEventArguments() {_AdUnit = AdUnitId });
                 return true;
             }
