@@ -89,6 +89,7 @@ namespace Assets.Ads.AdUnits.Adcolony
             {
                 SIGNAL_VIDEO_RESAULT = callback;
                 _adColonyEngine.ShowAd(_ad);
+                _ad = null;
                 OnAdShown(this, new AdUnitEventArguments() { _AdUnit = AdUnitId});
                 return true;
             }
