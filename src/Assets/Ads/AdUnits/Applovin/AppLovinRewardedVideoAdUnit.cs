@@ -12,6 +12,7 @@ namespace Assets.Ads.AdUnits.Applovin
         Action<bool>             SIGNAL_VIDEO_RESAULT;
         public const  int        LOAD_RETRY = 10;
         private       int        m_loads;
+        private       bool       m_rewardApproved;
         event EventHandler<AdFailedToLoadEventArgs> _OnAdFailedToLoad = delegate {};
         event EventHandler<EventArgs> _OnAdLoaded = delegate {};
         event EventHandler<EventArgs> _OnAdOpening = delegate {};
@@ -52,9 +53,11 @@ namespace Assets.Ads.AdUnits.Applovin
 		public void _OnVideoResultAdApplovin(string eventName)
         {
             if (eventName.Contains ("REWARDAPPROVEDINFO")) {
+                m_rewardApproved = true;
             } else if (eventName.Contains ("HIDDENREWARDED")) {
                 m_loads = 0;
-                SIGNAL_VIDEO_RESAULT (true);
+                SIGNAL_VIDEO_RESAULT (m_rewardApproved);
+                m_rewardApproved = false;
                 Load ();
             } else if (eventName.Contains ("LOADREWARDEDFAILED")) {
                 if (m_loads <= LOAD_RETRY) {
@@ -69,6 +72,7 @@ namespace Assets.Ads.AdUnits.Applovin
             if (IsReady())
             {
                 SIGNAL_VIDEO_RESAULT = callback;
+                m_rewardApproved = false;
                 _appLovinAdEngine.ShowRewardedInterstitial();
 
                 _OnAdShown(this, new AdUnitEventArguments { _AdUnit = AdUnitId });
