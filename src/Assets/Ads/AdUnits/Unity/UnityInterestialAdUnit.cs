@@ -121,9 +121,11 @@ namespace Assets.Ads.AdUnits.Unity
             {
                 case ShowResult.Finished:
                     OnAdShown(this, new AdUnitEventArguments { _AdUnit = AdUnitId });
+                    OnAdClosed(this, EventArgs.Empty);
                     break;
                 case ShowResult.Skipped:
                     OnAdShown(this, new AdUnitEventArguments { _AdUnit = AdUnitId });
+                    OnAdClosed(this, EventArgs.Empty);
                     break;
                 case ShowResult.Failed:
                     OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "Unity fail to show" });
