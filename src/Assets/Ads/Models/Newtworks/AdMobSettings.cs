@@ -21,6 +21,7 @@ namespace Assets.Ads.Models.Newtworks
         {
             return new AdMobSettings()
             {
+                AppId = AppId,
                 AdUnits = CloneUnits()
             };
         }
