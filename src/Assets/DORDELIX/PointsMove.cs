@@ -57,7 +57,7 @@ namespace Assets.DORDELIX
                 if (_FistPositionSet && m_positions.Count > _IndexStart + 1)
                 {
                     m_Index = _IndexStart + 1;
-                    m_TargetPoint = m_positions[m_Index];
+                    m_TargetPoint = m_positions[m_Index++];
                     transform.position = m_positions[_IndexStart];
                 }   
             }
@@ -92,7 +92,7 @@ namespace Assets.DORDELIX
 
 		protected override void Update2()
 		{
-		    if (m_Finished && !_Loop)
+		    if (m_Finished && (!_Loop || m_positions.Count == 0))
 		    {
 		        return;
 		    }
