@@ -18,7 +18,7 @@ namespace Assets.External_Assets.Utils
 
         public static GuiButtonManager Init()
         {
-            if (m_Insance == null)
+            if (m_Insance == null || m_Insance.m_GuiLayerView == null)
             {
                 m_Insance = new GuiButtonManager();
             }
