@@ -10,15 +10,22 @@ namespace Assets.External_Assets.Utils
     public class GuiLayerView : MonoBehaviour
     {
 
-        float buttonWidth = 0.25f * Screen.width;
-        float buttonHeight = 0.05f * Screen.height;
+        float buttonWidth;
+        float buttonHeight;
         List<ButtonGui> m_buttons = new List<ButtonGui>();
 
         Texture2D blackTexture;
         void Awake()
         {
+            buttonWidth = 0.25f * Screen.width;
+            buttonHeight = 0.05f * Screen.height;
             blackTexture = new Texture2D(550, 100);
-            blackTexture.SetPixel(0, 0, Color.black);
+            Color[] pixels = blackTexture.GetPixels();
+            for (int i = 0; i < pixels.Length; i++)
+            {
+                pixels[i] = Color.black;
+            }
+            blackTexture.SetPixels(pixels);
             blackTexture.Apply();
         }
         public void OnGUI()
