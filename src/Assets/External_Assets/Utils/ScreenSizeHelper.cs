@@ -19,13 +19,13 @@ namespace Assets.External_Assets.Utils
 		    // Pixels divided by dpi/160 give density-independent units, which are then scaled by
 		    // the fraction of the reference width. Example: a screen 1080 pixels wide at 480 dpi
 		    // is 360 units, and a width of 270 gives 180.
-		    return Screen.width / (GetDpi() / 160.0f) * proc;
+		    return Screen.width / (GetDpi() > 0 ? GetDpi() / 160.0f : 1.0f) * proc;
 	    }
 
 	    public static float GetDPIHeight(float height)
 	    {
 		    float proc = height / _ScreenHeight;
-		    return Screen.height / (GetDpi() / 160.0f) * proc;
+		    return Screen.height / (GetDpi() > 0 ? GetDpi() / 160.0f : 1.0f) * proc;
 	    }
 
 	    private static float GetDpi()
