@@ -13,7 +13,7 @@ namespace Assets.External_Assets.Utils.components {
         }
 
         public static GuiButtonManager Init() {
-            if (m_Insance == null) {
+            if (m_Insance == null || m_Insance.m_GuiLayerView == null) {
                 m_Insance = new GuiButtonManager();
             }
 
@@ -41,7 +41,9 @@ namespace Assets.External_Assets.Utils.components {
         private Texture2D blackTexture;
 
         private void Awake() {
-            blackTexture = new Texture2D(550, 100);
+            buttonWidth = 0.25f * Screen.width;
+            buttonHeight = 0.05f * Screen.height;
+            blackTexture = new Texture2D(1, 1);
             blackTexture.SetPixel(0, 0, Color.black);
             blackTexture.Apply();
         }
@@ -58,8 +60,8 @@ namespace Assets.External_Assets.Utils.components {
             }
         }
 
-        private float buttonWidth = 0.25f * Screen.width;
-        private float buttonHeight = 0.05f * Screen.height;
+        private float buttonWidth;
+        private float buttonHeight;
 
         private List<ButtonGui> m_buttons = new List<ButtonGui>();
 
