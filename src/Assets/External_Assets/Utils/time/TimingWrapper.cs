@@ -85,7 +85,7 @@ namespace Assets.External_Assets.Utils.time
             }
             else
             {
-                m_T = 1;
+                m_T = _CustomAnimation ? _CustomCurve.Evaluate(1f) : GetOverrideTime(1f, _AnimationType);
             }
 
             return m_T;
