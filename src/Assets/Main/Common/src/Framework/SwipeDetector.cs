@@ -96,7 +96,7 @@ namespace Assets.Main.Common.src.Framework
                 }
             }
 
-            if (currentSwipe.y < SwipeDetector.DETECT_TRESHOLD) //DOWN
+            if (currentSwipe.y < -SwipeDetector.DETECT_TRESHOLD) //DOWN
             {
                 if (currentSwipe.x > -0.5f && currentSwipe.x < 0.5f)
                 {
@@ -104,7 +104,7 @@ namespace Assets.Main.Common.src.Framework
                 }
             }
 
-            if (currentSwipe.x < SwipeDetector.DETECT_TRESHOLD) //LEFT
+            if (currentSwipe.x < -SwipeDetector.DETECT_TRESHOLD) //LEFT
             {
                 if (currentSwipe.y > -0.3f && currentSwipe.y < 0.3f)
                 {
