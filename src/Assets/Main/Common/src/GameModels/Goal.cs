@@ -52,6 +52,10 @@ namespace Assets.Main.Common.src.GameModels
                 _Value = _Value,
                 _ValueToAchieve = _ValueToAchieve,
                 _Finished = _Finished,
+                _IntervalContition = _IntervalContition,
+                _Recuring = _Recuring,
+                m_initialised = m_initialised,
+                m_baseValue = m_baseValue,
             };
         }
 
@@ -88,7 +92,7 @@ namespace Assets.Main.Common.src.GameModels
                 var hashCode = _Id;
                 hashCode = (hashCode * 397) ^ (_Name != null ? _Name.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ _ValueToAchieve;
-                hashCode = (hashCode * 397) ^ (_Condition != null ? _Condition.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (_Condition != null ? _Condition.GetType().Name.GetHashCode() : 0);
                 return hashCode;
             }
         }
