@@ -122,7 +122,8 @@ namespace Assets.Main.Common.src.MonoBehaviours
 			}
 			else
 			{
-				_Line.transform.localPosition = (_LinePosition = _Line.transform.InverseTransformPoint(middle));
+				Transform parent = _Line.transform.parent;
+				_Line.transform.localPosition = (_LinePosition = parent != null ? parent.InverseTransformPoint(middle) : middle);
 			}
 
 		    Vector3 angle = end - start;
