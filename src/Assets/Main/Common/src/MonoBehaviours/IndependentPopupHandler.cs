@@ -51,7 +51,7 @@ public class IndependentPopupHandler : MonoBehaviour {
 	}
 
 	public T GetAliveIndependetpopup<T>() where T : MonoBehaviour {
-		var popup = _AliveIndependentPopups.FirstOrDefault(x => x.GetComponent<T>() != null);
+		var popup = _AliveIndependentPopups.FirstOrDefault(x => x != null && x.GetComponent<T>() != null);
 		return popup == null ? null : popup.GetComponent<T>();
 	}
 
@@ -117,7 +117,9 @@ public class IndependentPopupHandler : MonoBehaviour {
 			if (ScreenHolder.Instance._Active) {
 				ScreenHolder.Instance.ShowScreen(ScreenIds.LeaderboardScreen, ScreenIds.MainMenuScreen);
 			}
-			PlayerAndNavigationPanelScript._Instance.CaptureSwiping(true);
+			if (PlayerAndNavigationPanelScript._Instance) {
+				PlayerAndNavigationPanelScript._Instance.CaptureSwiping(true);
+			}
 			if (notification.gameObject != null) {
 				Destroy(notification.gameObject);
 			}
@@ -217,6 +219,7 @@ public class IndependentPopupHandler : MonoBehaviour {
 				_AliveIndependentPopups.Remove(promo.gameObject);
 				Destroy(promo.gameObject);
 			}
+			_GamePromoButtonVisible = false;
 		}
 	}
 
