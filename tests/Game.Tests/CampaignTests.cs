@@ -36,6 +36,7 @@ namespace Game.Tests
 
             Assert.Contains("_Tittle \"Congratulation\"", HostSession.Screen(output, 0));
             string map = HostSession.Screen(output, 1);
+            Assert.Contains("Level-1 [tap] {FirstStar:starOn, SecondStar:starOn, ThirdStar:starOn, Completed", map);
             Assert.Matches("Level-2 \\[tap\\][^\\n]*\\n\\s+Title \"2\"", map);
             Assert.Matches("Level-3 \\[tap\\][^\\n]*\\n\\s+Locked \"locked\"", map);
 

@@ -81,10 +81,10 @@ namespace Assets.Main.Common.src.MonoBehaviours
                 if (levelData == null)
                 {
                     Debug.Log("Null LevelData");
-                    return;
+                    continue;
                 }
 
-                existingLevel._Level = levelData;
+                SettingUpLevel(existingLevel);
             }
         }
 
