@@ -11,6 +11,7 @@ namespace Assets.Main.Common.src.Screen.engine
     {
         public Image _BackgroundImage;
         private Material m_ShaderedMaterial;
+        private Sprite m_ScreenshotSprite;
         #region IScreenView implementation
 
         public strange.extensions.signal.impl.Signal SignalInitComplete { get; private set; }
@@ -56,7 +57,13 @@ namespace Assets.Main.Common.src.Screen.engine
         {
             if (_BackgroundImage != null)
             {
-                _BackgroundImage.sprite = ScreenshotHelper.TakeScreenshot(75, 2, 2);
+                if (m_ScreenshotSprite != null)
+                {
+                    Destroy(m_ScreenshotSprite.texture);
+                    Destroy(m_ScreenshotSprite);
+                }
+                m_ScreenshotSprite = ScreenshotHelper.TakeScreenshot(75, 2, 2);
+                _BackgroundImage.sprite = m_ScreenshotSprite;
                 if (m_ShaderedMaterial == null)
                 {
                     m_ShaderedMaterial = new Material(Shader.Find("ts/fast/PopUpBg"));
@@ -77,10 +84,11 @@ namespace Assets.Main.Common.src.Screen.engine
 
         public virtual void FadeOut()
         {
-            if (_BackgroundImage != null)
+            if (_BackgroundImage != null && m_ScreenshotSprite != null)
             {
-                Destroy(_BackgroundImage.sprite.texture);
-                Destroy(_BackgroundImage.sprite);
+                Destroy(m_ScreenshotSprite.texture);
+                Destroy(m_ScreenshotSprite);
+                m_ScreenshotSprite = null;
             }
 
             SignalFadeOutComplete.Dispatch();
