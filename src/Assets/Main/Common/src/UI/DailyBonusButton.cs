@@ -11,9 +11,12 @@ namespace Assets.Main.Common.src.UI
 {
     public class DailyBonusButton : MonoBehaviour
     {
+        private Sequence _sequence;
+
         void Start()
         {
             Sequence sequence = DOTween.Sequence();
+            _sequence = sequence;
             sequence.AppendInterval(1f);
             sequence.Append(transform.DOShakePosition(1, new Vector3(8,8), 10, 90, false, true));
             sequence.AppendInterval(2f);
@@ -40,6 +43,15 @@ namespace Assets.Main.Common.src.UI
             if (GameModel.Instance._GameState._CurrentGameId != 0)
             {
                 Destroy(gameObject);
+            }
+        }
+
+        void OnDestroy()
+        {
+            if (_sequence != null)
+            {
+                _sequence.Kill();
+                _sequence = null;
             }
         }
 
