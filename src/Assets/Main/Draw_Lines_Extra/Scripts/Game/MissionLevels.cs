@@ -163,6 +163,7 @@ namespace Assets.Main.Draw_Lines_Extra.Scripts.Game
             tableLevel.isLocked = levelData.isLocked;
             // On click, the handler publishes this mission and a snapshot of the button list
             // through static fields, then hands the button to UIEvents.
+            tableLevel.GetComponent<Button>().onClick.RemoveAllListeners();
             tableLevel.GetComponent<Button>().onClick.AddListener(() =>
             {
                 Mission.selectedMission = _Mission;
