@@ -18,6 +18,9 @@ namespace Assets.Main.Draw_Lines_Extra.Scripts.Game
 
         public bool runOnStart = true;
 
+        private Coroutine showTextRoutine;
+        private string fullText;
+
         private void Start()
         {
             if (runOnStart)
@@ -33,7 +36,12 @@ namespace Assets.Main.Draw_Lines_Extra.Scripts.Game
                 return;
             }
 
-            var text = textComponent.text;
+            var text = showTextRoutine != null && fullText.StartsWith(textComponent.text) ? fullText : textComponent.text;
+            if (showTextRoutine != null)
+            {
+                StopCoroutine(showTextRoutine);
+                showTextRoutine = null;
+            }
             // The text is cleared before the empty check, so null or empty text still leaves the
             // component blank and starts no coroutine.
             textComponent.text = string.Empty;
@@ -42,7 +50,8 @@ namespace Assets.Main.Draw_Lines_Extra.Scripts.Game
                 return;
             }
 
-            StartCoroutine(ShowText(text));
+            fullText = text;
+            showTextRoutine = StartCoroutine(ShowText(text));
         }
 
         IEnumerator ShowText(string text)
@@ -55,6 +64,7 @@ namespace Assets.Main.Draw_Lines_Extra.Scripts.Game
                 // follows every character, including the last.
                 yield return new WaitForSeconds(delayTime);
             }
+            showTextRoutine = null;
         }
     }
 }
