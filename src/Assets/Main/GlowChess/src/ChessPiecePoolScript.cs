@@ -129,7 +129,7 @@ namespace Assets.Main.GlowChess.src {
             var pool = Pool(piece._ScreenMode);
             if (!pool.ContainsKey(piece._Type))
             {
-                CreatePool(piece._Type, 5);
+                CreatePool(piece._Type, 5, piece._ScreenMode);
             }
 
             // Skipping a piece that is already queued stops a double release from handing the same
@@ -150,6 +150,7 @@ namespace Assets.Main.GlowChess.src {
                 _instance._3DPool = new Dictionary<ChessPieceType, Queue<ChessPiece>>();
                 _instance._2DPool = new Dictionary<ChessPieceType, Queue<ChessPiece>>();
             }
+            _instance = null;
         }
     }
 }
