@@ -36,8 +36,8 @@ namespace Assets.Main.GlowChess.src.game.Models
             pieceRenderer.layer = LayerMask.NameToLayer(Constants.CHESS_PLAIN_LAYER);
             pieceRenderer.transform.SetParent(transform);
             m_Image = pieceRenderer .GetComponent<Image>();
-            m_height = m_Image.rectTransform.sizeDelta.x;
-            m_width = m_Image.rectTransform.sizeDelta.y;
+            m_height = m_Image.rectTransform.sizeDelta.y;
+            m_width = m_Image.rectTransform.sizeDelta.x;
             pieceRenderer.transform.localPosition = new Vector3(0, 0, 0);
 
           
