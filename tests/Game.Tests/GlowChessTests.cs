@@ -32,6 +32,7 @@ namespace Game.Tests
             Assert.Contains("_FinishButtonText \"Skip\"", tutorial);
             Assert.Contains("GameOverDialog", end);
             Assert.Contains("_PlayAgainButton [button]", end);
+            Assert.Matches("_TimerText \"\\d+:\\d\\d\"", end);
 
             // a won level is completed and opens the next one; the tutorial is not shown again
             var state = HostSession.Saved(data, "GameState");

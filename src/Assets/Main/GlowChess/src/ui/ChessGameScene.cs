@@ -75,6 +75,7 @@ namespace Assets.Main.GlowChess.src.ui
 		    _OnboardingTutorial.FINISHED_TUTORIAL_SIGNAL.AddListener(() =>
 		    {
 			    _BoardManager.Resume();
+			    _Timer.StartTimer();
 			    if (_ScreenMode == ScreenMode.ThreeD)
 			    {
 				    _3DCam.gameObject.Activate();
@@ -92,7 +93,7 @@ namespace Assets.Main.GlowChess.src.ui
         public void PlayAgain()
         {
             _BoardManager.Restart();
-            _Timer.RestartTimer();
+            _Timer.StartTimer();
             if (_ScreenMode == ScreenMode.ThreeD)
             {
                 _3DCam.gameObject.Activate();
@@ -105,7 +106,7 @@ namespace Assets.Main.GlowChess.src.ui
             GameModel.Instance._GameState._GlowChessState._GameLevelSetup = _NextLevel;
             LoadLevel();
             _GameOverDialog.Hide();
-            _Timer.RestartTimer();
+            _Timer.StartTimer();
             if (_ScreenMode == ScreenMode.ThreeD)
             {
                 _3DCam.gameObject.Activate();
