@@ -6,7 +6,8 @@ namespace UnityEngine
     [Serializable]
     public struct LayerMask
     {
-        private static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        // Unity's built-in layers, then the project's own (its tag manager): the 2D chess board's cells lie on layer 8.
+        private static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Chessboard2D" };
 
         private int m_Mask;
 

@@ -270,7 +270,7 @@ namespace Assets.Main.GlowChess.src.ui
             var raycastPosition = Camera.main.ScreenToWorldPoint(clickPosition);
 
             RaycastHit2D raycastHit = Physics2D.Raycast(raycastPosition, Vector2.zero, 50f,
-                LayerMask.NameToLayer("Chessboard2D"));
+                LayerMask.GetMask("Chessboard2D"));
             var allHit = raycastHit.collider;
             if (allHit != null)
             {
