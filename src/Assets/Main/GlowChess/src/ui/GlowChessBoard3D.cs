@@ -206,8 +206,8 @@ namespace Assets.Main.GlowChess.src.ui
             Debug.Log(xPieceMove);
             
             Vector3 offset = piece._IsPlayer
-                ? _OponentPlane.localPosition + new Vector3(xPieceMove + 3, 0, -(m_maxFigureWidth/2) + (isRearageZ ? m_maxFigureWidth : 0))
-                : _PlayerPlane.localPosition + new Vector3(zPieceMove+3, 0, (m_maxFigureWidth/2) - (isRearageX ? m_maxFigureWidth : 0));
+                ? _OponentPlane.localPosition + new Vector3(xPieceMove + 3, 0, -(m_maxFigureWidth/2) + (isRearageX ? m_maxFigureWidth : 0))
+                : _PlayerPlane.localPosition + new Vector3(zPieceMove+3, 0, (m_maxFigureWidth/2) - (isRearageZ ? m_maxFigureWidth : 0));
             
             piece.transform.DOLocalMove(offset,_CaptureAnimationTime);
         }
