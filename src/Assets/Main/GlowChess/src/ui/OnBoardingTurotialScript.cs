@@ -67,6 +67,8 @@ namespace Assets.Main.GlowChess.src.ui
             foreach (var p in _PossibleMoves) {
                 ChessPiecePoolScript._Instance.ReleaseChessPiece (p);
             }
+            _PossibleMoves.Clear ();
+            _SelectedPiece = null;
 
         }
 
