@@ -33,6 +33,7 @@ namespace Assets.Main.GlowChess.src.ui.Popup
 		public Signal BACK_TO_MENU_SIGNAL = new Signal();
 
 		private byte starsNumber;
+		private Sprite m_Screenshot;
 		public AudioClip starSoundEffect;
 		public Animator WinDialogAnimator;
 		public Animator firstStarFading;
@@ -90,7 +91,12 @@ namespace Assets.Main.GlowChess.src.ui.Popup
 		{
 			if( _Background != null )
 			{
-				_Background.sprite = ScreenshotHelper.TakeScreenshot(75, 2, 2);
+				if( m_Screenshot != null )
+				{
+					Destroy(m_Screenshot.texture);
+					Destroy(m_Screenshot);
+				}
+				_Background.sprite = m_Screenshot = ScreenshotHelper.TakeScreenshot(75, 2, 2);
 
 				_Background.material = new Material(Shader.Find("ts/fast/PopUpBg"));
 			}
@@ -164,10 +170,13 @@ namespace Assets.Main.GlowChess.src.ui.Popup
         {
             StopAllCoroutines();
 
-            WinDialogAnimator.SetBool("Running", false);
-            firstStarFading.SetBool("Running", false);
-            secondStarFading.SetBool("Running", false);
-            thirdStarFading.SetBool("Running", false);
+            if( WinDialogAnimator != null )
+            {
+                WinDialogAnimator.SetBool("Running", false);
+                firstStarFading.SetBool("Running", false);
+                secondStarFading.SetBool("Running", false);
+                thirdStarFading.SetBool("Running", false);
+            }
             
             gameObject.Deactivate();
         }
