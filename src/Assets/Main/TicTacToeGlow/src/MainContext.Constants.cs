@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Assets.Main.TicTacToeGlow.src {
 public class SettingsConstats {
-	public static int APP_VERSION = short.Parse(
+	public static int APP_VERSION = int.Parse(
 		System.Text.RegularExpressions.Regex.Match(Application.version.Replace(".", string.Empty), @"\d+").Value);
 
 	public static TextAsset DEFAULT_SERVER_CONFIG =
