@@ -158,6 +158,7 @@ namespace Game.Tests
             Assert.Contains("Notification 1557 cancelled", output.Substring(0, ready));
             Assert.Contains("Notification 1557 in 86400s: Tic Tac Toe", output.Substring(ready));
             Assert.Contains("Notification 1558 in 259200s: Tic Tac Toe", output.Substring(ready));
+            Assert.Contains("Notification 1560 in 900s: New game unlocked", output.Substring(ready));
         }
 
         [Fact]

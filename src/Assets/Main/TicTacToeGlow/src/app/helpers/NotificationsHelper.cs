@@ -64,7 +64,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.helpers
 
             if (!GameModel.Instance._GameState._SuperLinesGameState._PromoClicked)
             {
-                LocalNotification.SendNotification((int)NotificationId.NOTIFICATION_REMINDER_24_HOURS_ID, 900, I2.Loc.ScriptLocalization.Notifications.Notifications_New_Game_unlocked_caption, I2.Loc.ScriptLocalization.Notifications.Notifications_New_Game_unlocked_desc, UnityEngine.Color.white, string.Empty, false, true, true);
+                LocalNotification.SendNotification((int)NotificationId.NOTIFICATION_PROMO_GAME_ID, 900, I2.Loc.ScriptLocalization.Notifications.Notifications_New_Game_unlocked_caption, I2.Loc.ScriptLocalization.Notifications.Notifications_New_Game_unlocked_desc, UnityEngine.Color.white, string.Empty, false, true, true);
             }
         }
 
