@@ -184,7 +184,8 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
                     _GameState._Statistics._Achievments = new List<Achievement>();
                 if (_GameState._Statistics._SingleplayerDifficultyRecord == null)
                     _GameState._Statistics._SingleplayerDifficultyRecord = new Dictionary<Difficulty, WinRecordCollection>();
-                _GameState._Statistics._MultiplayerDifficultyRecord = new Dictionary<Difficulty, WinRecordCollection>();
+                if (_GameState._Statistics._MultiplayerDifficultyRecord == null)
+                    _GameState._Statistics._MultiplayerDifficultyRecord = new Dictionary<Difficulty, WinRecordCollection>();
             }
         }
 
