@@ -128,6 +128,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
       this.SIGNAL_PLAY_AGAIN.RemoveAllListeners();
       this.SIGNAL_NEXT_STAGE.RemoveAllListeners();
       this.SIGNAL_UNDO.RemoveAllListeners();
+      this.SIGNAL_CLEANUP.RemoveAllListeners();
       this.BACK_CALLBACK.RemoveAllListeners();
     }
 
