@@ -85,7 +85,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen
 				row._AdvanceImage.gameObject.SetActive(true);
 				float x = row._AdvanceImage.rectTransform.sizeDelta.x;
 				row._PlayerUsernameText.rectTransform.sizeDelta = new Vector2(row._PlayerUsernameText.rectTransform.sizeDelta.x - x + 5f, row._PlayerUsernameText.rectTransform.sizeDelta.y);
-				row._PlayerRankText.rectTransform.position = new Vector3(row._PlayerRankText.rectTransform.position.x - 2f, row._PlayerUsernameText.rectTransform.position.y);
+				row._PlayerRankText.rectTransform.position = new Vector3(row._PlayerRankText.rectTransform.position.x - 2f, row._PlayerRankText.rectTransform.position.y);
 				row._PlayerUsernameText.rectTransform.position = new Vector3(row._PlayerUsernameText.rectTransform.position.x + 20f, row._PlayerUsernameText.rectTransform.position.y);
 				row._CupImage.rectTransform.position = new Vector3(row._CupImage.rectTransform.position.x + 10f, row._CupImage.rectTransform.position.y);
 				row._PlayerScoreText.rectTransform.position = new Vector3(row._PlayerScoreText.rectTransform.position.x + 5f, row._PlayerScoreText.rectTransform.position.y);
@@ -96,7 +96,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen
 				row._AdvanceImage.gameObject.SetActive(false);
 				float x2 = row._AdvanceImage.rectTransform.sizeDelta.x;
 				row._PlayerUsernameText.rectTransform.sizeDelta = new Vector2(row._PlayerUsernameText.rectTransform.sizeDelta.x + x2 - 5f, row._PlayerUsernameText.rectTransform.sizeDelta.y);
-				row._PlayerRankText.rectTransform.position = new Vector3(row._PlayerRankText.rectTransform.position.x + 2f, row._PlayerUsernameText.rectTransform.position.y);
+				row._PlayerRankText.rectTransform.position = new Vector3(row._PlayerRankText.rectTransform.position.x + 2f, row._PlayerRankText.rectTransform.position.y);
 				row._PlayerUsernameText.rectTransform.position = new Vector3(row._PlayerUsernameText.rectTransform.position.x - 20f, row._PlayerUsernameText.rectTransform.position.y);
 				row._CupImage.rectTransform.position = new Vector3(row._CupImage.rectTransform.position.x - 10f, row._CupImage.rectTransform.position.y);
 				row._PlayerScoreText.rectTransform.position = new Vector3(row._PlayerScoreText.rectTransform.position.x - 5f, row._PlayerScoreText.rectTransform.position.y);
