@@ -45,9 +45,10 @@ public class LeaderboardplayerScore : MonoBehaviour {
         /// </summary>
         private float m_rowHeight;
         /// <summary>
-        /// Zero means the panel's resting offset has not been captured yet.
+        /// The panel's resting offset, valid once m_startingPositionCaptured is true.
         /// </summary>
         private float m_startingPosition;
+        private bool m_startingPositionCaptured;
         private bool m_animate;
         private bool m_firstDraw;
 
@@ -132,8 +133,9 @@ public class LeaderboardplayerScore : MonoBehaviour {
         private void ScrollToposition() {
             // Caches the content offset on the first call, so later scrolls are measured from the
             // same base.
-            if (m_startingPosition == 0f) {
+            if (!m_startingPositionCaptured) {
                 m_startingPosition = _ContentPanel.anchoredPosition.y;
+                m_startingPositionCaptured = true;
             }
             // Players ranked above 5 are scrolled down by rank times row height. For example, rank
             // 8 with a 100-unit row gives start + 800. Ranks up to 5 return to the start.
