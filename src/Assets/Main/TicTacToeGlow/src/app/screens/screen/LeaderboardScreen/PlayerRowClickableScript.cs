@@ -17,7 +17,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen {
             _PlayerUsernameText.text = row._PlayerUsernameText.text;
             string length = row._PlayerScoreText.text;
             _PlayerScoreText.text = length;
-            _PlayerMoveText = row._PlayerMoveText;
+            _PlayerMoveText.text = row._PlayerMoveText.text;
             _MoveImmage.sprite = row._MoveImmage.sprite;
             _MoveImmage.transform.localScale = row._MoveImmage.transform.localScale;
 
