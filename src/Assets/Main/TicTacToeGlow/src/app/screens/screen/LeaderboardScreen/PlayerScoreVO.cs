@@ -83,8 +83,6 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen {
         public override int GetHashCode() {
             int hashCode = (_Id != null ? _Id.GetHashCode() : 0);
             hashCode = (hashCode * 397) ^ (_Username != null ? _Username.GetHashCode() : 0);
-            hashCode = (hashCode * 397) ^ _Rank;
-            hashCode = (hashCode * 397) ^ _Score;
             return hashCode;
         }
     }
