@@ -61,6 +61,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
             else
             {
                 this.m_boardData = null;
+                m_createdGame = false;
             }
         }
 
