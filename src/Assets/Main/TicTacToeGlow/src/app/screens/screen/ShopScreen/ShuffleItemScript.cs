@@ -37,7 +37,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.ShopScreen
       if (on)
       {
         this._ContainerGlow.gameObject.Activate();
-        DOTween.Sequence().Append((Tween) this._ContainerGlow.DOFade(1f, 0.3f)).AppendInterval(0.7f).Append((Tween) this._ContainerGlow.DOFade(0.0f, 0.3f)).SetLoops<Sequence>(-1);
+        DOTween.Sequence().Append((Tween) this._ContainerGlow.DOFade(1f, 0.3f)).AppendInterval(0.7f).Append((Tween) this._ContainerGlow.DOFade(0.0f, 0.3f)).SetLoops<Sequence>(-1).SetTarget<Sequence>((object) this._ContainerGlow);
       }
       else
       {
