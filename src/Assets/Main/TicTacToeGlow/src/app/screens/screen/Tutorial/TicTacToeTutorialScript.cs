@@ -77,7 +77,10 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.Tutorial
             ScreenHolder.Instance._PreventEscapeClick = false;
             ClearParticles();
             _GuideScript.Clear();
-            _OnTutorialFinished();
+            if (_Step != 6)
+            {
+                _OnTutorialFinished();
+            }
         }
 
 
