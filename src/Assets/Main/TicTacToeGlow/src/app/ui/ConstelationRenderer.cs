@@ -40,6 +40,17 @@ namespace Assets.Main.TicTacToeGlow.src.app.ui
 
         private float m_AnimationSpeedAdjusted;
 
+        private Transform m_clonedFrom;
+
+        private void DestroyClonedFrom()
+        {
+            if (m_clonedFrom != null)
+            {
+                Destroy(m_clonedFrom.gameObject);
+                m_clonedFrom = null;
+            }
+        }
+
         void OnEnable()
         {
             if (_LineParticles == null)
@@ -244,7 +255,9 @@ namespace Assets.Main.TicTacToeGlow.src.app.ui
                         {
                             _AnimtingLine = _AnimationQuee.Dequeue();
 
+                            DestroyClonedFrom();
                             var from = GameObject.Instantiate(_AnimtingLine._From, _AnimtingLine._From.parent);
+                            m_clonedFrom = from;
                             from.localPosition = m_pointCount == 1 ? _LineRenderer.GetPosition(0) : _LineRenderer.GetPosition(m_pointCount);
 
                             _AnimtingLine._From = from;
@@ -258,6 +271,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.ui
 
 
                             Log.Debug("Form " + _AnimtingLine._From.position + " to " + _AnimtingLine._To.position);
+                            DestroyClonedFrom();
 
 
                             m_animate = false;
