@@ -59,6 +59,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.ui.Effects
 
                 move.Reset();
 
+                move.DIRECTION_CHANGE.RemoveAllListeners();
                 move.DIRECTION_CHANGE.AddListener(x => m_InspectorHighlightParticles.SetLookingDirection(x));
             });
         }
