@@ -13,20 +13,22 @@ namespace Assets.Main.TicTacToeGlow.src.app.ui.scroller
         public float _OffsetY;
 
         float m_startingPosition;
+        bool m_startingPositionSet;
         private void Start()
         {
         }
 
         public void SelectItem(int level)
         {
-            if (level > MAX_ITEMS)
+            if (level >= MAX_ITEMS)
             {
                 level = MAX_ITEMS - 1;
             }
 
-            if(m_startingPosition == 0)
+            if(!m_startingPositionSet)
             {
                 m_startingPosition = panel.anchoredPosition.y;
+                m_startingPositionSet = true;
             }
 
             var targetPosition = new Vector2(panel.anchoredPosition.x, m_startingPosition + (level * GetHeight(level) + _OffsetY));
