@@ -104,6 +104,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
             Board equalingBoard = m_BoardByType[symbolType];
             equalingBoard.Clear();
             BoardHelper.SetTiles(m_GameEngines._Moves[Tile.TYPE_CROSS], equalingBoard);
+            BoardHelper.SetTiles(m_GameEngines._Moves[Tile.TYPE_CIRCLE], equalingBoard);
             BoardHelper.ExpandBoard(m_GameEngines.GetEmptyTiles(), equalingBoard, symbolType, m_SymbolsToWin);
 
             var investigetPoss = equalingBoard.GetPositionsByExpansionSumRandom();
