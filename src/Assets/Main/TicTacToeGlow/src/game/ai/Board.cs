@@ -253,7 +253,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
             {
                 var maxPosition = positions[0];
                 int start = (int)((positions.Count - 1) * removeFromPercentRange);
-                positions.RemoveRange(start, positions.Count - start - 1);
+                positions.RemoveRange(start, positions.Count - start);
                 if (positions.Count == 0)
                     positions.Add(maxPosition);
             }
@@ -284,7 +284,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
             {
                 var maxPosition = positions[0];
                 int start = (int)((positions.Count - 1) * removeFromPercentRange);
-                positions.RemoveRange(start, positions.Count - start - 1);
+                positions.RemoveRange(start, positions.Count - start);
                 if (positions.Count == 0)
                     positions.Add(maxPosition);
             }
@@ -320,7 +320,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
             {
                 var maxPosition = positions[0];
                 int start = (int)((positions.Count - 1) * removeStartingPercentRange);
-                positions.RemoveRange(start, positions.Count - start - 1);
+                positions.RemoveRange(start, positions.Count - start);
                 if (positions.Count == 0)
                     positions.Add(maxPosition);
             }
