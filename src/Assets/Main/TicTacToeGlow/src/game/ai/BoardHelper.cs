@@ -1093,8 +1093,8 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
 
                 if (exceedUp)
                 {
-                    x = path._Positions.Last()._X + 1;
-                    y = path._Positions.Last()._Y - 1;
+                    x = path._Positions.OrderBy(p => p._X).Last()._X + 1;
+                    y = path._Positions.OrderBy(p => p._X).Last()._Y - 1;
 
                     while (missCounter < symbolsToWin - val)
                     {
@@ -1193,8 +1193,8 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
 
                 if (exceedUp)
                 {
-                    x = path._Positions.Last()._X + 1;
-                    y = path._Positions.Last()._Y + 1;
+                    x = path._Positions.OrderBy(p => p._X).Last()._X + 1;
+                    y = path._Positions.OrderBy(p => p._X).Last()._Y + 1;
 
                     while (missCounter < symbolsToWin - val)
                     {
@@ -1292,8 +1292,8 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
 
                 if (wall)
                 {
-                    wall2 = path._Positions.Last()._Y + 1 >= board._H && symbolsMiss < (sysmbolstoWin - val);
-                    int yDown = path._Positions.Last()._Y + 1;
+                    wall2 = path._Positions.OrderBy(x => x._Y).Last()._Y + 1 >= board._H && symbolsMiss < (sysmbolstoWin - val);
+                    int yDown = path._Positions.OrderBy(x => x._Y).Last()._Y + 1;
                     while (symbolsMiss < (sysmbolstoWin - val))
                     {
                         if (yDown >= board._H || board[position._X, yDown]._Type == ReverseSymbol(playerSymbol))
@@ -1388,7 +1388,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
 
                 if (wall)
                 {
-                    int xRight = path._Positions.Last()._X + 1;
+                    int xRight = path._Positions.OrderBy(x => x._X).Last()._X + 1;
                     while (symbolsMiss < (sysmbolstoWin - val))
                     {
                         if (xRight >= board._W || board[xRight, position._Y]._Type == ReverseSymbol(playerSymbol))
