@@ -79,7 +79,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
 
         public bool CanWin(int symbolType)
         {
-            if (symbolType == 0)
+            if (symbolType == m_AiSymbol)
             {
                 return ai.CanWin(Figure.AI);
             }
