@@ -53,6 +53,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai
             p._ExpandHorizontalWays = _ExpandHorizontalWays;
             p._ExpandWaysTotal = _ExpandWaysTotal;
             p._SumExpandWaysAndCostSum = _SumExpandWaysAndCostSum;
+            p._WinningPosition = _WinningPosition;
             return p;
         }
 
