@@ -18,7 +18,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.Strategy
 
 
             var critialOppoenntDiag = m_OponentBoard.GetCriticalDiagPosition(m_CriticalBlockedDiagonalRate, m_CriticalBlockedDiagonalRate);
-            var critialOppoenntVH = m_OponentBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate, m_CriticalBlockedDiagonalRate);
+            var critialOppoenntVH = m_OponentBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate, m_CriticalBlockedPerpendicularlRate);
 
 
             if (critialOppoenntDiag.Count > 0)
@@ -42,7 +42,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.Strategy
 
             var moves = new List<Position>();
             var critialOppoenntDiag = m_OponentBoard.GetCriticalDiagPosition(m_CriticalBlockedDiagonalRate, m_CriticalBlockedDiagonalRate);
-            var critialOppoenntVH = m_OponentBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate, m_CriticalBlockedDiagonalRate);
+            var critialOppoenntVH = m_OponentBoard.GetCriticalVHPosition(m_CriticalBlockedPerpendicularlRate, m_CriticalBlockedPerpendicularlRate);
 
             if (critialOppoenntDiag.Count > 0)
             {
