@@ -119,7 +119,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.Strategy.MinMax
             {
                 foreach (var child in _Children)
                 {
-                    text.Append(child.Visualize(Indentation, depth--));
+                    text.Append(child.Visualize(Indentation, depth - 1));
                 }
             }
 
@@ -139,7 +139,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.Strategy.MinMax
             {
                 foreach (var child in _Children)
                 {
-                    text.Append(child.Visualize(Indentation + before, depth--));
+                    text.Append(child.Visualize(Indentation + before, depth - 1));
                 }
             }
 
