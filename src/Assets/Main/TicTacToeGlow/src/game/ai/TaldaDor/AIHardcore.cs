@@ -96,7 +96,8 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             if (tiles.Count > 0 && AiRandomizer.Random(50))
             {
                 bFuckup = AiRandomizer.Random(FuckUpProb) && Fuckable();
-                return tiles.Random().Position;
+                if (!bFuckup)
+                    return tiles.Random().Position;
             }
 
             if (AiRandomizer.Random(50) || bFuckup)
@@ -112,7 +113,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
                 {
                     tiles = tiles.OrderByDescending(t => t.EvalFunction()).ToList();
 
-                    if (tiles.Count > 4)
+                    if (tiles.Count > 3)
                         tiles.RemoveRange(3, tiles.Count - 3);
                     return tiles.Random().Position;
 
