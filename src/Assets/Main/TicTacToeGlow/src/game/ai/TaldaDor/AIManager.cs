@@ -264,6 +264,10 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
             {
                 grid[tile.X, tile.Y].SetType(tile.Type);
             }
+            foreach (var tile in inactiveTiles)
+            {
+                grid[tile.X, tile.Y].SetType(Figure.inactive);
+            }
             //check if the winning figure = figure that we search for
             BoardState state = LineBoard.GridToLineBoard(grid, SymbolsToWin).State;
             if (state == BoardState.AIWin && fig == Figure.AI)
