@@ -84,7 +84,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 			if (this.SymbolsToWin == 4)
 			{
 				this.FuckUpProbCrit = this.endCrit;
-				this.FuckUpProbWin = this.endCrit;
+				this.FuckUpProbWin = this.endWin;
 			}
 			if (this.counter > this.Width * (7.0f / 6.0f) - 35.0f / 6.0f)
 			{
@@ -159,7 +159,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 				if (result.Count > 0)
 				{
 					result = result.OrderByDescending(t => t.EvalFunction()).ToList();
-					if (result.Count > 4)
+					if (result.Count > 3)
 					{
 						result.RemoveRange(3, result.Count - 3);
 					}
