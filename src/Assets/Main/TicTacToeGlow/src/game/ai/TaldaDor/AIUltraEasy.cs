@@ -86,7 +86,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 				if (result.Count > 0)
 				{
 					result = result.OrderByDescending(t => t.EvalFunction()).ToList();
-					if (result.Count > 4)
+					if (result.Count > 3)
 					{
 						result.RemoveRange(3, result.Count - 3);
 					}
