@@ -6,6 +6,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 	public class AiRandomizer
 	{
 		private static AiRandomizer m_instance = null;
+		private static readonly Random s_random = new Random();
 
 		public AiRandomizer()
 		{
@@ -24,14 +25,14 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 
 		public static bool Random(float n)
 		{
-			Random rnd = new Random();
+			Random rnd = s_random;
 			int result = rnd.Next(0, 100);
 			return n >= result;
 		}
 
         public static int RandomNumber()
         {
-            Random rnd = new Random();
+            Random rnd = s_random;
             return rnd.Next(100);
         }
 
