@@ -89,13 +89,13 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 				activeTiles.Remove(tile);
 			}
 			Vector2 p;
-			for (int i = 1; i < 3; i++)
+			for (int i = -2; i < 3; i++)
 			{
 				foreach (Direction d in Enum.GetValues(typeof(Direction)))
 				{
 					p = tile.Position + i * (Vector2)d;
 
-					if (Vector2.IsInside(p, Width, Height) && !activeTiles.Contains(this[p]) && this[p].Empty)
+					if (i != 0 && Vector2.IsInside(p, Width, Height) && !activeTiles.Contains(this[p]) && this[p].Empty)
 					{
 						activeTiles.Add(this[p]);
 					}
@@ -130,6 +130,10 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 				{
 					result.SetTile(board[i, j].Clone());
 				}
+			}
+			foreach (var tile in activeTiles)
+			{
+				result.activeTiles.Add(result[tile.Position]);
 			}
 			return result;
 		}
