@@ -1,5 +1,5 @@
 /*
- * Static helpers for percent rolls and random picks from lists and arrays. Each call creates a new
+ * Static helpers for percent rolls and random picks from lists and arrays. All calls share one static
  * System.Random. The singleton instance holds no state, and the static methods never use it.
  */
 using System;
@@ -10,6 +10,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
     public class Randomizer
     {
         private static Randomizer m_instance = null;
+        private static readonly Random s_random = new Random();
 
         public Randomizer()
         {
@@ -33,14 +34,14 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         /// </summary>
         public static bool Random(float n)
         {
-            Random r = new Random();
+            Random r = s_random;
             int i = r.Next(0, 100);
             return n >= i;
         }
 
         public static int RandomNumber()
         {
-            Random r = new Random();
+            Random r = s_random;
             return r.Next(100);
         }
 
@@ -50,7 +51,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
         /// </summary>
         public static void RandomInsertList<T>(List<T> list, T element, int startIndex = 0)
         {
-            Random r = new Random();
+            Random r = s_random;
             int index = r.Next(0, list.Count);
             index += startIndex;
 
@@ -64,7 +65,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 
         public static T RandomObject<T>(params T[] args)
         {
-            Random r = new Random();
+            Random r = s_random;
             int index = r.Next(0, args.Length);
 
             return args[index];
@@ -72,7 +73,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 
         public static T RandomFromArray<T>(T[] array)
         {
-            Random r = new Random();
+            Random r = s_random;
             int index = r.Next(0, array.Length);
 
             return array[index];
@@ -80,7 +81,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 
         public static T RandomFromList<T>(List<T> array)
         {
-            Random r = new Random();
+            Random r = s_random;
             int index = r.Next(0, array.Count);
             if (index >= array.Count)
             {
