@@ -105,7 +105,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.leaderboard
 			var playerHasDemoted = false;
 			var rank = _Player._Rank;
 			try{
-				if(_Player._Rank<50){
+				if(_Player._Rank<Math.Min(50,_Players.Count)){
 					var player = _Players[_Player._Rank];
 					while (player._Score>_Player._Score) {
 
@@ -114,7 +114,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.leaderboard
 						player._Rank -= 1;
 						playerHasDemoted = true;
 
-						if(rank==1||rank==50)
+						if(rank==1||rank==Math.Min(50,_Players.Count))
 							break;
 
 						player = _Players[rank];
@@ -236,6 +236,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.leaderboard
 					mover = LeaderboardMove.Down;
 				} else
 				{
+					_Players.Clear ();
 					_Players.AddRange (LeaderboardHelper.CreateRandomPlayers(_NumberOfPlayers - 1,_Player._Score - _Player._Score/(2*(int)_League), _Player._Score + Mathf.RoundToInt(GetScoreTopInterval())));
 					mover = LeaderboardMove.Stay;
 				}
@@ -259,7 +260,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.leaderboard
 		private void RemoveRandomExcesiveBots()
 		{
 			var newList = _Players.OrderByDescending (x => x._Score).ToList ();
-			newList.RemoveRange(_NumberOfPlayers-1,_Players.Count-_NumberOfPlayers);
+			newList.RemoveRange(_NumberOfPlayers,_Players.Count-_NumberOfPlayers);
 			if (!newList.Contains (_Player)) {
 				newList.RemoveAt (_NumberOfPlayers - 1);
 				newList.Add (_Player);
