@@ -9,6 +9,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.mechanics.conditions
 
 
         int m_count = 0;
+        double m_lastElapsed = 0;
         
         public EveryXSecondsInterval(float seconds)
         {
@@ -22,7 +23,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.mechanics.conditions
 
         public override T GetInterval<T>()
         {
-            var obj = Convert.ChangeType(m_count, Type.GetTypeCode(typeof (T)));
+            var obj = Convert.ChangeType(_Seconds, Type.GetTypeCode(typeof (T)));
 
             if (obj != null)
             {
@@ -41,6 +42,9 @@ namespace Assets.Main.TicTacToeGlow.src.game.mechanics.conditions
 
         public override bool IsSatisfied(int turns, double secondsElapsed, int moves)
         {
+            if (secondsElapsed < m_lastElapsed) m_count = 0;
+            m_lastElapsed = secondsElapsed;
+
             if (secondsElapsed - m_count * _Seconds >= _Seconds)
             {
                 m_count++;
