@@ -26,7 +26,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.mechanics.mods
         {
             presentationGrid._IsAnimating = true;
             presentationGrid._GridViewPort.transform.DORotate(new UnityEngine.Vector3(0, 0,
-                presentationGrid._GridViewPort.transform.eulerAngles.z + 90), 1.5f).OnComplete(() =>
+                presentationGrid._GridViewPort.transform.eulerAngles.z - 90), 1.5f).OnComplete(() =>
             {
                 presentationGrid._IsAnimating = false;
             });
