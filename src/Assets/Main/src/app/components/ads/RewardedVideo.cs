@@ -2,8 +2,8 @@
  * Shows a rewarded video by trying Unity, then AdMob, then AdColony, and stops at the first that
  * reports ready. Whether the player earned the reward goes back through the callback given to
  * Show. Unity's show result, AdColony's reward event and AppLovin's event strings each invoke that
- * stored callback. AdMob outcomes are kept only in m_AdmobRewardedState, which its events set to
- * showing, rewarded or closed. AppLovin load failures trigger a bounded number of reloads.
+ * stored callback. AdMob outcomes are kept in m_AdmobRewardedState, which its events set to
+ * showing, rewarded or closed, and are reported on close. AppLovin load failures trigger a bounded number of reloads.
  */
 using System;
 using GoogleMobileAds.Api;
@@ -87,6 +87,7 @@ namespace Assets.Main.src.app.components.ads
         /// rewarded close.
         /// </summary>
         private int m_loads;
+        private bool m_rewardApproved;
 
         /// <summary>
         /// Subscribes to AdColony's static reward event and to the shared AdMob rewarded-video
@@ -106,7 +107,13 @@ namespace Assets.Main.src.app.components.ads
         /// </summary>
         private void HandleRewardBasedVideoClosed(object sender, EventArgs e)
         {
+            var wasShown = m_AdmobRewardedState != ADMOB_CLOSE;
+            var rewarded = m_AdmobRewardedState == ADMOB_REWARDED;
             m_AdmobRewardedState = ADMOB_CLOSE;
+            if (wasShown)
+            {
+                SIGNAL_VIDEO_RESAULT(rewarded);
+            }
         }
 
         void Finis(bool obj)
@@ -212,6 +219,7 @@ namespace Assets.Main.src.app.components.ads
         {
             if (IsApplovinReady())
             {
+                m_rewardApproved = false;
                 AppLovin.ShowRewardedInterstitial();
                 LoadApplovin();
                 m_loads = 0;
@@ -227,21 +235,23 @@ namespace Assets.Main.src.app.components.ads
 
         /// <summary>
         /// Dispatches on substrings of the AppLovin event name. Example: after three failed loads
-        /// m_loads is 3; a "HIDDENREWARDED" event resets it to 0, reports true to the callback and
-        /// requests another ad.
+        /// m_loads is 3; a "HIDDENREWARDED" event resets it to 0, reports to the callback whether a
+        /// "REWARDAPPROVEDINFO" event came before it, and requests another ad.
         /// </summary>
         public void _OnVideoResultAdApplovin(string eventName)
         {
-            // Checked first, so an info event is ignored even if its name also contains one of the
-            // later substrings.
+            // Checked first, so an info event only approves the reward even if its name also contains
+            // one of the later substrings.
             if (eventName.Contains("REWARDAPPROVEDINFO"))
             {
+                m_rewardApproved = true;
                 return;
             }
             if (eventName.Contains("HIDDENREWARDED"))
             {
                 m_loads = 0;
-                SIGNAL_VIDEO_RESAULT(true);
+                SIGNAL_VIDEO_RESAULT(m_rewardApproved);
+                m_rewardApproved = false;
                 AppLovin.LoadRewardedInterstitial();
             }
             else if (eventName.Contains("LOADREWARDEDFAILED"))
