@@ -195,9 +195,10 @@ namespace Assets.Main.src.app.specialOffer
             }
             else
             {
-                // WOLD_TO_LOCAL converts the pivot with the line's own transform before assigning
+                // WOLD_TO_LOCAL converts the pivot into the parent's space before assigning
                 // it as the local position.
-                var local = _Line.transform.InverseTransformPoint(pivot);
+                var parent = _Line.transform.parent;
+                var local = parent != null ? parent.InverseTransformPoint(pivot) : pivot;
                 _Line.transform.localPosition = local;
                 _LinePosition = local;
             }
