@@ -21,6 +21,12 @@ namespace Assets.NordeDor.Unity.Framework.Screen.engine.Base
             Log.Debug("Check internet set");
         }
 
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            InternetChecker.Instance.CHANGE_STATUS.RemoveListener(CheckInternet);
+        }
+
         public void CheckInternet(bool internetAvaliable)
         {
             _NoInternetPanel.SetActive(!internetAvaliable);
