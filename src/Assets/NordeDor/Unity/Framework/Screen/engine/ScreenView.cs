@@ -16,6 +16,7 @@ namespace Assets.NordeDor.Unity.Framework.Screen.engine
 
         public Image _BackgroundImage;
         private Material m_ShaderedMaterial;
+        private Sprite m_ScreenshotSprite;
 
         protected override void Awake()
         {
@@ -41,7 +42,13 @@ namespace Assets.NordeDor.Unity.Framework.Screen.engine
         {
             if (_BackgroundImage != null)
             {
-                _BackgroundImage.sprite = ScreenshotHelper.TakeScreenshot(75, 2, 2);
+                if (m_ScreenshotSprite != null)
+                {
+                    Destroy(m_ScreenshotSprite.texture);
+                    Destroy(m_ScreenshotSprite);
+                }
+                m_ScreenshotSprite = ScreenshotHelper.TakeScreenshot(75, 2, 2);
+                _BackgroundImage.sprite = m_ScreenshotSprite;
                 if (m_ShaderedMaterial == null)
                 {
                     m_ShaderedMaterial = new Material(Shader.Find("ts/fast/PopUpBg"));
@@ -62,10 +69,12 @@ namespace Assets.NordeDor.Unity.Framework.Screen.engine
 
         public virtual void FadeOut()
         {
-            if (_BackgroundImage != null)
+            if (_BackgroundImage != null && m_ScreenshotSprite != null)
             {
-                Destroy(_BackgroundImage.sprite.texture);
-                Destroy(_BackgroundImage.sprite);
+                Destroy(m_ScreenshotSprite.texture);
+                Destroy(m_ScreenshotSprite);
+                m_ScreenshotSprite = null;
+                _BackgroundImage.sprite = null;
             }
             SignalFadeOutComplete.Dispatch();
         }
