@@ -23,7 +23,7 @@ namespace Assets.NordeDor.Unity.Framework.UI
         public void SetTargert(Transform target)
         {
 
-            var offsetPosition = (_Baskwards ? 1 : -1) * new Vector3(Mathf.Sin(m_angle), Mathf.Cos(m_angle)) * GetRadius();
+            var offsetPosition = new Vector3(Mathf.Sin(m_angle), Mathf.Cos(m_angle)) * GetRadius();
 
             transform.position = new Vector3(target.position.x, target.position.y, transform.position.z) +
                                  offsetPosition;
