@@ -93,13 +93,13 @@ namespace Assets.Utils {
 				}
 			}
 
-			if (currentSwipe.y < DETECT_TRESHOLD) {
+			if (currentSwipe.y < -DETECT_TRESHOLD) {
 				if ((currentSwipe.x > -0.5f) && (currentSwipe.x < 0.5f)) {
 					return Swipe.Down;
 				}
 			}
 
-			if (currentSwipe.x < DETECT_TRESHOLD) {
+			if (currentSwipe.x < -DETECT_TRESHOLD) {
 				if ((currentSwipe.y > -0.3f) && (currentSwipe.y < 0.3f)) {
 					return Swipe.Left;
 				}
