@@ -37,6 +37,7 @@ public class AudioHelper : MonoBehaviour {
     audioSource.loop = false;
     audioSource.clip = aClip;    
     audioSource.volume = vol;    
+    audioSource.mute = !sfxEnabled;
     audioSource.Play();
     // The object is destroyed once the clip's length has passed, so aClip must not be null and no
     // object is left behind after playback.
@@ -120,9 +121,10 @@ public static void SetAudioEnable(bool enable)
 {
     AudioListener.volume = enable ? 1 : 0;
 }
+private static bool sfxEnabled = true;
 public static void SetAudioSfxEnable(bool enable) 
 {
-    AudioListener.volume = enable ? 1 : 0;
+    sfxEnabled = enable;
 }
 public static void EnableAllAudio()
 {
