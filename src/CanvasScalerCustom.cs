@@ -85,7 +85,7 @@ public class CanvasScalerCustom : UpdateInEditor, IInspectable {
         _CanvasScaleX = _ScreenWidth / _RefrenceWidth;
         _CanvasScaleY = (_ScreenHeight - _ShiftYBottom - _ShiftYTop) / _RefrenceHeight;
 
-        float aspectRatio = _ScreenWidth / (_ScreenHeight - _ShiftYBottom - _ShiftYTop);
+        float aspectRatio = (_ScreenHeight - _ShiftYBottom - _ShiftYTop) / _ScreenWidth;
         var ratioGame = _RefrenceWidth / _RefrenceHeight;
         if (aspectRatio > _MaximumAspectRatio) {
             _CanvasScaleX = (_MaximumAspectRatio / aspectRatio) * _CanvasScaleX;
@@ -201,6 +201,7 @@ public class CanvasScalerCustom : UpdateInEditor, IInspectable {
         if (m_Sprite == null) {
             var texture = new Texture2D(1, 1, TextureFormat.BGRA32, false);
             texture.SetPixel(0, 0, new Color(0, 0, 0, 1));
+            texture.Apply();
             m_Sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(.5f, .5f), 1);
         }
 
