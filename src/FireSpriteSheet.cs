@@ -124,6 +124,7 @@ public class FireSpriteSheet : MonoBehaviour
 			}
 			tempMaterial = new Material (Shader.Find (shader));
 			tempMaterial.hideFlags = HideFlags.None;
+			tempMaterial.SetTexture ("_MainTex2", __MainTex2);
 			if (gameObject.GetComponent<SpriteRenderer> () != null) 
 			{
 				GetComponent<Renderer> ().sharedMaterial = tempMaterial;
@@ -263,6 +264,9 @@ public class FireSpriteSheet : MonoBehaviour
 		if (ForceMaterial == null) 
 		{
 			ActiveChange = true;
+			if (tempMaterial != null) {
+				DestroyImmediate (tempMaterial);
+			}
 			tempMaterial = new Material (Shader.Find (shader));
 			tempMaterial.hideFlags = HideFlags.None;
 			if (gameObject.GetComponent<SpriteRenderer> () != null) 
