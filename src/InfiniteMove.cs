@@ -104,6 +104,19 @@ public partial class InfiniteMove : UpdateInEditor
 			m_RendererWrapper.SetMaterial(Assets.External_Assets.DORDELIX.core.SharedMST.Instance.MATERIAL_DEFAULT_NORMAL);
 			m_RendererWrapper = null;	
 		}
+
+		if (m_Material != null)
+		{
+			if (Application.isPlaying)
+			{
+				Destroy(m_Material);
+			}
+			else
+			{
+				DestroyImmediate(m_Material);
+			}
+			m_Material = null;
+		}
 	}
 
 	protected override void OnDisable()
