@@ -54,6 +54,7 @@ public partial class LevelScreen : View, IPointerDownHandler, IPointerUpHandler
     private bool m_Highlights_Fade;
     private bool m_Finished;
     private int m_SessionStars;
+    private int m_LastStarsGained;
 
     [Serializable]
     public partial class LevelFinishedGUI
@@ -97,7 +98,7 @@ public partial class LevelScreen : View, IPointerDownHandler, IPointerUpHandler
             var targetPos = m_LevelFinished.rectTransform.anchoredPosition;
             var targetStars = SpotIt.GetTotalStars();
             var maxStars = SpotIt.GetLevelCount() * SpotIt.MAX_STARS_PER_LEVEL;
-            m_TotalProgress.text = String.Format("{0}/{1}", targetStars - (gainedStars ? 3 : 0), maxStars);
+            m_TotalProgress.text = String.Format("{0}/{1}", targetStars - (gainedStars ? Instance.m_LastStarsGained : 0), maxStars);
             targetPos.x = Instance.m_LevelFinishedOffset;
 
             m_LevelFinished.gameObject.SetActive(true);
@@ -107,13 +108,14 @@ public partial class LevelScreen : View, IPointerDownHandler, IPointerUpHandler
         private void AnimateStars(bool gainedStars) {
             int targetStars = SpotIt.GetTotalStars();
             int maxStars = SpotIt.GetLevelCount() * SpotIt.MAX_STARS_PER_LEVEL;
+            int startStars = targetStars - Instance.m_LastStarsGained;
             
             m_Stars[0].gameObject.SetActive(true);
             m_Stars[0].transform.DOScale(1.5f, 0.3f).SetEase(Ease.OutQuad).SetLoops(2,LoopType.Yoyo)
                     .OnComplete(() => {
                         if (gainedStars)
                         {
-                            m_TotalProgress.text = String.Format("{0}/{1}", targetStars-2, maxStars);
+                            m_TotalProgress.text = String.Format("{0}/{1}", Mathf.Max(targetStars-2, startStars), maxStars);
                         }
 
                         Instance.Frontend.PlayOneShot(Instance.m_SuccessSounds[UnityEngine.Random.Range(0, Instance.m_SuccessSounds.Length)]);
@@ -125,7 +127,7 @@ public partial class LevelScreen : View, IPointerDownHandler, IPointerUpHandler
                             .OnComplete(() => {
                                 if (gainedStars)
                                 {
-                                    m_TotalProgress.text = String.Format("{0}/{1}", targetStars-1, maxStars);
+                                    m_TotalProgress.text = String.Format("{0}/{1}", Mathf.Max(targetStars-1, startStars), maxStars);
                                 }
 
                                 Instance.Frontend.PlayOneShot(Instance.m_SuccessSounds[UnityEngine.Random.Range(0, Instance.m_SuccessSounds.Length)]);
@@ -432,6 +434,7 @@ public partial class LevelScreen : View, IPointerDownHandler, IPointerUpHandler
         if (m_CurrnetLevel.Stars == SpotIt.MAX_STARS_PER_LEVEL)
         {
             m_Finished = true;
+            m_LastStarsGained = starsGained;
             m_FinishedPopup.OnFinishedLevel(starsGained > 0);
 
             if (m_SuccessSounds.Length == 0)
