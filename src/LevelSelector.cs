@@ -92,11 +92,12 @@ public class LevelSelector : MonoBehaviour
         for (int i = 0; i < starsGained; i++)
         {
             Transform star = m_StarsGo.transform.GetChild(i);
+            int starIdx = i;
             star.gameObject.SetActive(true);
 
             star.DOScale(0, 1).SetEase(Ease.OutBack).From().SetDelay(i * 1.0F).OnComplete(() =>
             {
-                var formerTotal = SpotIt.GetTotalStars() - (starsGained - i);
+                var formerTotal = SpotIt.GetTotalStars() - (starsGained - starIdx);
 
                 StartCoroutine(DynMatAnimate(star.GetComponent<DynamicMaterialAnimator>(), 0.4f));
                 star.GetChild(0).gameObject.SetActive(true);
