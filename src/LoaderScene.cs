@@ -55,7 +55,7 @@ public class LoaderScene : MonoBehaviour
 		m_async = SceneManager.LoadSceneAsync(sceneName);
 		m_async.allowSceneActivation = false;
 
-		while (!m_async.isDone)
+		while (m_async.progress < 0.9f)
 		{
 			yield return null;
 		}
