@@ -349,7 +349,7 @@ public class MonoEnegrySystem : RenbeVik.Samples.SingletonMono<MonoEnegrySystem>
                 _RewardCount = 5,
                 _Type = EnergySystemType.Campaing,
                 _Value = 10,
-                _LastRefresh = DateTime.Now.Ticks
+                _LastRefresh = DateTime.UtcNow.Ticks
             }
         };
     }
