@@ -19,6 +19,11 @@ public class MusicFader : MonoBehaviour, ICallbackReciever {
         }
     }
 
+    private void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= SceneChangeCallback;
+    }
+
     public void SceneChangeCallback(Scene scene, LoadSceneMode mode)
     {
         if ( _OvverideSoundSceneManager)
