@@ -66,6 +66,10 @@ namespace Nordedor.Framework.UnityComponents.Goals
 			g._Value = _Value;
 			g._ValueToAchieve = _ValueToAchieve;
 			g._Finished = _Finished;
+			g._IntervalContition = _IntervalContition;
+			g._Recuring = _Recuring;
+			g.m_initialised = m_initialised;
+			g.m_baseValue = m_baseValue;
 			return g;
 		}
 
@@ -114,7 +118,7 @@ namespace Nordedor.Framework.UnityComponents.Goals
                 int hashCode = _Id;
                 hashCode = (hashCode*397) ^ (_Name != null ? _Name.GetHashCode() : 0);
                 hashCode = (hashCode*397) ^ _ValueToAchieve;
-                hashCode = (hashCode*397) ^ (_Condition != null ? _Condition.GetHashCode() : 0);
+                hashCode = (hashCode*397) ^ (_Condition != null ? _Condition.GetType().Name.GetHashCode() : 0);
                 return hashCode;
             }
         }
