@@ -92,7 +92,7 @@ namespace Nordedor.Framework.UnityComponents.Goals
                                 int newId = newActiveGoal._Id;
                                 if (newId != -1)
                                 {
-                                    g.Reset();
+                                    newActiveGoal.Reset();
                                     _ActiveGoal = newId;
                                 }
                             }
@@ -117,7 +117,7 @@ namespace Nordedor.Framework.UnityComponents.Goals
         public static string GetGoalCaption(Goal goal)
         {
             var index = Instance._Goals.IndexOf(x => x._Id == goal._Id);
-            return index >= 0 && index < Instance._GoalGraphics.Length ? Instance.GetCaption(goal) : goal._Name;
+            return index >= 0 ? Instance.GetCaption(goal) : goal._Name;
         }
 
         public virtual string GetCaption(Goal goal)
