@@ -272,11 +272,18 @@ namespace Nordedor.Framework.Utils.TimeManazment
             }
             if (this.m_MoveToExpired.Count > 0)
             {
-                for (int i = 0; i < this.m_MoveToExpired.Count; i++)
+                List<string> ids = new List<string>(this.m_MoveToExpired);
+                List<TimerInfoVO> infos = new List<TimerInfoVO>();
+                for (int i = 0; i < ids.Count; i++)
                 {
-                    string id = this.m_MoveToExpired[i];
-                    TimerInfoVO timerInfo = this.m_TimeManagerVO._RunningTimer[id];
-                    this.m_TimeManagerVO._RunningTimer.Remove(id);
+                    infos.Add(this.m_TimeManagerVO._RunningTimer[ids[i]]);
+                    this.m_TimeManagerVO._RunningTimer.Remove(ids[i]);
+                }
+                this.m_MoveToExpired.Clear();
+                for (int i = 0; i < ids.Count; i++)
+                {
+                    string id = ids[i];
+                    TimerInfoVO timerInfo = infos[i];
                     this.SignalExpiredTimer.Dispatch(timerInfo);
                     
                     if (this.m_SignalExpiredTimerById.ContainsKey(id))
@@ -349,9 +356,10 @@ namespace Nordedor.Framework.Utils.TimeManazment
 
         public void Execute(TimerInfoVO timeiInfoVo)
         {
-            for (int i = 0; i < m_UniqueActions.Count; i++)
+            List<Action<TimerInfoVO>> actions = new List<Action<TimerInfoVO>>(m_UniqueActions);
+            for (int i = 0; i < actions.Count; i++)
             {
-                Action<TimerInfoVO> callback = m_UniqueActions[i];
+                Action<TimerInfoVO> callback = actions[i];
                 callback.Invoke(timeiInfoVo);
             }
         }
