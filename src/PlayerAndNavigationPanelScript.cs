@@ -72,6 +72,11 @@ void Start()
         _DebugLabel.text = "Diffculty group " + GameModel.Instance._GameState.Configuration.DifficultyGroup;
     }
 
+    void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= SceneChangeCallback;
+    }
+
     public void OptionsClick()
     {
         if (ScreenHolder.Instance._Active)
@@ -226,6 +231,7 @@ void Start()
                         gridView._GameInProgress ? active : gridView.GetBackScreen(),
                         true
                     });
+                    return;
                 }
 
                 ScreenHolder.Instance.FadeScreen(ScreenIds.LeaderboardScreen, new object[]
