@@ -18,6 +18,8 @@ public class PlayerProgress : MonoBehaviour
     [SerializeField]
     GameObject m_StarMovePrefab;
 
+    Coroutine m_StopShineRoutine;
+
     void OnEnable()
     {
         m_StarShine.enabled = false;
@@ -33,9 +35,14 @@ public class PlayerProgress : MonoBehaviour
     public void PlayStarShine(float duration = 0)
     {
         m_StarShine.enabled = true;
+        if(m_StopShineRoutine != null)
+        {
+            StopCoroutine(m_StopShineRoutine);
+            m_StopShineRoutine = null;
+        }
         if(duration != 0)
         {
-            StartCoroutine(StopStarShine(duration));
+            m_StopShineRoutine = StartCoroutine(StopStarShine(duration));
         }
     }
 
