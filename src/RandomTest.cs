@@ -67,7 +67,7 @@ public class RandomTest : MonoBehaviour
 
     private void Test()
     {
-        var result = _items.ToDictionary(item => item.Value, item => 0);
+        var result = _items.Select(item => item.Value).Distinct().ToDictionary(value => value, value => 0);
         var times = int.Parse(_Repetitions.text);
         for (int i = 0; i < times; i++)
         {
