@@ -185,7 +185,7 @@ public class Randomizer
         {
             // Fisher–Yates-style pass: element i is swapped with one drawn from position i onward,
             // in place.
-            int r = i + (int)(Random.value * (n - i));
+            int r = Random.Range(i, n);
             T t = array[r];
             array[r] = array[i];
             array[i] = t;
@@ -198,7 +198,7 @@ public class Randomizer
 
         for (int i = 0; i < n; i++)
         {
-            int r = i + (int)(Random.value * (n - i));
+            int r = Random.Range(i, n);
             T t = list[r];
             list[r] = list[i];
             list[i] = t;
