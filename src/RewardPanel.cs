@@ -145,7 +145,7 @@ public partial class RewardPanel : MonoBehaviour
                 transform.DOScale(Vector3.zero, 0.3f);
                 REWARD_ADDED_SIGNAL.Dispatch();
                 m_Finished = true;
-            } else
+            } else if (!m_Finished)
             {
                 transform.DOScale(Vector3.one, 0.3f);
             }
