@@ -72,7 +72,10 @@ public partial class ScaleComponent : UpdateInEditor
     }
     void OnValidate()
     {
-        SetStartingposition(target.localPosition);
+        if (target != null)
+        {
+            SetStartingposition(target.localPosition);
+        }
     }
 
     void Awake()
@@ -144,10 +147,10 @@ public partial class ScaleComponent : UpdateInEditor
                 target.localPosition = new Vector2(target.localPosition.x, y);
             }
 
-            // The direction flips to returning once the offset reaches moveSize.x on either axis,
+            // The direction flips to returning once the offset reaches its moveSize on either axis,
             // and back to outward once either axis is at or below its start.
             if (target.localPosition.x - m_startingPosition.x >= moveSize.x ||
-                target.localPosition.y - m_startingPosition.y >= moveSize.x)
+                target.localPosition.y - m_startingPosition.y >= moveSize.y)
             {
                 m_positiveMove = false;
             }
