@@ -40,7 +40,7 @@ public class ShopScript : MonoBehaviour
     public void ShowInfoPopup(string info)
     {
         _InfoPopupText.text = info;
-        var sequence = DOTween.Sequence();
+        var sequence = DOTween.Sequence().SetTarget(_InfoPopup.transform);
         Tweener invisible = _InfoPopup.transform.DOScaleY(end: 1, duration: 1f).SetEase(Ease.OutSine);
         Tweener fromvis = _InfoPopup.transform.DOScaleY(end: 0, duration: .6f).SetEase(Ease.InSine);
         // Grow for 1 s, hold for 4 s, then shrink for 0.6 s: about 5.6 s in all.
