@@ -149,7 +149,7 @@ public class SpriteSheet : UpdateInEditor
             {
                 index = m_Sprites.Length - 1;
                 m_Completed = true;
-                m_Filled = true;
+                m_Filled = !_EndFrameDisable;
 
                 if (_EndFrameSetActiveFalse)
                 {
