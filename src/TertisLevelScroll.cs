@@ -14,9 +14,8 @@ public class TertisLevelScroll : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // This is integer division: 5 wins over 10 levels gives 0, which is the top. A level count
-        // of zero throws.
-        int llevel = GameModel.Instance._GameState._Statistics._TetrisWins / GameModel.Instance._GameState._TetrisGameState._LevelCount;
+        // The ratio is fractional: 5 wins over 10 levels gives 0.5, and it is kept within 0..1.
+        float llevel = Mathf.Clamp01((float)GameModel.Instance._GameState._Statistics._TetrisWins / GameModel.Instance._GameState._TetrisGameState._LevelCount);
         _Scroller.verticalNormalizedPosition = 1-llevel;
     }
 
