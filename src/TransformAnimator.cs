@@ -92,7 +92,7 @@ public partial class TransformAnimator : UpdateInEditor , IInspectable
     public void ResetToDefault()
     {
         target.transform.localPosition = new Vector3(0, 0, 0);
-        target.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        target.transform.localRotation = Quaternion.identity;
         target.transform.localScale = new Vector3(1, 1, 1);
         _StartingPosition = Vector2.zero;
     }
@@ -164,7 +164,7 @@ public partial class TransformAnimator : UpdateInEditor , IInspectable
                     target.localPosition = new Vector2(target.localPosition.x, movedY);
                 }
 
-                if (target.localPosition.x - _StartingPosition.x >= moveSize.x || target.localPosition.y - _StartingPosition.y >= moveSize.x)
+                if (target.localPosition.x - _StartingPosition.x >= moveSize.x || target.localPosition.y - _StartingPosition.y >= moveSize.y)
                     m_positiveMove = false;
 
                 if (target.localPosition.x <= _StartingPosition.x || target.localPosition.y <= _StartingPosition.y)
