@@ -35,6 +35,7 @@ public class TutorialGuideScript : MonoBehaviour
     public void Show(Rect target, string description, Action click)
     {
         Init(description, click);
+        m_Target = null;
         _TutorialView.SetRectangle(target);
     }
 
