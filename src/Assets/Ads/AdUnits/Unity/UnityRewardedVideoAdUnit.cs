@@ -106,9 +106,11 @@ namespace Assets.Ads.AdUnits.Unity
             {
                 case ShowResult.Finished:
                     SIGNAL_VIDEO_RESAULT(true);
+                    OnAdClosed(this, EventArgs.Empty);
                     break;
                 case ShowResult.Skipped:
                     SIGNAL_VIDEO_RESAULT(false);
+                    OnAdClosed(this, EventArgs.Empty);
                     break;
                 case ShowResult.Failed:
                     OnAdFailedToLoad(this, new AdFailedToLoadEventArgs());
