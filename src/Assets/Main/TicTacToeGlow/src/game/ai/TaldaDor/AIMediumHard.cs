@@ -98,7 +98,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
                 {
                     tiles = tiles.OrderByDescending(t => t.EvalFunction()).ToList();
 
-                    if (tiles.Count > 4)
+                    if (tiles.Count > 3)
                         tiles.RemoveRange(3, tiles.Count - 3);
                     return tiles.Random().Position;
 

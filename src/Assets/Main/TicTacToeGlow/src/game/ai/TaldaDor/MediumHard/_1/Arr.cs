@@ -62,7 +62,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor.MediumHard._1
                 if (ls.Count > 0)
                 {
                     ls = ls.OrderByDescending(t => t.EvalFunction()).ToList();
-                    if (ls.Count > 4)
+                    if (ls.Count > 3)
                         ls.RemoveRange(3, ls.Count - 3);
                     return ls.Random().Position;
                 }
@@ -166,7 +166,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor.MediumHard._10
                 if (ls.Count > 0)
                 {
                     ls = ls.OrderByDescending(t => t.EvalFunction()).ToList();
-                    if (ls.Count > 4)
+                    if (ls.Count > 3)
                         ls.RemoveRange(3, ls.Count - 3);
                     return ls.Random().Position;
                 }
@@ -268,7 +268,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor.MediumHard._11
                 if (ls.Count > 0)
                 {
                     ls = ls.OrderByDescending(t => t.EvalFunction()).ToList();
-                    if (ls.Count > 4)
+                    if (ls.Count > 3)
                         ls.RemoveRange(3, ls.Count - 3);
                     return ls.Random().Position;
                 }
@@ -373,7 +373,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor.MediumHard._12
                 if (ls.Count > 0)
                 {
                     ls = ls.OrderByDescending(t => t.EvalFunction()).ToList();
-                    if (ls.Count > 4)
+                    if (ls.Count > 3)
                         ls.RemoveRange(3, ls.Count - 3);
                     return ls.Random().Position;
                 }
@@ -475,7 +475,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor.MediumHard._13
                 if (ls.Count > 0)
                 {
                     ls = ls.OrderByDescending(t => t.EvalFunction()).ToList();
-                    if (ls.Count > 4)
+                    if (ls.Count > 3)
                         ls.RemoveRange(3, ls.Count - 3);
                     return ls.Random().Position;
                 }

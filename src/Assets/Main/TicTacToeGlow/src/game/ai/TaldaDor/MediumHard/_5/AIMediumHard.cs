@@ -131,10 +131,9 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor.MediumHard._5
                 if (tiles.Count > 0)
                 {
                     tiles = tiles.OrderByDescending(t => t.EvalFunction()).ToList();
-                    if (tiles.Count > 4)
+                    if (tiles.Count > 3)
                     {
-                        // More than four candidates are cut to the three best-rated; four or fewer
-                        // are used whole.
+                        // More than three candidates are cut to the three best-rated.
                         tiles.RemoveRange(3, tiles.Count - 3);
                     }
                     return tiles.Random().Position;

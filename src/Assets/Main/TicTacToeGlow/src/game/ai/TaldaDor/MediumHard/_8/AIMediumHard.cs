@@ -110,10 +110,9 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor.MediumHard._8
                 if (tiles.Count > 0)
                 {
                     tiles = tiles.OrderByDescending(t => t.EvalFunction()).ToList();
-                    if (tiles.Count > 4)
+                    if (tiles.Count > 3)
                     {
-                        // Lists longer than four shrink to the three best-rated; four or fewer
-                        // stay whole.
+                        // Lists longer than three shrink to the three best-rated.
                         tiles.RemoveRange(3, tiles.Count - 3);
                     }
                     return tiles.Random().Position;

@@ -137,9 +137,8 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor.MediumHard._9
                 if (tiles.Count > 0)
                 {
                     tiles = tiles.OrderByDescending(t => t.EvalFunction()).ToList();
-                    // Only lists of more than four are cut to the top three. Ten tiles leave 3,
-                    // while exactly four tiles keep all 4.
-                    if (tiles.Count > 4)
+                    // Only lists of more than three are cut to the top three. Ten tiles leave 3.
+                    if (tiles.Count > 3)
                     {
                         tiles.RemoveRange(3,tiles.Count - 3);
                     }
