@@ -9,6 +9,8 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 	/// </summary>
 	public static class ExtensionClass
 	{
+		private static readonly Random s_random = new Random();
+
 		/// <summary>
 		/// Return random element from list
 		/// </summary>
@@ -23,7 +25,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.ai.TaldaDor
 			{
 				return default(T);
 			}
-			int index = new Random().Next(0, myList.Count);
+			int index = s_random.Next(0, myList.Count);
 			return myList[index];
 		}
 
