@@ -43,6 +43,7 @@ namespace Assets.NordeDor.Unity.Framework.UI
 			{
 				m_finishDateTime = DateTime.UtcNow.Add(m_time);
 				m_running = true;
+				m_Paused = false;
 			}
 		}
 
