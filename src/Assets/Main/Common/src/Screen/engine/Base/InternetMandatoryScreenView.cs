@@ -23,6 +23,11 @@ namespace Assets.Main.Common.src.Screen.engine.Base
             Log.Debug("Check internet set");
         }
 
+        protected void OnDestroy()
+        {
+            InternetChecker.Instance.CHANGE_STATUS.RemoveListener(CheckInternet);
+        }
+
         public void CheckInternet(bool internetAvaliable)
         {
             _NoInternetPanel.SetActive(!internetAvaliable);
