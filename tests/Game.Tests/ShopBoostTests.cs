@@ -9,7 +9,7 @@ namespace Game.Tests
     public class ShopBoostTests
     {
 
-        // J9: level 2 of the campaign brings Rewind into play; a custom game then offers it, and Rewind takes back the
+        // Level 2 of the campaign brings Rewind into play; a custom game then offers it, and Rewind takes back the
         // last move of each side.
         [Fact]
         public void RewindUnlockedByTheCampaignTakesBackAMoveOfEachSide()
@@ -47,7 +47,7 @@ namespace Game.Tests
             Assert.Equal(1, (int) Statistics(data)["_BoostUses"]["Rewind"]);
         }
 
-        // J10: a boost with no uses left offers the store's products of that boost; the store answers unpaid.
+        // A boost with no uses left offers the store's products of that boost; the store answers unpaid.
         [Fact]
         public void BoostWithNoUsesOffersItsProductsAndAPurchaseGrantsNothing()
         {
@@ -74,7 +74,7 @@ namespace Game.Tests
             Assert.Equal(0, (int) Boosts(data)["Inspector"]);
         }
 
-        // J11: the campaign's video button offers a video; watched, it gives 2 or 3 of an unlocked boost.
+        // The campaign's video button offers a video; watched, it gives 2 or 3 of an unlocked boost.
         [Fact]
         public void RewardedVideoGivesTwoOrThreeOfABoost()
         {
@@ -99,7 +99,7 @@ namespace Game.Tests
             Assert.Equal(4, (int) TicTacToeState(data)["_BoostVideosRemaining"]);
         }
 
-        // J13: the shop lists the store's products; buying one fails (unpaid) and grants nothing.
+        // The shop lists the store's products; buying one fails (unpaid) and grants nothing.
         [Fact]
         public void ShopListsProductsAndAPurchaseGrantsNothing()
         {
@@ -122,7 +122,7 @@ namespace Game.Tests
             Assert.Equal(0, (int) Boosts(data)["Rewind"]);
         }
 
-        // J14: the in-game menu's Shop opens the shop popup; its purchases fail (unpaid): no product is owned.
+        // The in-game menu's Shop opens the shop popup; its purchases fail (unpaid): no product is owned.
         [Fact]
         public void ShopPopupPurchasesGrantNothing()
         {
@@ -148,7 +148,7 @@ namespace Game.Tests
             Assert.Empty(JArray.Parse((string) Save(data)["GameState_ProductOwnedIdList"]));
         }
 
-        // J15: the daily bonus: shuffle the cups, pick one: its boosts are added, and it locks for 22 hours.
+        // The daily bonus: shuffle the cups, pick one: its boosts are added, and it locks for 22 hours.
         [Fact]
         public void DailyBonusCupGivesItsBoostsAndLocksFor22Hours()
         {
