@@ -146,39 +146,39 @@ public partial class DynamicMaterialAnimator : UpdateInEditor, IInspectable
         {
             // The first argument is the delta divided by _SpeedBrightness, so a speed of 2 feeds
             // half the time and a larger value slows the cycle.
-            float num = m_BrightnessSequence.Update(deltaTime / _SpeedBrightness, deltaTime);
-            bool flag = m_BrightnessSequence.IsCompleted();
-            if ((_DefautltType == 2 && !m_BrightnessSequence.IsProgressing()) || (_DefautltType == 1 && flag))
+            float brightnessProgress = m_BrightnessSequence.Update(deltaTime / _SpeedBrightness, deltaTime);
+            bool brightnessCompleted = m_BrightnessSequence.IsCompleted();
+            if ((_DefautltType == 2 && !m_BrightnessSequence.IsProgressing()) || (_DefautltType == 1 && brightnessCompleted))
             {
                 m_AddBrightness = 0f;
                 RefreshBrightness();
-                m_CompletedBrightness = flag;
+                m_CompletedBrightness = brightnessCompleted;
             }
             else
             {
                 if (_CustomBrightness)
                 {
-                    m_AddBrightness = _CustomCurve.Evaluate(num);
+                    m_AddBrightness = _CustomCurve.Evaluate(brightnessProgress);
                 }
                 else if (_BrightnessType == ANIMATION_TYPE.HALF_SIN)
                 {
-                    // With the default range of 0 to 1, num 0.5 gives sin(0.5π) = 1, so the offset
-                    // peaks at 1 and falls back to 0 at num 1.
-                    m_AddBrightness = Mathf.Lerp(_BrightnessOverride.x, _BrightnessOverride.y, Mathf.Sin(num * 3.14150f));
+                    // With the default range of 0 to 1, brightnessProgress 0.5 gives sin(0.5π) = 1, so the offset
+                    // peaks at 1 and falls back to 0 at brightnessProgress 1.
+                    m_AddBrightness = Mathf.Lerp(_BrightnessOverride.x, _BrightnessOverride.y, Mathf.Sin(brightnessProgress * 3.14150f));
                 }
                 else if (_BrightnessType == ANIMATION_TYPE.BLINK)
                 {
-                    // Falls from the y end at num 0 to the x end at num 1; num 0.5 gives cos(π/4)
+                    // Falls from the y end at brightnessProgress 0 to the x end at brightnessProgress 1; brightnessProgress 0.5 gives cos(π/4)
                     // ≈ 0.71 with the default range.
-                    m_AddBrightness = Mathf.Lerp(_BrightnessOverride.x, _BrightnessOverride.y, Mathf.Cos(num * 1.57079f));
+                    m_AddBrightness = Mathf.Lerp(_BrightnessOverride.x, _BrightnessOverride.y, Mathf.Cos(brightnessProgress * 1.57079f));
                 }
                 else if (_BrightnessType == ANIMATION_TYPE.SIN)
                 {
-                    // (sin + 1) / 2 maps the whole wave into 0..1, so num 0.25 gives y and num
+                    // (sin + 1) / 2 maps the whole wave into 0..1, so brightnessProgress 0.25 gives y and brightnessProgress
                     // 0.75 gives x.
-                    m_AddBrightness = Mathf.Lerp(_BrightnessOverride.x, _BrightnessOverride.y, (Mathf.Sin(num * 6.28300f) + 1f) / 2f);
+                    m_AddBrightness = Mathf.Lerp(_BrightnessOverride.x, _BrightnessOverride.y, (Mathf.Sin(brightnessProgress * 6.28300f) + 1f) / 2f);
                 }
-                else if (num > 0.5f)
+                else if (brightnessProgress > 0.5f)
                 {
                     m_AddBrightness = _BrightnessOverride.x;
                 }
@@ -187,7 +187,7 @@ public partial class DynamicMaterialAnimator : UpdateInEditor, IInspectable
                     m_AddBrightness = _BrightnessOverride.y;
                 }
                 RefreshBrightness();
-                m_CompletedBrightness = flag;
+                m_CompletedBrightness = brightnessCompleted;
             }
         }
         else if (!_AutoAnimationBrightness && m_AddBrightness != 0f)
@@ -199,29 +199,29 @@ public partial class DynamicMaterialAnimator : UpdateInEditor, IInspectable
         }
         if (_AutoAnimationShiny && !m_CompletedShiny)
         {
-            float num2 = m_ShinySequence.Update(deltaTime / _SpeedShiny, deltaTime);
-            bool flag2 = m_ShinySequence.IsCompleted();
-            if ((_DefautltType == 2 && !m_ShinySequence.IsProgressing()) || (_DefautltType == 1 && flag2))
+            float shinyProgress = m_ShinySequence.Update(deltaTime / _SpeedShiny, deltaTime);
+            bool shinyCompleted = m_ShinySequence.IsCompleted();
+            if ((_DefautltType == 2 && !m_ShinySequence.IsProgressing()) || (_DefautltType == 1 && shinyCompleted))
             {
                 m_AddDistortion = 0f;
                 m_DynamicMaterial.SetShiny(shiny: false);
                 m_ShinyWrapper.Distortion(m_AddDistortion + _Distortion);
-                m_CompletedShiny = flag2;
+                m_CompletedShiny = shinyCompleted;
             }
             else
             {
                 m_DynamicMaterial.SetShiny(shiny: true);
-                // sin(num2·π/2) rises from 0 to 1, moving the distortion from _ShinyOverride.x
-                // towards .y; with the defaults num2 0.5 gives 1.55 + 0.71 × (−3.05) ≈ −0.61,
+                // sin(shinyProgress·π/2) rises from 0 to 1, moving the distortion from _ShinyOverride.x
+                // towards .y; with the defaults shinyProgress 0.5 gives 1.55 + 0.71 × (−3.05) ≈ −0.61,
                 // added to _Distortion.
-                m_AddDistortion = Mathf.Lerp(_ShinyOverride.x, _ShinyOverride.y, Mathf.Sin(num2 * 1.57079f));
+                m_AddDistortion = Mathf.Lerp(_ShinyOverride.x, _ShinyOverride.y, Mathf.Sin(shinyProgress * 1.57079f));
                 if (_AnimateColor)
                 {
-                    Color color = Color.Lerp(_ColorShiny, _ColorShiny2, num2);
+                    Color color = Color.Lerp(_ColorShiny, _ColorShiny2, shinyProgress);
                     m_ShinyWrapper.SetColorShiny(color);
                 }
                 m_ShinyWrapper.Distortion(m_AddDistortion + _Distortion);
-                m_CompletedShiny = flag2;
+                m_CompletedShiny = shinyCompleted;
             }
         }
         else if (!_AutoAnimationShiny && m_AddDistortion != 0f)

@@ -14,7 +14,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
         public static void SaveLevelStatictics(Vector2 board, int symbolsToWin, int playerSymbol, DateTime startTime)
         {
             TimeSpan span = DateTime.UtcNow - startTime;
-            int num = InGameCore.Instace.GetMovesCount(playerSymbol);
+            int movesCount = InGameCore.Instace.GetMovesCount(playerSymbol);
             WinStatistics winStatistics;
 
             if (GameModel.Instance._GameState._Statistics._WinStatistics.Any(x => x._BoardDimension == board.X() &&
@@ -40,9 +40,9 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
             {
                 winStatistics._BestTime = span;
             }
-            if (winStatistics._LowestTurnsToVictory > num)
+            if (winStatistics._LowestTurnsToVictory > movesCount)
             {
-                winStatistics._LowestTurnsToVictory = num;
+                winStatistics._LowestTurnsToVictory = movesCount;
             }
             winStatistics._Wins++;
         }

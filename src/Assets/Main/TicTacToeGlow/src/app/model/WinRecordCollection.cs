@@ -42,12 +42,12 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
 		{
 			get
 			{
-				int num = 0;
+				int shift = 0;
 				if (_PlayerScore >= -10 && _PlayerScore < 10)
-					num = 0;
+					shift = 0;
 				if (_PlayerScore >= -30 && _PlayerScore <= -10)
 				{
-					num = ProbabilityItemSelector.Select(new[]
+					shift = ProbabilityItemSelector.Select(new[]
 					{
 						new ProbabilityItem<int>()
 						{
@@ -63,7 +63,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
 				}
 				if (_PlayerScore < -30)
 				{
-					num = ProbabilityItemSelector.Select(new[]
+					shift = ProbabilityItemSelector.Select(new[]
 					{
 						new ProbabilityItem<int>()
 						{
@@ -84,7 +84,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
 				}
 				if (_PlayerScore >= 20 && _PlayerScore <= 80)
 				{
-					num = ProbabilityItemSelector.Select(new[]
+					shift = ProbabilityItemSelector.Select(new[]
 					{
 						new ProbabilityItem<int>()
 						{
@@ -100,7 +100,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
 				}
 				if (_PlayerScore > 80)
 				{
-					num = ProbabilityItemSelector.Select(new[]
+					shift = ProbabilityItemSelector.Select(new[]
 					{
 						new ProbabilityItem<int>()
 						{
@@ -119,7 +119,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.model
 						},
 					}).Value;
 				}
-				return num;
+				return shift;
 			}
 		}
 	}

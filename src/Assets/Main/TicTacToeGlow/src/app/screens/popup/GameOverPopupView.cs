@@ -266,18 +266,18 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
     {
       if (showBoosts && newScore == 0 && !owerideWinScore)
       {
-        int num = -1;
+        int remainingUses = -1;
         foreach (BoostType current in GameModel.Instance._GameState._TicTacToeGameState._BoostTypesUnlocked)
         {
           if (this.GetBoostAction(current) != null)
           {
-            num = num >= 0 ? num : 0;
+            remainingUses = remainingUses >= 0 ? remainingUses : 0;
             GameObject boostButton = this._BoostPanel.AddBoost(current, this.GetBoostAction(current));
             this._BoostPanel.gameObject.Activate();
-            num += boostButton.GetComponent<BoostButtonScript>()._RemainingUses;
+            remainingUses += boostButton.GetComponent<BoostButtonScript>()._RemainingUses;
           }
         }
-        if (num == 0 && !this.m_boostTipShown)
+        if (remainingUses == 0 && !this.m_boostTipShown)
         {
           IndependentPopupHandler._Instance.ShowToolTip(this._BoostPanel.transform, "Get Boosts", "Get boosts to revert game result", new Vector2(130f, 120f), new bool?(true));
           this.m_boostTipShown = true;

@@ -45,10 +45,10 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.LeaderboardScreen
 		public void SetObjectToFollow(PlayerScoreRowScript objectToFollow, LeaderboardMove move, bool animate)
 		{
 			this._PlayerRow.gameObject.Activate();
-			bool flag = this._PlayerRow._Id == objectToFollow._Id;
+			bool followsItself = this._PlayerRow._Id == objectToFollow._Id;
 			this._PlayerRow.Copy(objectToFollow);
 			this.SetupAdvance(this._PlayerRow);
-			if (move != LeaderboardMove.Stay && animate != false && !flag)
+			if (move != LeaderboardMove.Stay && animate != false && !followsItself)
 			{
 				int bounc = (move != LeaderboardMove.Up) ? 13 : -13;
 				if (this.m_firstLoad)
