@@ -8,6 +8,6 @@ public class HelpTurotialPopupView : BasePopupScreen
   public void BoostClick(GameObject self)
   {
     BoostType boostType = self.GetComponent<BoostButtonScript>()._BoostType;
-    ScreenHolder.Instance.ShowScreen(ScreenIds.BoostTutorialPopup, (object) boostType);
+    ScreenHolder.Instance.ShowScreen(ScreenIds.BoostTutorialPopup, boostType);
   }
 }
