@@ -27,9 +27,9 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
       switch (move)
       {
         case LeaderboardMove.Up:
-          return string.Format("{0}\n  {1}.", (object) ScriptLocalization.Get("Congratulations"), (object) ScriptLocalization.Get("promoted"));
+          return string.Format("{0}\n  {1}.", ScriptLocalization.Get("Congratulations"), ScriptLocalization.Get("promoted"));
         case LeaderboardMove.Down:
-          return string.Format("{0}\n  {1}.", (object) ScriptLocalization.Get("Unfortunatelly"), (object) ScriptLocalization.Get("demoted"));
+          return string.Format("{0}\n  {1}.", ScriptLocalization.Get("Unfortunatelly"), ScriptLocalization.Get("demoted"));
         default:
           return ScriptLocalization.Get("stay");
       }
