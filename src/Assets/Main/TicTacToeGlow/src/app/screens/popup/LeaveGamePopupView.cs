@@ -45,7 +45,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
       if (timeSpan.Seconds <= 0)
         this.Leave();
       else
-        this._DisconnectText.text = string.Format("{0} ... 00:{1:00}", (object) ScriptLocalization.Get("Disconnecting in"), (object) timeSpan.Seconds);
+        this._DisconnectText.text = string.Format("{0} ... 00:{1:00}", ScriptLocalization.Get("Disconnecting in"), timeSpan.Seconds);
     }
   }
 }
