@@ -79,7 +79,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
         AnalyticsHelper.LogEvent("Button - Click", this.GetSource(this.m_sourcePage) + " - Leaderboard", string.Empty);
         ScreenHolder.Instance.CloseLastPopup();
         this.BACK_CALLBACK.Dispatch();
-        ScreenHolder.Instance.ShowScreen(!LeaderboardHelper.HasLeaderboradScore() ? ScreenIds.PlaySomeGamesScreen : ScreenIds.LeaderboardScreen, (object) this.m_sourcePage, (object) true);
+        ScreenHolder.Instance.ShowScreen(!LeaderboardHelper.HasLeaderboradScore() ? ScreenIds.PlaySomeGamesScreen : ScreenIds.LeaderboardScreen, this.m_sourcePage, true);
       }));
       this._OnBoardingButton.onClick.AddListener((UnityAction) (() =>
       {
@@ -87,7 +87,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
         ScreenHolder.Instance.CloseLastPopup();
         this.BACK_CALLBACK.Dispatch();
 
-        ScreenHolder.Instance.ShowScreen(ScreenIds.LeaderboardScreen, (object) this.m_sourcePage, (object) true);
+        ScreenHolder.Instance.ShowScreen(ScreenIds.LeaderboardScreen, this.m_sourcePage, true);
         GameModel.Instance._GameState._TriggerLeaderboardOnBoarding = false;
         GameModel.Instance.Save();
       }));
@@ -152,7 +152,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
 
     public override void Init(object[] initParams)
     {
-      this._Score.text = InGameCore.Instace._WinStatistics._CircleWin.ToString() + ":" + (object) InGameCore.Instace._WinStatistics._CrossWin;
+      this._Score.text = InGameCore.Instace._WinStatistics._CircleWin.ToString() + ":" + InGameCore.Instace._WinStatistics._CrossWin;
       this._SpriteSheetCircle.gameObject.SetActive(false);
       this._SpriteSheetCross.gameObject.SetActive(false);
       this._Draw.SetActive(false);
@@ -242,23 +242,23 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
         if (GameSettings.GetLevelDefinition(levelStats._LevelId)._DrawWinGame)
         {
           if (levelStats._Wins == GameSettings.GetLevelDefinition(levelStats._LevelId)._WinsRequired)
-            this._WinsInfo.text = string.Format("{0}: {1}/{2}", (object) ScriptLocalization.Get("Draw or Wins"), (object) (levelStats._Wins + levelStats._Draw), (object) GameSettings.GetLevelDefinition(levelStats._LevelId)._WinsRequired);
+            this._WinsInfo.text = string.Format("{0}: {1}/{2}", ScriptLocalization.Get("Draw or Wins"), (levelStats._Wins + levelStats._Draw), GameSettings.GetLevelDefinition(levelStats._LevelId)._WinsRequired);
           else
-            this._WinsInfo.text = string.Format("{0}: {1}", (object) ScriptLocalization.Get("Draw or Wins"), (object) (levelStats._Wins + levelStats._Draw));
+            this._WinsInfo.text = string.Format("{0}: {1}", ScriptLocalization.Get("Draw or Wins"), (levelStats._Wins + levelStats._Draw));
         }
         else if (levelStats._Wins == GameSettings.GetLevelDefinition(levelStats._LevelId)._WinsRequired)
-          this._WinsInfo.text = string.Format("{0}: {1}/{2}", (object) ScriptLocalization.Get("Wins"), (object) levelStats._Wins, (object) GameSettings.GetLevelDefinition(levelStats._LevelId)._WinsRequired);
+          this._WinsInfo.text = string.Format("{0}: {1}/{2}", ScriptLocalization.Get("Wins"), levelStats._Wins, GameSettings.GetLevelDefinition(levelStats._LevelId)._WinsRequired);
         else
-          this._WinsInfo.text = string.Format("{0}: {1}", (object) ScriptLocalization.Get("Wins"), (object) levelStats._Wins);
+          this._WinsInfo.text = string.Format("{0}: {1}", ScriptLocalization.Get("Wins"), levelStats._Wins);
         this._WinsInfo.gameObject.GetComponent<ScaleComponent>().animateScale = false;
       }
       else
       {
         this._WinsInfo.gameObject.GetComponent<ScaleComponent>().animateScale = true;
         if (GameSettings.GetLevelDefinition(levelStats._LevelId)._DrawWinGame)
-          this._WinsInfo.text = string.Format("<size=25 ><color=red>{0}: </color></size> {1} {2}/{3}", (object) ScriptLocalization.Get("need"), (object) ScriptLocalization.Get("Draw or Wins"), (object) (levelStats._Wins + levelStats._Draw), (object) GameSettings.GetLevelDefinition(levelStats._LevelId)._WinsRequired);
+          this._WinsInfo.text = string.Format("<size=25 ><color=red>{0}: </color></size> {1} {2}/{3}", ScriptLocalization.Get("need"), ScriptLocalization.Get("Draw or Wins"), (levelStats._Wins + levelStats._Draw), GameSettings.GetLevelDefinition(levelStats._LevelId)._WinsRequired);
         else
-          this._WinsInfo.text = string.Format("<size=25 ><color=red>{0}: </color></size> {1} {2}/{3}", (object) ScriptLocalization.Get("need"), (object) ScriptLocalization.Get("Wins"), (object) levelStats._Wins, (object) GameSettings.GetLevelDefinition(levelStats._LevelId)._WinsRequired);
+          this._WinsInfo.text = string.Format("<size=25 ><color=red>{0}: </color></size> {1} {2}/{3}", ScriptLocalization.Get("need"), ScriptLocalization.Get("Wins"), levelStats._Wins, GameSettings.GetLevelDefinition(levelStats._LevelId)._WinsRequired);
       }
     }
 
