@@ -83,7 +83,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
 
     private void ReorderItems(bool dailyBonusActive)
     {
-      Transform transform = ((IEnumerable<Transform>) this._ShopPanel.GetComponentsInChildren<Transform>()).FirstOrDefault<Transform>((Func<Transform, bool>) (x => ((UnityEngine.Object) ((Component) x).gameObject).name == "DailyBonusGridRow"));
+      Transform transform = ((IEnumerable<Transform>) this._ShopPanel.GetComponentsInChildren<Transform>()).FirstOrDefault<Transform>((Func<Transform, bool>) (x => ((UnityEngine.Object) x.gameObject).name == "DailyBonusGridRow"));
       if (!((UnityEngine.Object) transform != (UnityEngine.Object) null))
         return;
       transform.SetSiblingIndex(!dailyBonusActive ? 2 : 4);
@@ -99,17 +99,17 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
       if (this.m_ActiveTab == tab)
         return;
       if (this.m_ActiveTab == ShopTab.Shop && tab == ShopTab.DailyBonus)
-        DOTween.Sequence().Append((Tween) this._ShopPanel.transform.DOScaleY(0.0f, 0.5f)).AppendCallback((TweenCallback) (() =>
+        DOTween.Sequence().Append(this._ShopPanel.transform.DOScaleY(0.0f, 0.5f)).AppendCallback((TweenCallback) (() =>
         {
           this._ShopButton.interactable = true;
           this._DailybonusButton.interactable = false;
-        })).Append((Tween) this._DailyBonusPanel.transform.DOScaleY(1f, 0.5f)).Play<Sequence>();
+        })).Append(this._DailyBonusPanel.transform.DOScaleY(1f, 0.5f)).Play<Sequence>();
       if (this.m_ActiveTab == ShopTab.DailyBonus && tab == ShopTab.Shop)
-        DOTween.Sequence().Append((Tween) this._DailyBonusPanel.transform.DOScaleY(0.0f, 0.5f)).AppendCallback((TweenCallback) (() =>
+        DOTween.Sequence().Append(this._DailyBonusPanel.transform.DOScaleY(0.0f, 0.5f)).AppendCallback((TweenCallback) (() =>
         {
           this._DailybonusButton.interactable = true;
           this._ShopButton.interactable = false;
-        })).Append((Tween) this._ShopPanel.transform.DOScaleY(1f, 0.5f)).Play<Sequence>();
+        })).Append(this._ShopPanel.transform.DOScaleY(1f, 0.5f)).Play<Sequence>();
       this.m_ActiveTab = tab;
     }
 
@@ -118,7 +118,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
       if (!Input.GetMouseButtonDown(0) || !((UnityEngine.Object) EventSystem.current.currentSelectedGameObject != (UnityEngine.Object) null))
         return;
       this.m_LastClick = EventSystem.current.currentSelectedGameObject.transform;
-      Log.Debug((object) ((Component) this.m_LastClick).gameObject.name);
+      Log.Debug(this.m_LastClick.gameObject.name);
     }
   }
 }
