@@ -43,12 +43,12 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.ShopScreen
     public IEnumerator DailyBonusCourutine()
     {
       this.m_bonusAvaliable = false;
-      yield return (object) new WaitForSeconds(this.m_peekAnimationTime);
+      yield return new WaitForSeconds(this.m_peekAnimationTime);
       for (int i = 0; i < this._BonusItems.Length; ++i)
       {
         this._BonusItems[i].SetBonus(this._DailyRewards[i]);
         this._BonusItems[i].Peek(this.m_peekAnimationTime);
-        yield return (object) new WaitForSeconds(this.m_peekAnimationTime * 3f);
+        yield return new WaitForSeconds(this.m_peekAnimationTime * 3f);
       }
       this._ShufflePanel.Shuffle((System.Action) (() =>
       {
@@ -67,10 +67,10 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.ShopScreen
       GameModel.Instance._GameState._DailyBonusState._LastPickup = new SerializableDateTime(DateTime.UtcNow);
       GameModel.Instance._GameState._TicTacToeGameState._Boosts[item._Reward._BoostBoostType] += item._Reward.Value;
       GameModel.Instance.Save();
-      AnalyticsHelper.LogEvent("99_DailyBonus", "Daily Bonus Pickup Click", ((object) item._Reward._BoostBoostType).ToString());
+      AnalyticsHelper.LogEvent("99_DailyBonus", "Daily Bonus Pickup Click", item._Reward._BoostBoostType.ToString());
       Vector3 position = item._RewardPanel.transform.localPosition;
       Vector3 scale = item._RewardPanel.transform.localScale;
-      DOTween.Sequence().Append((Tween) item._RewardPanel.transform.DOLocalMoveY(-150f, 2f, false)).Join((Tween) item._RewardPanel.transform.DOMoveX(0.0f, 2f, false)).Join((Tween) item._RewardPanel.transform.DOScale(new Vector3(3f, 3f, 3f), 2f)).AppendCallback((TweenCallback) (() =>
+      DOTween.Sequence().Append(item._RewardPanel.transform.DOLocalMoveY(-150f, 2f, false)).Join(item._RewardPanel.transform.DOMoveX(0.0f, 2f, false)).Join(item._RewardPanel.transform.DOScale(new Vector3(3f, 3f, 3f), 2f)).AppendCallback((TweenCallback) (() =>
       {
         ParticleSystem p = EffectLayer.Instance.StarsParticleEffect();
         p.GetComponent<Renderer>().sortingOrder = 25;
