@@ -37,7 +37,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.ShopScreen
       if (on)
       {
         this._ContainerGlow.gameObject.Activate();
-        DOTween.Sequence().Append((Tween) this._ContainerGlow.DOFade(1f, 0.3f)).AppendInterval(0.7f).Append((Tween) this._ContainerGlow.DOFade(0.0f, 0.3f)).SetLoops<Sequence>(-1).SetTarget<Sequence>((object) this._ContainerGlow);
+        DOTween.Sequence().Append(this._ContainerGlow.DOFade(1f, 0.3f)).AppendInterval(0.7f).Append(this._ContainerGlow.DOFade(0.0f, 0.3f)).SetLoops<Sequence>(-1).SetTarget<Sequence>(this._ContainerGlow);
       }
       else
       {
@@ -50,13 +50,13 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.ShopScreen
     {
       Vector3 localPosition = this._Container.transform.localPosition;
       Sequence sequence = DOTween.Sequence();
-      sequence.Append((Tween) this._Container.transform.DOLocalMoveY(localPosition.y + 64f, animationTime, false)).Join((Tween) this._ContainerOpen.DOFade(1f, animationTime)).AppendInterval(animationTime).Append((Tween) this._Container.transform.DOLocalMoveY(localPosition.y, animationTime, false)).Join((Tween) this._ContainerOpen.DOFade(0.0f, animationTime)).Play<Sequence>();
+      sequence.Append(this._Container.transform.DOLocalMoveY(localPosition.y + 64f, animationTime, false)).Join(this._ContainerOpen.DOFade(1f, animationTime)).AppendInterval(animationTime).Append(this._Container.transform.DOLocalMoveY(localPosition.y, animationTime, false)).Join(this._ContainerOpen.DOFade(0.0f, animationTime)).Play<Sequence>();
     }
 
     public void Show(float animationTime = 0.8f)
     {
       Vector3 localPosition = this._Container.transform.localPosition;
-      DOTween.Sequence().Append((Tween) this._Container.transform.DOLocalMoveY(localPosition.y + 64f, animationTime, false)).Join((Tween) this._ContainerOpen.DOFade(1f, animationTime)).Play<Sequence>();
+      DOTween.Sequence().Append(this._Container.transform.DOLocalMoveY(localPosition.y + 64f, animationTime, false)).Join(this._ContainerOpen.DOFade(1f, animationTime)).Play<Sequence>();
     }
   }
 }
