@@ -12,7 +12,7 @@ namespace Assets.Main.TicTacToeGlow.src.game.def
     {
         private static string FormatProbabilityItem(ProbabilityItem<Difficulty> x)
         {
-            return string.Format("{0}={1:F3}", (object)x.Value, (object)x.Probability);
+            return string.Format("{0}={1:F3}", x.Value, x.Probability);
         }
 
         private static string JoinWithSeparator(string x, string y)
