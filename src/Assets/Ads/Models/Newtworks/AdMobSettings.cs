@@ -1,6 +1,6 @@
 /*
  * AdMob settings add an AppId. The constructor sets Network to AdMob, and Clone returns a new
- * instance that holds deep copies of the ad units.
+ * instance with the same AppId and deep copies of the ad units.
  */
 using System;
 using Assets.Ads.Models.Enums;

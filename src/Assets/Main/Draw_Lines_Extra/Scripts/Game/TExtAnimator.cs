@@ -1,7 +1,7 @@
 /*
- * Typewriter effect that takes the text already held by the Text component, clears it, and has a
- * coroutine append it back one character at a time. It runs on Start when runOnStart is set, or
- * whenever ShowText is called.
+ * Typewriter effect that takes the text already held by the Text component (or, mid-run, the whole
+ * text being typed), clears it, and has one coroutine append it back one character at a time. It
+ * runs on Start when runOnStart is set, or whenever ShowText is called.
  */
 using System.Collections;
 using UnityEngine;

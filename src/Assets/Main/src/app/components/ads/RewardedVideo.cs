@@ -103,7 +103,8 @@ namespace Assets.Main.src.app.components.ads
         }
 
         /// <summary>
-        /// Sets the state to ADMOB_CLOSE (0) whether or not a reward came first.
+        /// Sets the state to ADMOB_CLOSE (0) and, when an AdMob video was showing, reports to the
+        /// callback whether a reward came first.
         /// </summary>
         private void HandleRewardBasedVideoClosed(object sender, EventArgs e)
         {
