@@ -48,10 +48,6 @@ namespace UnityEngine
             m_Pixels[y * m_Width + x] = color;
         }
 
-        public Color[] GetPixels() => (Color[])m_Pixels.Clone();
-
-        public void SetPixels(Color[] colors) => Array.Copy(colors, m_Pixels, Math.Min(colors.Length, m_Pixels.Length));
-
         public Color GetPixelBilinear(float u, float v)
         {
             float fx = u * m_Width - 0.5f, fy = v * m_Height - 0.5f;

@@ -19,13 +19,8 @@ namespace Assets.External_Assets.Utils
         {
             buttonWidth = 0.25f * Screen.width;
             buttonHeight = 0.05f * Screen.height;
-            blackTexture = new Texture2D(550, 100);
-            Color[] pixels = blackTexture.GetPixels();
-            for (int i = 0; i < pixels.Length; i++)
-            {
-                pixels[i] = Color.black;
-            }
-            blackTexture.SetPixels(pixels);
+            blackTexture = new Texture2D(1, 1);
+            blackTexture.SetPixel(0, 0, Color.black);
             blackTexture.Apply();
         }
         public void OnGUI()
