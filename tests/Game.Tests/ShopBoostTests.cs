@@ -148,12 +148,17 @@ namespace Game.Tests
             Assert.Empty(JArray.Parse((string) Save(data)["GameState_ProductOwnedIdList"]));
         }
 
-        // The daily bonus: shuffle the cups, pick one: its boosts are added, and it locks for 22 hours.
+        // The daily bonus: shuffle the cups, pick one: its boosts are added, and it locks for 22 hours. A streak whose
+        // last pickup lies a year back, on the same day of the month, starts again.
         [Fact]
         public void DailyBonusCupGivesItsBoostsAndLocksFor22Hours()
         {
             string data = HostSession.NewDataDir();
             SeedBoosts(data, 0, 0, 0);
+            EditSave(data, save => save["GameState"] = new JObject
+            {
+                ["_DailyBonusState"] = new JObject {["_LastPickup"] = DateTime.UtcNow.AddYears(-1), ["_ConsecutiveDaysPicked"] = 3}
+            }.ToString());
             string output, locked;
             using (var host = new LiveHost(data))
             {
@@ -170,6 +175,7 @@ namespace Game.Tests
             Assert.Matches("_LockedDailyBonus\\n\\s+_DailyBonusTimer \"21h 59m", locked);
             Assert.Equal(2, Boosts(data).Properties().Sum(p => (int) p.Value));
             Assert.Contains("DailyBonusTimer", (string) Save(data)["TimeManagerId"]);
+            Assert.Equal(1, (int) JObject.Parse((string) Save(data)["GameState"])["_DailyBonusState"]["_ConsecutiveDaysPicked"]);
         }
 
         private static void StartCustomGame(LiveHost host)

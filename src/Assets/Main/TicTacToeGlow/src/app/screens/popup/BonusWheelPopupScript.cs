@@ -82,7 +82,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.popup
             m_interactable = true;
             _Wheel.GetComponent<Button>().interactable = m_interactable;
 
-            var day = (DateTime.UtcNow.Day - GameModel.Instance._GameState._DailyBonusState._LastPickup.Day);
+            var day = (DateTime.UtcNow.Date - GameModel.Instance._GameState._DailyBonusState._LastPickup.Date).Days;
             if (day >= 2 || GameModel.Instance._GameState._DailyBonusState._ConsecutiveDaysPicked > 5)
             {
                 GameModel.Instance._GameState._DailyBonusState._ConsecutiveDaysPicked = 0;

@@ -105,7 +105,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.ShopScreen
     {
       this._Active = true;
       DateTime utcNow = DateTime.UtcNow;
-      if (utcNow.Day - GameModel.Instance._GameState._DailyBonusState._LastPickup.Day > 1)
+      if ((utcNow.Date - GameModel.Instance._GameState._DailyBonusState._LastPickup.Date).Days > 1)
       {
         GameModel.Instance._GameState._DailyBonusState._ConsecutiveDaysPicked = 0;
         GameModel.Instance.Save();
