@@ -121,6 +121,20 @@ namespace Game.Tests
             Assert.DoesNotContain("Figure", board);
         }
 
+        // The league button of the chess custom game leads back to that screen, not to the tic-tac-toe one.
+        [Fact]
+        public void TheLeagueButtonOfTheChessCustomGameLeadsBackToIt()
+        {
+            string data = HostSession.NewDataDir();
+            HostSession.Run(data, "quit");
+            OptionsProfileTests.Seed(data, "GameState", s => s["_LeaderboardActive"] = true);
+
+            string output = HostSession.Run(data, "click _PlayButton 2", "click _SinglePlayer", "click _CustomButton",
+                "click _ButonScript", "show", "back", "show", "quit");
+
+            Assert.Contains("PlaySomeGamesScreen(Clone)", HostSession.Screen(output, 0));
+            Assert.Contains("CustomChessSingleplayerScreen(Clone)", HostSession.Screen(output, 1));
+        }
 
         // The options popup over the chess board (shown outside the ScreenHolder there) closes.
         [Fact]

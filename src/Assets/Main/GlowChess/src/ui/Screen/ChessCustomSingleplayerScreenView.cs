@@ -70,7 +70,7 @@ namespace Assets.Main.GlowChess.src.ui.Screen
 
             _ButonScript.AddListener(( ) =>
             {
-                FadeScreen( LeaderboardHelper.HasLeaderboradScore() ? ScreenIds.LeaderboardScreen : ScreenIds.PlaySomeGamesScreen, ScreenIds.CustomSinglePlayerScreen, true );
+                FadeScreen( LeaderboardHelper.HasLeaderboradScore() ? ScreenIds.LeaderboardScreen : ScreenIds.PlaySomeGamesScreen, ScreenIds.GlowChess.CustomChessSingleplayerScreen, true );
             });
 
             _GridDropDownHeight.CHANGE_INDEX.AddListener(ChangeGridHeight);
