@@ -138,7 +138,7 @@ namespace Assets.Main.GlowChess.src.ui
                 {
                     dialogParams._Stars = 2;
                 }
-                else if (dialogParams._PlayerMoves <= (boardDimY * boardDimX))
+                else
                 {
                     dialogParams._Stars = 1;
                 }
