@@ -73,8 +73,7 @@ namespace Game.SpotIt
             if (PlayerPrefs.HasKey(SAVE_KEY))
             {
                 var saveData = PlayerPrefs.GetString(SAVE_KEY);
-                m_SaveData = JsonConvert.DeserializeObject<SaveData>(saveData);
-                return m_SaveData;
+                return JsonConvert.DeserializeObject<SaveData>(saveData);
             }
 
             return new SaveData();
