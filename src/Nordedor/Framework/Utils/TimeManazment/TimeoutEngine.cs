@@ -26,7 +26,7 @@ namespace Nordedor.Framework.Utils.TimeManazment
     public class TimeoutEngine
     {
         private PoolFast<TimeoutElement> m_PoolTimeElement;
-        private List<TimeoutInit> m_WaitForInit;
+        private List<TimeoutElement> m_WaitForInit;
         private List<TimeoutElement> m_sortedList;
 
         #region Init
@@ -34,7 +34,7 @@ namespace Nordedor.Framework.Utils.TimeManazment
         public TimeoutEngine()
         {
             this.m_PoolTimeElement = new PoolFast<TimeoutElement>(80, 20);
-            this.m_WaitForInit = new List<TimeoutInit>();
+            this.m_WaitForInit = new List<TimeoutElement>();
             this.m_sortedList = new List<TimeoutElement>();
         }
 
@@ -57,8 +57,10 @@ namespace Nordedor.Framework.Utils.TimeManazment
 
         public void Remove(TimeoutElement timeoutElement)
         {
-            this.m_sortedList.Remove(timeoutElement);
-            this.m_PoolTimeElement.SetToPool(timeoutElement);
+            if (this.m_sortedList.Remove(timeoutElement))
+            {
+                this.m_PoolTimeElement.SetToPool(timeoutElement);
+            }
         }
 
         private void AddSortedLinked(TimeoutElement timeoutElemenet)
@@ -97,14 +99,12 @@ namespace Nordedor.Framework.Utils.TimeManazment
                 TimeoutElement tInfo = this.m_sortedList[i];
                 if (tInfo._ExecuteTime < Time.time)
                 {
-                    if (tInfo._RepeatTimes > 0)
+                    // A repeating element is scheduled again as itself, so whoever holds it can still remove it.
+                    bool repeat = tInfo._RepeatTimes > 0;
+                    if (repeat)
                     {
                         tInfo._RepeatTimes--;
-                        TimeoutInit init = new TimeoutInit();
-                        init._RepeatTimes = tInfo._RepeatTimes;
-                        init._Delay = tInfo._Delay;
-                        init._CallBack = tInfo._CallBack;
-                        m_WaitForInit.Add(init);
+                        m_WaitForInit.Add(tInfo);
                     }
                     lastIndex = i;
                     if (tInfo._CallBack != null)
@@ -120,7 +120,10 @@ namespace Nordedor.Framework.Utils.TimeManazment
                         }
                     }
 
-                    this.m_PoolTimeElement.SetToPool(tInfo);
+                    if (!repeat)
+                    {
+                        this.m_PoolTimeElement.SetToPool(tInfo);
+                    }
 
                 }
                 else
@@ -137,7 +140,8 @@ namespace Nordedor.Framework.Utils.TimeManazment
             {
                 for (int i = 0; i < this.m_WaitForInit.Count; i++)
                 {
-                    this.Add(this.m_WaitForInit[i]._Delay, this.m_WaitForInit[i]._CallBack, this.m_WaitForInit[i]._RepeatTimes);
+                    this.m_WaitForInit[i]._ExecuteTime = this.m_WaitForInit[i]._Delay + Time.time;
+                    this.AddSortedLinked(this.m_WaitForInit[i]);
                 }
                 this.m_WaitForInit.Clear();
             }

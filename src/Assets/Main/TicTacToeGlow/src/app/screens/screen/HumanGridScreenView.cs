@@ -61,6 +61,7 @@ namespace Assets.Main.TicTacToeGlow.src.app.screens.screen
 
 		private void ShowPassPhone()
 		{
+			this.m_passPhone = null;
 			this._PassPhone.Show();
 		}
 
