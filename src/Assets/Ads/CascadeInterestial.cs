@@ -2,7 +2,9 @@ namespace Assets.Ads
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using Assets.Ads.AdEngines;
+    using Assets.Ads.AdUnits.Applovin;
     using Assets.Ads.Models;
     using Assets.Ads.Models.Enums;
     using Assets.NordeDor.Unity.Framework.Ads.Interfaces;
@@ -28,6 +30,15 @@ namespace Assets.Ads
             {
                 AdUnitId = unit.UnitId
             });
+        }
+
+        public void _OnAdApplovin(string eventName)
+        {
+            var item = this._adSetupOrder.FirstOrDefault(x => x.GetUnitSetup().Network == AdNetwork.AppLovin);
+            if (item != null)
+            {
+                ((AppLovinInterestialAdUnit) item)._OnAdApplovin(eventName);
+            }
         }
 
         public bool Show(InterestPosition placementZone)

@@ -47,6 +47,20 @@ namespace Assets.Ads.AdUnits.Applovin
             _initialised = true;
         }
 
+        // The plugin's interstitial events, which reach AdsHelper's listener object.
+        public void _OnAdApplovin(string eventName)
+        {
+            if (eventName.Contains("LOADEDINTER")) {
+                _OnAdLoaded(this, EventArgs.Empty);
+            } else if (eventName.Contains("LOADINTERFAILED")) {
+                _OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = eventName });
+            } else if (eventName.Contains("DISPLAYEDINTER")) {
+                _OnAdOpening(this, EventArgs.Empty);
+            } else if (eventName.Contains("HIDDENINTER")) {
+                _OnAdClosed(this, EventArgs.Empty);
+            }
+        }
+
         public bool Show()
         {
             ShowRequest();

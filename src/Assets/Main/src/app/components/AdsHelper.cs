@@ -130,6 +130,7 @@ namespace Assets.Main.src.app.components
 		private void onAppLovinEventReceived(string ev)
 		{
 			RewardedVideo._OnVideoResultAdApplovin(ev);
+			((CascadeInterestial) Interstitial)._OnAdApplovin(ev);
 		}
 
 		private void SetupAdMob()
