@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine (Unity engine): WWW (HTTP GET) and Ping. No outside address is reached: a WWW only
-// fetches when its host is mapped in WWW.HostMap to a local "127.0.0.1:port" and the device is online; otherwise it fails at once.
+// fetches when its host is mapped in WWW.HostMap to a local "127.0.0.1:port" and the device is online (plain HTTP to that
+// local replacement, for an http or https URL alike); otherwise it fails at once.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;

@@ -19,7 +19,7 @@ namespace Nordedor.Framework.UnityComponents.Goals
 {
     public class ServerModel : MonoBehaviour, IInspectable
     {
-        private string ServerURL = "http://server.example/tictactoe/serverConfigv4.php?v={0}&company={1}";
+        private string ServerURL = "https://server.example/tictactoe/serverConfigv4.php?v={0}&company={1}";
 
 
         public const string CurrentServerConfigName = "CurrentServerConfig_{0}";

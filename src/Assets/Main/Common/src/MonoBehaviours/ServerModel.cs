@@ -24,7 +24,7 @@ namespace Assets.Main.Common.src.MonoBehaviours
         public static ServerModel Instance;
 
         public ServerConfingVO CurrentServerConfig;
-        private string ServerURL = "http://config.example/tictactoe/serverConfigv4.php?v={0}&company={1}";
+        private string ServerURL = "https://config.example/tictactoe/serverConfigv4.php?v={0}&company={1}";
 
 
         public Company _CurrentCompany;
