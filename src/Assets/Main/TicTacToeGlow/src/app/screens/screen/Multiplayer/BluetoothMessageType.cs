@@ -1,5 +1,5 @@
 /*
- * Kinds of multiplayer message sent over Bluetooth, either Info or Quit.
+ * Kinds of multiplayer message sent over Bluetooth: Info, Quit or StartGame.
  */
 namespace Assets.Main.TicTacToeGlow.src.app.screens.screen.Multiplayer {
     public enum BluetoothMessageType {
