@@ -28,6 +28,7 @@ namespace Nordedor.Framework.Utils.TimeManazment
         private PoolFast<TimeoutElement> m_PoolTimeElement;
         private List<TimeoutElement> m_WaitForInit;
         private List<TimeoutElement> m_sortedList;
+        private List<TimeoutElement> m_Fired;
 
         #region Init
 
@@ -36,6 +37,7 @@ namespace Nordedor.Framework.Utils.TimeManazment
             this.m_PoolTimeElement = new PoolFast<TimeoutElement>(80, 20);
             this.m_WaitForInit = new List<TimeoutElement>();
             this.m_sortedList = new List<TimeoutElement>();
+            this.m_Fired = new List<TimeoutElement>();
         }
 
         
@@ -120,9 +122,10 @@ namespace Nordedor.Framework.Utils.TimeManazment
                         }
                     }
 
+                    // Pooled only once out of the list: a callback's Add must not get it back while it is still listed.
                     if (!repeat)
                     {
-                        this.m_PoolTimeElement.SetToPool(tInfo);
+                        this.m_Fired.Add(tInfo);
                     }
 
                 }
@@ -135,6 +138,8 @@ namespace Nordedor.Framework.Utils.TimeManazment
             {
                 this.m_sortedList.RemoveRange(0, lastIndex + 1);
             }
+            this.m_Fired.ForEach(this.m_PoolTimeElement.SetToPool);
+            this.m_Fired.Clear();
 
             if (this.m_WaitForInit.Count > 0)
             {
