@@ -172,11 +172,4 @@ namespace Nordedor.Framework.Utils.TimeManazment
             this.m_sortedList.Clear();
         }
     }
-
-    class TimeoutInit
-    {
-        public Action _CallBack;
-        public float _Delay;
-        public int _RepeatTimes;
-    }
 }
